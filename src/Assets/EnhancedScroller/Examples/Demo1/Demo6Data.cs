@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Demo6Data
+{
+	public int rowNumber;
+}

@@ -1,0 +1,20 @@
+using SharpUnit;
+
+public class LostLands097_Test : TestCase
+{
+	private QuasaRelCard testCard;
+	
+	public override void SetUp() {
+		GameModel.model = new GameModel();
+		testCard = new QuasaRelCard(97, CardSet.Lands);
+	}
+
+	public override void TearDown() {
+	}
+
+	[Test]
+	public void TestAbility()
+	{
+		
+	}
+}

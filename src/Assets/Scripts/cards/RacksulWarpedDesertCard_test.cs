@@ -1,0 +1,22 @@
+using UnityEngine;
+using SharpUnit;
+
+public class RacksulWarpedDesertCard_Test : TestCase
+{
+	private QuasaRelCard testCard;
+
+	public override void SetUp()
+	{
+		GameModel.model = new GameModel();
+		testCard = new QuasaRelCard(188, CardSet.Lands, 0);
+	}
+	
+	public override void TearDown()
+	{
+	}
+
+	[Test]
+	public void TestAbility()
+	{
+	}
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using SharpUnit;
+
+public class LostLands104 : SpecificCard
+{
+    #region Constructors and initialization
+
+    public LostLands104() { }
+
+    public override void Init()
+    {
+        // General card info
+        parent.cardName = "Lost Lands 104";
+        parent.rarity = RarityEnum.Common;
+        parent.usableBy = UsableBy.Unusable;
+        parent.cardType = CardTypeEnum.Ability;
+        parent.cardSubType = CardSubTypeEnum.None;
+        parent.castCost = 1;
+    }
+
+    #endregion
+}
+
+#region Unit Tests
+
+public class LostLands104Test : TestCase
+{
+    QuasaRelCard testCard;
+
+    public LostLands104Test() { }
+
+    public override void SetUp()
+    {
+        GameModel.model = new GameModel();
+        testCard = new QuasaRelCard(104, CardSet.Lands, 0);
+    }
+    public override void TearDown()
+    {
+    }
+
+    [SharpUnit.Test]
+    public void TestAbility()
+    {
+
+    }
+}
+
+#endregion

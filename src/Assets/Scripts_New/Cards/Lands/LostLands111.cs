@@ -1,0 +1,48 @@
+using UnityEngine;
+using SharpUnit;
+
+public class LostLands111 : SpecificCard
+{
+    #region Constructors and initialization
+
+    public LostLands111() { }
+
+    public override void Init()
+    {
+        // General card info
+        parent.cardName = "Lost Lands 111";
+        parent.rarity = RarityEnum.Common;
+        parent.usableBy = UsableBy.Unusable;
+        parent.cardType = CardTypeEnum.Ability;
+        parent.cardSubType = CardSubTypeEnum.None;
+        parent.castCost = 1;
+    }
+
+    #endregion
+}
+
+#region Unit Tests
+
+public class LostLands111Test : TestCase
+{
+    QuasaRelCard testCard;
+
+    public LostLands111Test() { }
+
+    public override void SetUp()
+    {
+        GameModel.model = new GameModel();
+        testCard = new QuasaRelCard(111, CardSet.Lands, 0);
+    }
+    public override void TearDown()
+    {
+    }
+
+    [SharpUnit.Test]
+    public void TestAbility()
+    {
+
+    }
+}
+
+#endregion

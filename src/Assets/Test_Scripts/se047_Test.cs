@@ -1,0 +1,26 @@
+using UnityEngine;
+using SharpUnit;
+
+public class se047_Test : SharpUnit.TestCase {
+
+    QuasaRelCard testCard;
+    static int CARD_NUMBER = 47;
+
+    public override void SetUp()
+    {
+        GameModel.model = new GameModel();
+        this.testCard = new QuasaRelCard(CARD_NUMBER, 0);
+    }
+
+    public override void TearDown()
+    {
+
+    }
+
+    [SharpUnit.Test]
+    public void TestSetup()
+    {
+        Assert.AreEqual(CARD_NUMBER, testCard.cardNumber);
+    }
+
+}

@@ -1,0 +1,24 @@
+public class ll050_Test : SharpUnit.TestCase
+{
+    private QuasaRelCard testCard;
+
+    public ll050_Test() { }
+    
+    public override void SetUp()
+    {
+        // You can do setup here.
+        GameModel.model = new GameModel();
+        testCard = new QuasaRelCard(50, CardSet.Lands);
+	}
+	
+    public override void TearDown()
+    {
+        // You can do destruct here.
+    }
+    
+    [SharpUnit.Test]
+    public void TestAbility()
+    {
+        
+    }
+}

@@ -1,0 +1,24 @@
+public class ll046_Test : SharpUnit.TestCase
+{
+    private QuasaRelCard testCard;
+
+    public ll046_Test() { }
+    
+    public override void SetUp()
+    {
+        // You can do setup here.
+        GameModel.model = new GameModel();
+        testCard = new QuasaRelCard(46, CardSet.Lands);
+	}
+	
+    public override void TearDown()
+    {
+        // You can do destruct here.
+    }
+    
+    [SharpUnit.Test]
+    public void TestAbility()
+    {
+        
+    }
+}

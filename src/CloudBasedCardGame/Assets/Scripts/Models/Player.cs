@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	public class Player
+	{
+		public Player ()
+		{
+		}
+	}
+}

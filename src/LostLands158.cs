@@ -1,0 +1,32 @@
+using SharpUnit;
+
+public class LostLands158: SpecificCard
+{
+	public override void Init()
+	{
+		parent.cardName = "Lost Lands 158";
+		parent.rarity = RarityEnum.Common;
+		parent.usableBy = UsableBy.Unusable;
+
+		parent.cardType = CardTypeEnum.Location;
+		parent.cardSubType = CardSubTypeEnum.None;
+
+		parent.castCost = 0;
+	}
+}
+
+public class LostLands158_Test: TestCase
+{
+	private QuasaRelCard testCard;
+
+	public override void SetUp()
+	{
+		GameModel.model = new GameModel();
+		testCard = new QuasaRelCard(158, CardSet.Lands, 0);
+	}
+	public override void TearDown()
+	{}
+	[Test]
+	public void TestAbility()
+	{}
+}

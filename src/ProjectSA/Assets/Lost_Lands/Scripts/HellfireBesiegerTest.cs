@@ -1,0 +1,17 @@
+public class HellfireBesieger_Test : SharpUnit.TestCase {
+    QuasaRelCard testCard;
+
+    public override void SetUp() {
+        GameModel.model = new GameModel();
+		
+        testCard = new QuasaRelCard(21, CardSet.Lands, 0);
+    }
+
+    public override void TearDown() {
+    }
+ [SharpUnit.Test]
+    public void TestAbility() {
+		
+    }
+
+}

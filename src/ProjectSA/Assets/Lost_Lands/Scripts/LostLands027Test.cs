@@ -1,0 +1,17 @@
+public class LostLands027_Test : SharpUnit.TestCase {
+    QuasaRelCard testCard;
+
+    public override void SetUp() {
+        GameModel.model = new GameModel();
+		
+        testCard = new QuasaRelCard(27, CardSet.Lands, 0);
+    }
+
+    public override void TearDown() {
+    }
+
+    [SharpUnit.Test]
+    public void TestAbility() {
+    }
+
+}

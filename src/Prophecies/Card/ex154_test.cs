@@ -1,0 +1,16 @@
+public class ex154_Test: SharpUnit.TestCase {
+	private QuasaRelCard testCard;
+	public ex154_Test() {
+	}
+	public override void SetUp() {
+		GameModel.model = new GameModel();
+		testCard = new QuasaRelCard(154, CardSet.Prophecies, 0);
+		GameModel.SetHero(testCard);
+	}
+	public override void TearDown() {
+	}
+	
+	[SharpUnit.Test]
+	public void TestAbility() {
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using SmartFoxClientAPI.Data;
+using SharpUnit;
+using HiddenObjective;
+
+public class ForUnaxio_Test : TestCase {
+
+	public ForUnaxio_Test() {
+	}
+
+    private QuasaRelCard testCard = null;
+
+
+
+    public override void SetUp()
+    {
+        GameModel.model = new GameModel();
+
+        testCard = new QuasaRelCard(91, CardSet.Fates, 0);
+
+
+        GameModel.AddHand(testCard);
+    }
+
+    public override void TearDown()
+    {
+    }
+
+    [Test]
+    public void TestAbility() {
+
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LostLands134 : SpecificCard
+{
+
+    public override void Init()
+    {
+        parent.cardName = "Lost Lands 134";
+        parent.rarity = RarityEnum.Common;
+        parent.usableBy = UsableBy.Unusable;
+        parent.cardType = CardTypeEnum.Ability;
+        parent.cardSubType = CardSubTypeEnum.None;
+        parent.castCost = 1;
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LostLands135 : SpecificCard
+{
+    public override void Init()
+    {
+        parent.cardName = "Lost Lands 135";
+        parent.rarity = RarityEnum.Common;
+        parent.usableBy = UsableBy.Unusable;
+        parent.cardType = CardTypeEnum.Ability;
+        parent.cardSubType = CardSubTypeEnum.None;
+        parent.castCost = 1;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LostLands140 : SpecificCard
+{
+
+    public override void Init()
+    {
+        parent.cardName = "Lost Lands 140";
+        parent.rarity = RarityEnum.Common;
+        parent.usableBy = UsableBy.Unusable;
+        parent.cardType = CardTypeEnum.Ability;
+        parent.cardSubType = CardSubTypeEnum.None;
+        parent.castCost = 1;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Music : MonoBehaviour {
+
+    public AudioClip[] music;
+    public string[] musicFile;
+
+}

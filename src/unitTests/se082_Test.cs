@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using SharpUnit;
+using UnityEngine;
+
+public class se082_Test : TestCase
+{
+	QuasaRelCard testCard;
+	static int CARD_NUMBER = 82;
+	
+	public override void SetUp()
+	{
+		GameModel.model = new GameModel();
+		
+		testCard = new QuasaRelCard(CARD_NUMBER, 0);
+	}
+	
+	public override void TearDown()
+	{
+	}
+	
+	[Test]
+	public void TestSetup()
+	{
+		Assert.AreEqual(CARD_NUMBER, testCard.cardNumber);
+	}
+	
+	[Test]
+	public void TestAll()
+	{
+		QuasaRelCard card1 = new QuasaRelCard(13, 1);
+		GameModel.SetHero(card1);
+		QuasaRelCard card2 = new QuasaRelCard(21, 1);
+		GameModel.AddAlly(card2);
+		
+		List<QuasaRelCard> targets = testCard.GetTargets();
+		Assert.AreEqual(1, targets.Count);
+		Assert.True(targets[0] == card2);
+		Assert.True(card2.isEffectivelyExhausted());
+		
+		testCard.SetTarget(card2);
+		testCard.OnCast();
+		
+		Assert.True(card2.isPoisoned);
+		Assert.True(card2.IsDisabled());
+	}
+}
