@@ -1,5 +1,4 @@
 using UnityEngine;
-using Gameplay;
 
 public class SupernovaCard : SpecificCard
 {	

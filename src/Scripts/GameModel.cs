@@ -6,6 +6,11 @@ public class GameModel
     // only used for debugging - which is the actual gamemodel used by the program - not a copy
     public static GameModel liveModel;
 
+    // Side 0 is the local player, side 1 the opponent.
+    public enum PlayerSide { You, Opponent }
+    public const int PLAYER = 0, ENEMY = 1;
+    public const int myIndex = 0, otherIndex = 1;
+
     static GameModel _model;
 
     GameData _gameData;
@@ -570,6 +575,11 @@ public class GameModel
         return model.players[card.originalOwner].removed.Contains(card);
     }
 
+    public static void AddItem(QuasaRelCard card, QuasaRelCard source)
+    {
+        AddItem(card);
+    }
+
     public static void AddItem(QuasaRelCard card)
     {
 		if (card.cardSubType == CardSubTypeEnum.Weapon)
@@ -1062,7 +1072,7 @@ public class GameModel
         model.orphanedCards.Remove(card);
     }
 
-    public static void RemoveGraveyard(QuasaRelCard card, bool trigger)
+    public static void RemoveGraveyard(QuasaRelCard card, bool trigger = true)
     {
         if (trigger && card.cardType == CardTypeEnum.Ally && card.cardSubType == CardSubTypeEnum.Undead
             && card.ownerSide == CurSide())
@@ -1645,7 +1655,7 @@ public class GameModel
         }
     }
 
-	public static List<QuasaRelCard> GetAttackTargets(QuasaRelCard attacker, bool doHighlight)
+	public static List<QuasaRelCard> GetAttackTargets(QuasaRelCard attacker = null, bool doHighlight = false)
     {
         List<QuasaRelCard> result = new List<QuasaRelCard>();
 
@@ -4803,7 +4813,7 @@ public class GameModel
         }
     }
 
-    public static void SetTarget(QuasaRelCard card, bool recordMove)
+    public static void SetTarget(QuasaRelCard card, bool recordMove = false)
     {
         if (!isSimulating && recordMove)
         {

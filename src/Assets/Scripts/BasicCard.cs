@@ -113,7 +113,7 @@ public class BasicCard : MonoBehaviour
         }
     }
 	
-	public void SetManager(GameObject mgr)
+	public void SetManager(GameObject mgr = null)
 	{
 		manager = mgr;
 	}

@@ -11,6 +11,7 @@ public static CameraPosition curPosition = CameraPosition.Player;
 		Hero,
 		Enemy,
 		EnemyHand,
+		Neutral,
 	}
 	
 		void Start() {
@@ -195,7 +196,7 @@ public static CameraPosition curPosition = CameraPosition.Player;
 		return new Vector3(90,180,0);
 	}
 	
-	public static Vector3 GetShowCardPos(QuasaRelCard obj){
+	public static Vector3 GetShowCardPos(QuasaRelCard obj = null){
 		if(Screen.height == 320 || Screen.height == 640){ //special for iPhone
 			return new Vector3(0,2.0f,46);
 		}

@@ -14,7 +14,7 @@ public class GameState
         this.stateTime = copy.stateTime;
     }
 
-    public enum GameStateType { initializing, dealing, draw, sacrifice, action, target, discard, victory, defeat, tie, waiting };
+    public enum GameStateType { initializing, dealing, draw, sacrifice, action, target, discard, victory, defeat, tie, waiting, sticky };
     private GameStateType gameState;
     private bool lockGameState = false;
     private float stateTime;

@@ -745,7 +745,7 @@ public class HeaderMenu : MonoBehaviour
 		}
 	}
 
-	public static void ShowMessageOK(string text, CallbackFunction callback)
+	public static void ShowMessageOK(string text, CallbackFunction callback = null)
 	{
 		if (!(text == string.Empty))
 		{
@@ -773,12 +773,12 @@ public class HeaderMenu : MonoBehaviour
 		}
 	}
 
-	public static void ShowMessageOKCancel(string text, CallbackFunction callback, CallbackFunction callbackCancel)
+	public static void ShowMessageOKCancel(string text, CallbackFunction callback, CallbackFunction callbackCancel = null)
 	{
 		ShowMessageOKCancel(text, callback, callbackCancel, 0f);
 	}
 
-	public static void ShowHelp(HelpID helpID, CallbackFunction callback)
+	public static void ShowHelp(HelpID helpID, CallbackFunction callback = null)
 	{
 		if (Instance.helpViewed.Contains(helpID))
 		{

@@ -499,7 +499,7 @@ public class ReplayController : GameController
         GameModel.gameData.target = targ;
         if(card.gameObject != null)
         {
-            GameObject targeting = Instantiate(Resources.Load("Targeting"), card.gameObject.transform.position, Quaternion.Euler(Vector3.zero)) as GameObject;
+            GameObject targeting = UnityEngine.Object.Instantiate(Resources.Load("Targeting"), card.gameObject.transform.position, Quaternion.Euler(Vector3.zero)) as GameObject;
             targeting.transform.parent = card.gameObject.transform;
 
             RayCastMouseDrag rayCastMouseDrag = targeting.GetComponent<RayCastMouseDrag>();

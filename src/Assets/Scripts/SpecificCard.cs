@@ -95,7 +95,7 @@ public class SpecificCard
 		}
 	}
 
-	public void DoEffect(string sfxName, QuasaRelCard effectTarget, float effectTime, Gameplay.CallbackFunction callback, bool isRotated)
+	public void DoEffect(string sfxName, QuasaRelCard effectTarget, float effectTime, Gameplay.CallbackFunction callback, bool isRotated = false)
 	{
 		if (GameModel.game != null)
 		{
@@ -1200,6 +1200,11 @@ public class SpecificCard
 		return true;
 	}
 	
+	public bool CanReturnToOwnersHand(QuasaRelCard card)
+	{
+		return CanReturnToOwnersHand(card, parent.ownerSide);
+	}
+
 	public bool CanReturnToOwnersHand(QuasaRelCard card, int sideThatWillLoseACard)
 	{
 		if (GameModel.CheckHasSteadfast(card) && GameModel.AlliesContains(card))

@@ -23,7 +23,7 @@ public class FreezingGripCard : SpecificCard {
 	}
 
 	public override void OnCast(){
-		DoEffect("sfx/FreezeMage", targets[0], 2, new CallbackFunction(AnimationDone));
+		DoEffect("sfx/FreezeMage", targets[0], 2, new Gameplay.CallbackFunction(AnimationDone));
 	}
 	
 	public void AnimationDone(){

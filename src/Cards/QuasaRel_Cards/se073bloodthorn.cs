@@ -30,7 +30,7 @@ public class PoisonGasCard : SpecificCard {
 	}
 	
 	public override void OnCast(){
-		DoEffect("sfx/PoisonGasMage", targets[0], 2, new CallbackFunction(OnAnimationDone));
+		DoEffect("sfx/PoisonGasMage", targets[0], 2, new Gameplay.CallbackFunction(OnAnimationDone));
 	}
 	
 	public void OnAnimationDone(){

@@ -30,7 +30,7 @@ public class EngulfingFlamesCard : SpecificCard {
 	}
 
 	public override void OnCast(){
-		DoEffect("sfx/FlameMage", targets[0], 3, new CallbackFunction(AnimationDone));
+		DoEffect("sfx/FlameMage", targets[0], 3, new Gameplay.CallbackFunction(AnimationDone));
 	}
 	
 	public void AnimationDone(){

@@ -21,7 +21,7 @@ public class DelayedLoadTexture : MonoBehaviour
         loaded = false;
     }
 
-    public void RegisterTexture(GameObject obj, String textureName, GameObject maskObj, String maskTextureName)
+    public void RegisterTexture(GameObject obj, String textureName, GameObject maskObj = null, String maskTextureName = null)
     {
         textureNames.Add(textureName);
         objects.Add(obj);

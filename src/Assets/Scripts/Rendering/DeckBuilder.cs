@@ -348,7 +348,7 @@ public class DeckBuilder : MonoBehaviour
         }
     }
 
-    public static void DrawNumberOfCard(GameObject card, int number, bool displayOneQty)
+    public static void DrawNumberOfCard(GameObject card, int number, bool displayOneQty = false)
     {
         if (card == null) return;
 

@@ -124,6 +124,10 @@ public class QuasaRelCard
 		HighlightCard (false);
 	}
 
+	public QuasaRelCard(int aCardNumberAndSet) : this(aCardNumberAndSet, 0) {}
+
+	public QuasaRelCard(int aCardNumber, CardSet aCardSet) : this(aCardNumber, aCardSet, 0) {}
+
 	public QuasaRelCard(int aCardNumberAndSet, int aSide)
 	{
         game = GameModel.game;
@@ -1235,7 +1239,7 @@ public class QuasaRelCard
 		UpdateAttack ();
 	}
 
-	public void RemoveAttachedCard(QuasaRelCard card, bool dontKill)
+	public void RemoveAttachedCard(QuasaRelCard card, bool dontKill = false)
 	{
 		int attachedOriginalOwner = card.ownerSide;
 		card.cardScript.Detatch (dontKill, false);
@@ -1373,7 +1377,7 @@ public class QuasaRelCard
 				}
 			}
 
-			Type castType = Type.GetType (cardClassName);
+			Type castType = CardRegistry.Find (cardClassName);
 			if (castType == null) {
 				cardScript = new SpecificCard ();
 			}
@@ -1889,7 +1893,7 @@ public class QuasaRelCard
 		Damage (damage, delay, (QuasaRelCard) null, false, false, AttackTypeEnum.Sword);
 	}
 
-	public void Damage(int damage, float delay, QuasaRelCard attacker)
+	public void Damage(int damage, float delay = 0, QuasaRelCard attacker = null)
 	{
 		Damage (damage, delay, attacker, false, false, AttackTypeEnum.Sword);
 	}
@@ -2049,7 +2053,7 @@ public class QuasaRelCard
 		showDamage.Add (damage);
 	}
 
-	public void Heal(int damage, QuasaRelCard source) {
+	public void Heal(int damage, QuasaRelCard source = null) {
 
 		if (curHealth <= 0) {
 			// Cannot heal dying allies
@@ -2419,7 +2423,7 @@ public class QuasaRelCard
 		return cardScript.CanAttack (this);
 	}
 
-	public bool CanBeTargetedBy(QuasaRelCard targeter)
+	public bool CanBeTargetedBy(QuasaRelCard targeter = null)
 	{
 		if (GameModel.GetHero () != null) {
 			if (!GameModel.GetHero ().cardScript.CanBeTargeted (this, targeter)) {
@@ -2616,7 +2620,7 @@ public class QuasaRelCard
 		return cardScript.CanBeAttackedBy (this, attacker);
 	}
 
-	public bool CanBeDamaged(bool isCantBeReduced)
+	public bool CanBeDamaged(bool isCantBeReduced = false)
 	{
 		if (GameModel.GetHero () != null) {
 			if (!GameModel.GetHero ().cardScript.CanBeDamaged (this)) {
@@ -2739,7 +2743,7 @@ public class QuasaRelCard
 		StartEffect ("Stoned");
 	}
 
-	public void Distract(int countdown)
+	public void Distract(int countdown = 1)
 	{
 		distractedCountdown = countdown;
 		StartEffect ("Distracted");
@@ -3564,7 +3568,7 @@ public class QuasaRelCard
 		}
 	}
 
-	public void ReturnToHand(bool returnToOwner)
+	public void ReturnToHand(bool returnToOwner = true)
 	{
 		if (returnToOwner) {
 			ownerSide = originalOwner;

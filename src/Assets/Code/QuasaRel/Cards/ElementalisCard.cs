@@ -75,7 +75,7 @@ public class ElementalisCard : SpecificCard
         {
             if (targets[i].curHealth <= lowest)
             {
-                if (targets[i].cardNumber != 41 || targets[i].cardSet != CardSetUnity.Promo)	//Matok has insta kill counter
+                if (targets[i].cardNumber != 41 || targets[i].cardSet != CardSet.Promo)	//Matok has insta kill counter
                 {
                     best = targets[i];
                     lowest = targets[i].curHealth;

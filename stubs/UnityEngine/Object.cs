@@ -1,0 +1,371 @@
+// Stand-in for the Unity engine (UnityEngine): objects, the GameObject/Component hierarchy
+// and the player loop that the host drives (Awake on AddComponent, Start before the first
+// Update, then Update and OnGUI each frame, and the coroutines started with StartCoroutine).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public enum HideFlags { None = 0, HideAndDontSave = 61 }
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public class Object
+    {
+        internal bool destroyed;
+        string objName;
+        public virtual string name { get { return objName; } set { objName = value; } }
+        public HideFlags hideFlags;
+
+        public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = !a, bNull = !b;
+            if (aNull || bNull) return aNull && bNull;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public override bool Equals(object o) { return o is Object other ? this == other : o == null && !this; }
+        public override int GetHashCode() { return base.GetHashCode(); }
+        public override string ToString() { return name; }
+
+        public static void Destroy(Object o) { Destroy(o, 0f); }
+        public static void Destroy(Object o, float delay)
+        {
+            if (!o) return;
+            if (o is GameObject go) go.DestroyTree();
+            else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
+            else o.destroyed = true;
+        }
+        public static void DestroyImmediate(Object o) { Destroy(o); }
+        public static void DontDestroyOnLoad(Object o) { GameObject go = o is Component c ? c.gameObject : o as GameObject; if (go) go.keep = true; }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            Object copy = Instantiate(original);
+            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            if (go) { go.transform.position = position; go.transform.rotation = rotation; }
+            return copy;
+        }
+        public static Object Instantiate(Object original)
+        {
+            if (original is GameObject go) return go.Clone(null);
+            if (original is Component c) return c.gameObject.Clone(null).GetComponent(c.GetType());
+            return original;
+        }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            T copy = Instantiate(original);
+            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            if (go) go.transform.SetParent(parent, false);
+            return copy;
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (go.activeInHierarchy && go.GetComponent(type) != null) return go.GetComponent(type);
+            return null;
+        }
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (T t in FindObjectsOfType<T>()) return t;
+            return null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in GameObject.all.ToArray())
+            {
+                if (go is T g && go.activeInHierarchy) found.Add(g);
+                if (go.activeInHierarchy) foreach (Component c in go.components) if (c is T t) found.Add(t);
+            }
+            return found.ToArray();
+        }
+    }
+
+    public class GameObject : Object
+    {
+        internal static List<GameObject> all = new List<GameObject>();
+        internal List<Component> components = new List<Component>();
+        internal bool keep;
+        bool active = true;
+        public int layer;
+        public string tag = "Untagged";
+        public Transform transform { get; private set; }
+        public GameObject gameObject { get { return this; } }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name)
+        {
+            this.name = name;
+            all.Add(this);
+            transform = AddComponent<Transform>();
+        }
+        public GameObject(string name, params Type[] types) : this(name)
+        {
+            foreach (Type t in types) AddComponent(t);
+        }
+
+        public bool activeSelf { get { return active; } }
+        public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        public void SetActive(bool value)
+        {
+            if (active == value) return;
+            active = value;
+            PlayerLoop.Broadcast(this, value ? "OnEnable" : "OnDisable");
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.gameObject = this;
+            components.Add(c);
+            PlayerLoop.Added(c);
+            return c;
+        }
+        public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default(T); }
+        public Component GetComponent(Type type) { foreach (Component c in components) if (type.IsInstanceOfType(c)) return c; return null; }
+        public Component GetComponent(string type) { foreach (Component c in components) if (c.GetType().Name == type) return c; return null; }
+        public T[] GetComponents<T>() { List<T> l = new List<T>(); foreach (Component c in components) if (c is T t) l.Add(t); return l.ToArray(); }
+        public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            List<T> l = new List<T>();
+            if (!includeInactive && !activeInHierarchy) return l.ToArray();
+            l.AddRange(GetComponents<T>());
+            foreach (Transform child in transform.children) l.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
+            return l.ToArray();
+        }
+
+        public static GameObject Find(string name)
+        {
+            if (name.Contains("/"))
+            {
+                string[] path = name.TrimStart('/').Split('/');
+                GameObject root = Find(path[0]);
+                Transform t = root ? root.transform.Find(string.Join("/", path, 1, path.Length - 1)) : null;
+                return t ? t.gameObject : null;
+            }
+            foreach (GameObject go in all) if (go.name == name && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) { foreach (GameObject go in all) if (go.tag == tag && go.activeInHierarchy) return go; return null; }
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return all.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray(); }
+
+        public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string method, object value, SendMessageOptions options)
+        {
+            if (!PlayerLoop.Send(this, method, value) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + method + " has no receiver on " + name);
+        }
+        public void BroadcastMessage(string method, object value = null)
+        {
+            PlayerLoop.Send(this, method, value);
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(method, value);
+        }
+
+        internal void DestroyTree()
+        {
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyTree();
+            PlayerLoop.Broadcast(this, "OnDestroy");
+            destroyed = true;
+            foreach (Component c in components) c.destroyed = true;
+            if (transform.parent != null) transform.parent.children.Remove(transform);
+            all.Remove(this);
+        }
+
+        internal GameObject Clone(Transform parent)
+        {
+            GameObject copy = new GameObject(name);
+            copy.layer = layer; copy.tag = tag; copy.active = active;
+            copy.transform.localPosition = transform.localPosition;
+            copy.transform.localRotation = transform.localRotation;
+            copy.transform.localScale = transform.localScale;
+            if (parent != null) copy.transform.SetParent(parent, false);
+            foreach (Component c in components)
+            {
+                if (c is Transform) continue;
+                Component cc = (Component)c.MemberwiseCopy();
+                cc.gameObject = copy;
+                copy.components.Add(cc);
+                PlayerLoop.Added(cc);
+            }
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform);
+            return copy;
+        }
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+        public Transform transform { get { return gameObject.transform; } }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        internal object MemberwiseCopy() { return MemberwiseClone(); }
+
+        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public void SendMessage(string method) { gameObject.SendMessage(method); }
+        public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
+        public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
+        public void BroadcastMessage(string method, object value = null) { gameObject.BroadcastMessage(method, value); }
+    }
+
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
+    }
+
+    public class Coroutine
+    {
+        internal IEnumerator routine;
+        internal MonoBehaviour owner;
+        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal float waitUntil;
+        internal bool done;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool started;
+        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
+        public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null)); }
+        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
+        public void StopCoroutine(IEnumerator routine) { PlayerLoop.coroutines.ForEach(c => { if (c.routine == routine) c.done = true; }); }
+        public void StopAllCoroutines() { PlayerLoop.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
+        public void Invoke(string method, float delay) { StartCoroutine(PlayerLoop.Delayed(this, method, delay)); }
+        public void CancelInvoke() { }
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    public class YieldInstruction { }
+    public class WaitForSeconds : YieldInstruction
+    {
+        internal float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+    public class WaitForEndOfFrame : YieldInstruction { }
+
+    // The player loop: what Unity does each frame for every component that lives.
+    public static class PlayerLoop
+    {
+        internal static List<Coroutine> coroutines = new List<Coroutine>();
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static bool Call(Component c, string method, object arg = null, bool withArg = false)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(Any | BindingFlags.DeclaredOnly))
+                {
+                    if (m.Name != method) continue;
+                    int n = m.GetParameters().Length;
+                    if (n > 1 || (n == 1 && !withArg && arg == null && m.GetParameters()[0].ParameterType.IsValueType)) continue;
+                    object result = m.Invoke(c, n == 1 ? new object[] { arg } : null);
+                    if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        internal static bool Send(GameObject go, string method, object arg)
+        {
+            bool any = false;
+            foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) any |= Call(c, method, arg, true);
+            return any;
+        }
+        internal static void Broadcast(GameObject go, string method)
+        {
+            foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) Call(c, method);
+        }
+        internal static void Added(Component c)
+        {
+            if (c is MonoBehaviour && c.gameObject.activeInHierarchy) { Call(c, "Awake"); Call(c, "OnEnable"); }
+        }
+
+        static IEnumerable<MonoBehaviour> Live()
+        {
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.components.ToArray())
+                        if (c is MonoBehaviour mb && mb.enabled && !mb.destroyed) yield return mb;
+        }
+
+        // One frame: Start, Update, coroutines, LateUpdate, OnGUI.
+        public static void Frame(float deltaTime)
+        {
+            Time.Advance(deltaTime);
+            foreach (MonoBehaviour mb in Live()) if (!mb.started) { mb.started = true; Call(mb, "Start"); }
+            foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "Update");
+            RunCoroutines();
+            foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "LateUpdate");
+            GUI.BeginFrame();
+            foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "OnGUI");
+            GUI.EndFrame();
+        }
+
+        // A new scene: every object not kept with DontDestroyOnLoad goes.
+        public static void UnloadScene()
+        {
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (!go.keep && go.transform.parent == null && !go.destroyed) go.DestroyTree();
+            foreach (GameObject go in GameObject.all.ToArray()) PlayerLoop.Broadcast(go, "OnLevelWasLoaded");
+        }
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            Coroutine c = new Coroutine { routine = routine, owner = owner };
+            c.stack.Push(routine);
+            coroutines.Add(c);
+            Step(c);
+            return c;
+        }
+
+        internal static IEnumerator Delayed(MonoBehaviour owner, string method, float delay)
+        {
+            yield return new WaitForSeconds(delay);
+            Call(owner, method);
+        }
+
+        static void RunCoroutines()
+        {
+            foreach (Coroutine c in coroutines.ToArray()) if (!c.done && Time.time >= c.waitUntil) Step(c);
+            coroutines.RemoveAll(c => c.done);
+        }
+
+        // Runs a coroutine to its next wait: nested IEnumerators run in place.
+        static void Step(Coroutine c)
+        {
+            while (c.stack.Count > 0)
+            {
+                if (c.owner != null && !c.owner) { c.done = true; return; }
+                IEnumerator top = c.stack.Peek();
+                if (!top.MoveNext()) { c.stack.Pop(); continue; }
+                object y = top.Current;
+                if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
+                if (y is Coroutine other) { c.stack.Push(WaitFor(other)); continue; }
+                if (y is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
+                return;
+            }
+            c.done = true;
+        }
+
+        static IEnumerator WaitFor(Coroutine other)
+        {
+            while (!other.done) yield return null;
+        }
+    }
+}
