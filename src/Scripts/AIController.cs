@@ -85,7 +85,17 @@ public class AIController : GameController
 				dearest = GameModel.GetHand(i);
 			}
 		}
+		Log("sacrifices", dearest);
 		SacrificeCard(dearest);
+	}
+
+	// The AI's moves in the match are shown in the log; simulated ones are not.
+	private void Log(string move, QuasaRelCard card)
+	{
+		if (!GameModel.isSimulating && card != null)
+		{
+			Debug.Log("AI " + move + " " + card.GetCardName());
+		}
 	}
 
 	// Sets index to the best move among the highlighted cards, or -1 when none betters the
@@ -170,9 +180,12 @@ public class AIController : GameController
 		if (!inHand && GameModel.gameData.highlightedCards.IndexOf(card) == index && card.CanAttack()
 			&& (GameModel.AlliesContains(card) || GameModel.GetHero() == card) && GameModel.GetAttackTargets(card, false).Count > 0)
 		{
-			Attack(card, GetBestAttackTarget(card));
+			QuasaRelCard target = GetBestAttackTarget(card);
+			Log("attacks " + target.GetCardName() + " with", card);
+			Attack(card, target);
 			return;
 		}
+		Log(inHand ? "casts" : "uses", card);
 		GameModel.gameData.isAttacking = false;
 		GameModel.gameData.isAbility = !inHand;
 		Cast(card);
@@ -211,6 +224,7 @@ public class AIController : GameController
 			{
 				target = valid.Count > 0 ? valid[0] : null;
 			}
+			Log("targets", target);
 			GameModel.SetTarget(target);
 		}
 	}

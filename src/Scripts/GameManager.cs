@@ -92,10 +92,14 @@ public partial class GameManager : MonoBehaviour
 	public static Texture loadingTexture;
 	public static Texture loadingMaskTexture;
 
+	// The decks of offline play, until the server gives the player's own (hero first).
+	private const string OFFLINE_DECK = "1,21,21,22,22,23,23,24,24,25,25,26,26,27,27,28,28,29,29,40,40,41,41,71,71,74,74,133,133,196,196";
+	private const string OFFLINE_AI_DECK = "13,21,21,22,22,23,23,24,24,25,25,26,26,27,27,28,28,42,42,43,43,46,46,65,65,71,71,72,72,197,197";
+
 	// The player's cards: the active deck (hero first), the whole library and the AI's deck.
-	private static List<int> playerDeck = new List<int>();
+	private static List<int> playerDeck = ToCards(OFFLINE_DECK);
 	private static List<int> playerLibrary = new List<int>();
-	private static List<int> aiDeck = new List<int>();
+	private static List<int> aiDeck = ToCards(OFFLINE_AI_DECK);
 
 	private static GUISkin guiSkin;
 	private static GUISkin newGUISkin;

@@ -1,12 +1,19 @@
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 // The match screen: it sets up the match from the decks GameManager holds, runs the rules
-// engine (GameModel) and the two controllers each frame, and shows the cards.
+// engine (GameModel) and the controller of the side to move each frame, and goes to the end
+// screen when the match is over. Side 0 is the player (PlayerController); side 1 is the AI,
+// or in a multiplayer match the opponent, whose moves are replayed from GameManager.mpHistory.
+// Cards have no objects here, so the engine runs without a game (GameModel.game stays null)
+// and resolves attacks and effects at once; what GameState leaves to the game then (ending
+// the turn after the discard state, the end of the match) is done here, and what the match
+// shows goes to the log.
 public class Gameplay : MonoBehaviour
 {
 	public delegate void CallbackFunction();
+
+	const float CONTROLLER_PAUSE = 0.5f; // seconds the controllers wait after a state change
 
 	public static Gameplay Instance;
 
@@ -23,12 +30,114 @@ public class Gameplay : MonoBehaviour
 	public GameObject playerGraveyard;
 	public List<QuasaRelCard>[] drawQueue = { new List<QuasaRelCard>(), new List<QuasaRelCard>() };
 
-	private float pauseControllersCountdown;
+	private List<QuasaRelCard> shownHighlights = new List<QuasaRelCard>();
+	private GameState.GameStateType lastState;
+	private float stateTime;
 
 	void Awake()
 	{
 		Instance = this;
-		GameModel.game = this;
+	}
+
+	void Start()
+	{
+		GameModel.model = new GameModel();
+		GameModel.game = null;
+
+		List<int> enemyDeck = GameManager.enemyDeck.Count > 0 ? GameManager.enemyDeck : GameManager.GetAIDeck();
+		int seed = GameManager.mid != 0 ? GameManager.mid : Random.Range(1, int.MaxValue);
+		SetUpSide(0, GameManager.GetPlayerDeck(), seed);
+		SetUpSide(1, enemyDeck, seed + 1);
+
+		controllers[0] = new PlayerController();
+		if (GameManager.mid != 0)
+		{
+			controllers[1] = new ReplayController();
+			GameModel.GameStateActivate(GameState.GameStateType.waiting);
+		}
+		else
+		{
+			controllers[1] = new AIController();
+			GameModel.GameStateActivate(GameState.GameStateType.initializing);
+		}
+	}
+
+	// The deck's first card is the hero; the others are shuffled into the deck.
+	private void SetUpSide(int side, List<int> deck, int seed)
+	{
+		if (deck.Count == 0)
+		{
+			Debug.LogError("Gameplay: no deck for side " + side);
+			return;
+		}
+		GameModel.SetHero(new QuasaRelCard(deck[0], side));
+		for (int i = 1; i < deck.Count; i++)
+		{
+			GameModel.AddDeck(new QuasaRelCard(deck[i], side));
+		}
+		GameModel.ShuffleDeck(side, seed);
+	}
+
+	void Update()
+	{
+		float deltaTime = Time.deltaTime;
+		blockedInputCountdown = Mathf.Max(0, blockedInputCountdown - deltaTime);
+		GameModel.Update(deltaTime);
+
+		GameState.GameStateType state = GameModel.CurGameState();
+		if (state != lastState)
+		{
+			// as GameState does for a game on each change
+			lastState = state;
+			stateTime = 0;
+			HideCard();
+			PauseControllers();
+		}
+		stateTime += deltaTime;
+		DrawHighlightedCards();
+
+		if (state == GameState.GameStateType.discard && stateTime > 1.0f && blockedInputCountdown <= 0)
+		{
+			GameModel.EndTurn();
+		}
+		else if (state == GameState.GameStateType.victory && stateTime > 1.0f)
+		{
+			OnVictory();
+		}
+		else if (state == GameState.GameStateType.defeat && stateTime > 1.0f)
+		{
+			OnDefeat();
+		}
+		else if (state == GameState.GameStateType.tie && stateTime > 1.0f)
+		{
+			OnDraw();
+		}
+		else if (CurController() != null)
+		{
+			CurController().Update(deltaTime);
+		}
+	}
+
+	// Only the controller of the side whose turn it is acts and draws its buttons.
+	void OnGUI()
+	{
+		if (CurController() != null)
+		{
+			CurController().OnGUI();
+		}
+	}
+
+	private GameController CurController()
+	{
+		return controllers[GameModel.CurSide()];
+	}
+
+	void OnDestroy()
+	{
+		if (Instance == this)
+		{
+			Instance = null;
+		}
 	}
 
 	public void BlockInput(float seconds)
@@ -36,6 +145,7 @@ public class Gameplay : MonoBehaviour
 		blockedInputCountdown = Mathf.Max(blockedInputCountdown, seconds);
 	}
 
+	// Blocks input while an attack is shown.
 	public void BlockInput(bool block)
 	{
 		blockedInput = block;
@@ -48,28 +158,31 @@ public class Gameplay : MonoBehaviour
 
 	public void PauseControllers()
 	{
-		PauseControllers(1.0f);
+		PauseControllers(CONTROLLER_PAUSE);
 	}
 
 	public void PauseControllers(float seconds)
 	{
-		pauseControllersCountdown = Mathf.Max(pauseControllersCountdown, seconds);
+		for (int i = 0; i < controllers.Length; i++)
+		{
+			if (controllers[i] != null)
+			{
+				controllers[i].Pause(seconds);
+			}
+		}
 	}
 
+	// The hands are laid out by their card objects; there are none here.
 	public void UpdateHand()
 	{
-		UpdateHand(false);
 	}
 
 	public void UpdateHand(bool instant)
 	{
-		UpdateHand(0, instant ? 0 : 1, true);
-		UpdateHand(1, instant ? 0 : 1, true);
 	}
 
 	public void UpdateHand(int side)
 	{
-		UpdateHand(side, 1, true);
 	}
 
 	public void UpdateHand(int side, float speed, bool all)
@@ -80,12 +193,24 @@ public class Gameplay : MonoBehaviour
 	{
 	}
 
+	// Shows the cards that can be played or targeted now, once for each change.
 	public void DrawHighlightedCards()
 	{
+		List<QuasaRelCard> highlighted = GameModel.gameData.highlightedCards;
+		GameState.GameStateType state = GameModel.CurGameState();
+		if (GameModel.CurSide() != 0 || (state != GameState.GameStateType.sacrifice && state != GameState.GameStateType.action && state != GameState.GameStateType.target)
+			|| (highlighted.Count == shownHighlights.Count && highlighted.TrueForAll(shownHighlights.Contains)))
+		{
+			return;
+		}
+		shownHighlights = new List<QuasaRelCard>(highlighted);
+		List<string> names = highlighted.ConvertAll(c => c.GetCardName());
+		Debug.Log(GameModel.CurGameState() + ": " + (names.Count > 0 ? string.Join(", ", names.ToArray()) : "nothing to play"));
 	}
 
 	public void ShowCard(QuasaRelCard card)
 	{
+		Debug.Log(card.GetCardName() + ": cost " + GameModel.GetSummoningCost(card) + ", attack " + card.attack + ", health " + card.curHealth + "/" + card.maxHealth);
 	}
 
 	public void HideCard()
@@ -94,41 +219,79 @@ public class Gameplay : MonoBehaviour
 
 	public void ShowHelp(HeaderMenu.HelpID helpID)
 	{
+		HeaderMenu.ShowHelp(helpID);
 	}
 
+	// A click on a card, or on nothing; a click on an attachment selects its card too.
 	public void CardClick(QuasaRelCard card)
 	{
+		clickedCardAttachment = null;
+		if (card != null && card.attachedTo != null)
+		{
+			clickedCardAttachment = card;
+			card = card.attachedTo;
+		}
 		clickedCard = card;
+		if (card != null)
+		{
+			ShowCard(clickedCardAttachment ?? card);
+		}
+		else
+		{
+			HideCard();
+		}
 	}
 
+	// Starts the card's attack: its targets are highlighted for the controller to pick one.
 	public void StartAttack(QuasaRelCard card)
 	{
+		GameModel.gameData.attacker = card;
+		GameModel.gameData.isAttacking = true;
+		GameModel.gameData.isAbility = false;
+		GameModel.gameData.targetsNeeded = 1;
+		GameModel.gameData.targetsPicked = 0;
+		GameModel.GameStateActivate(GameState.GameStateType.target);
+		GameModel.GetAttackTargets(card, true);
 	}
 
 	public bool IsMoving(QuasaRelCard card)
 	{
-		return false;
+		return card != null && card.gameObject != null && sTween.IsMoving(card.gameObject);
 	}
 
 	public bool IsAnimationsDone()
 	{
-		return true;
+		return !blockedInput && blockedInputCountdown <= 0 && !GameModel.gameData.doingAttackAnimation;
 	}
 
+	// Both players are known: the multiplayer match starts.
 	public void StartMPGame()
 	{
+		GameModel.GameStateActivate(GameState.GameStateType.initializing);
 	}
 
 	public void OnVictory()
 	{
+		EndMatch("Victory");
 	}
 
 	public void OnDefeat()
 	{
+		EndMatch("Defeat");
 	}
 
 	public void OnDraw()
 	{
+		EndMatch("Draw");
+	}
+
+	private void EndMatch(string endScene)
+	{
+		if (!exiting)
+		{
+			exiting = true;
+			GameManager.LoadScene(endScene);
+		}
 	}
 
 	public void OnMouseOver(GameObject obj)
@@ -139,6 +302,7 @@ public class Gameplay : MonoBehaviour
 	{
 	}
 
+	// The effect is shown for its time; then the callback runs.
 	public void DoEffect(string sfx, QuasaRelCard target, float time)
 	{
 		DoEffect(sfx, target, time, null, false);
@@ -147,6 +311,14 @@ public class Gameplay : MonoBehaviour
 	public void DoEffect(string sfx, QuasaRelCard target, float time, CallbackFunction callback, bool rotated)
 	{
 		if (callback != null)
-			callback();
+		{
+			StartCoroutine(CallAfter(callback, time));
+		}
+	}
+
+	private System.Collections.IEnumerator CallAfter(CallbackFunction callback, float time)
+	{
+		yield return new WaitForSeconds(time);
+		callback();
 	}
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 // A tween on one GameObject: it moves, rotates, scales, fades or turns the volume of its
 // object from where it is to where it is told, over a time after a delay; it removes itself
-// when done. The static methods start one; IsMoving tells whether any runs.
+// when done. The static methods start one; IsMoving tells whether any runs. A tween of no
+// object does nothing.
 public class sTween : MonoBehaviour
 {
 	public enum EasingType { linear, easeOutQuad }
@@ -24,6 +25,10 @@ public class sTween : MonoBehaviour
 
 	private static sTween Begin(GameObject obj, Kind kind, float time, float delay, Vector3 to, bool relative, EasingType easing)
 	{
+		if (obj == null)
+		{
+			return null;
+		}
 		foreach (sTween old in obj.GetComponents<sTween>())
 			if (old.kind == kind)
 				Destroy(old);
@@ -90,6 +95,10 @@ public class sTween : MonoBehaviour
 	public static void fadeTo(GameObject obj, float time, float delay, float alpha, GameObject callbackTarget, string callback, object callbackParam)
 	{
 		sTween t = Begin(obj, Kind.fade, time, delay, new Vector3(alpha, 0, 0), false, EasingType.linear);
+		if (t == null)
+		{
+			return;
+		}
 		t.callbackTarget = callbackTarget;
 		t.callback = callback;
 		t.callbackParam = callbackParam;
@@ -102,6 +111,10 @@ public class sTween : MonoBehaviour
 
 	public static void stop(GameObject obj)
 	{
+		if (obj == null)
+		{
+			return;
+		}
 		foreach (sTween t in obj.GetComponents<sTween>())
 			Destroy(t);
 	}
@@ -114,6 +127,10 @@ public class sTween : MonoBehaviour
 	// Runs the object's tweens forward by the given time, as frames would.
 	public static void Simulate(GameObject obj, float seconds)
 	{
+		if (obj == null)
+		{
+			return;
+		}
 		foreach (sTween t in obj.GetComponents<sTween>())
 			t.Simulate(seconds);
 	}

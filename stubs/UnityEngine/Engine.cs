@@ -5,13 +5,21 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // The console: a message repeated at once is shown once, as Unity's console collapses it.
     public static class Debug
     {
         public static bool quiet;
-        public static void Log(object message) { if (!quiet) Console.WriteLine(message); }
-        public static void LogWarning(object message) { if (!quiet) Console.WriteLine("warning: " + message); }
-        public static void LogError(object message) { if (!quiet) Console.Error.WriteLine("error: " + message); }
-        public static void LogException(Exception e) { Console.Error.WriteLine(e); }
+        static string last;
+        static void Write(string message)
+        {
+            if (quiet || message == last) return;
+            last = message;
+            Console.WriteLine(message);
+        }
+        public static void Log(object message) { Write("" + message); }
+        public static void LogWarning(object message) { Write("warning: " + message); }
+        public static void LogError(object message) { Write("error: " + message); }
+        public static void LogException(Exception e) { Write("exception: " + e.GetType().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split('\n')[0].Trim()); }
         public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
@@ -47,8 +55,7 @@ namespace UnityEngine
         public static bool isPlaying = true;
         public static bool runInBackground;
         public static int targetFrameRate = -1;
-        public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "QuasaRel");
-        public static string dataPath = persistentDataPath;
+        public static string persistentDataPath { get { return System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "QuasaRel")).FullName; } }
         public static string version = "3.12";
         public static bool quitRequested;
         public static void Quit() { quitRequested = true; }

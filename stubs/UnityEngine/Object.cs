@@ -92,7 +92,7 @@ namespace UnityEngine
         internal static List<GameObject> all = new List<GameObject>();
         internal List<Component> components = new List<Component>();
         internal bool keep;
-        bool active = true;
+        internal bool active = true;
         public int layer;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
@@ -116,7 +116,14 @@ namespace UnityEngine
         {
             if (active == value) return;
             active = value;
-            PlayerLoop.Broadcast(this, value ? "OnEnable" : "OnDisable");
+            if (value) Activated();
+            else PlayerLoop.Broadcast(this, "OnDisable");
+        }
+        void Activated()
+        {
+            if (!activeInHierarchy) return;
+            foreach (Component c in components.ToArray()) PlayerLoop.Added(c);
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.Activated();
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -239,7 +246,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started;
+        internal bool started, awoken;
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null)); }
         public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
@@ -273,8 +280,13 @@ namespace UnityEngine
                     if (m.Name != method) continue;
                     int n = m.GetParameters().Length;
                     if (n > 1 || (n == 1 && !withArg && arg == null && m.GetParameters()[0].ParameterType.IsValueType)) continue;
-                    object result = m.Invoke(c, n == 1 ? new object[] { arg } : null);
-                    if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
+                    // As in Unity, an exception in a message is logged and the frame goes on.
+                    try
+                    {
+                        object result = m.Invoke(c, n == 1 ? new object[] { arg } : null);
+                        if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
+                    }
+                    catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
                     return true;
                 }
             }
@@ -291,9 +303,53 @@ namespace UnityEngine
         {
             foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) Call(c, method);
         }
+        // Awake once, when the component is first active; OnEnable each time it becomes active.
         internal static void Added(Component c)
         {
-            if (c is MonoBehaviour && c.gameObject.activeInHierarchy) { Call(c, "Awake"); Call(c, "OnEnable"); }
+            if (!(c is MonoBehaviour mb) || !c.gameObject.activeInHierarchy) return;
+            if (!mb.awoken) { mb.awoken = true; Call(c, "Awake"); }
+            Call(c, "OnEnable");
+        }
+
+        // A scene's object: a GameObject holding the screen component. Its references that
+        // the scene would set (public GameObject fields, and Component fields of the engine's
+        // and the outside assets' types or of the parts named) get blank objects, as the scene
+        // is not here; a referenced GameObject starts hidden, as panels do.
+        public static Component PlaceInScene(Type screen, string name, params Type[] parts)
+        {
+            GameObject go = new GameObject(name);
+            go.active = false;
+            Component c = go.AddComponent(screen);
+            FillReferences(c, 2, parts);
+            go.SetActive(true);
+            return c;
+        }
+
+        static void FillReferences(Component c, int depth, Type[] parts)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if (f.GetValue(c) != null || f.IsInitOnly) continue;
+                    if (f.FieldType == typeof(GameObject))
+                    {
+                        GameObject child = new GameObject(f.Name);
+                        child.active = false;
+                        child.transform.SetParent(c.transform, false);
+                        f.SetValue(c, child);
+                    }
+                    else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && depth > 0
+                        && (f.FieldType.Namespace != null || Array.IndexOf(parts, f.FieldType) >= 0))
+                    {
+                        GameObject child = new GameObject(f.Name);
+                        child.transform.SetParent(c.transform, false);
+                        Component part = f.FieldType == typeof(Transform) ? child.transform : child.AddComponent(f.FieldType);
+                        f.SetValue(c, part);
+                        if (part is MonoBehaviour) FillReferences(part, depth - 1, parts);
+                    }
+                }
+            }
         }
 
         static IEnumerable<MonoBehaviour> Live()
@@ -353,7 +409,10 @@ namespace UnityEngine
             {
                 if (c.owner != null && !c.owner) { c.done = true; return; }
                 IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext()) { c.stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); c.done = true; return; }
+                if (!more) { c.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
                 if (y is Coroutine other) { c.stack.Push(WaitFor(other)); continue; }

@@ -1,0 +1,36 @@
+using I2.Loc;
+using SharpUnit;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// A match against the AI, played through the match screen (Gameplay) as the host plays it.
+public class Match_Test : TestCase
+{
+	public override void SetUp()
+	{
+		PlayerLoop.UnloadScene();
+		GameManager.qid = 999;
+		GameManager.mid = 0;
+		GameManager.enemyDeck.Clear();
+		SceneManager.activeScene = "Gameplay";
+		SceneManager.pendingScene = null;
+		PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu");
+		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
+	}
+
+	[Test]
+	public void TestAIWinsWhenPlayerPasses()
+	{
+		for (int frame = 0; frame < 100000 && SceneManager.pendingScene == null; frame++)
+		{
+			if (GameModel.CurSide() == 0)
+			{
+				GUI.pendingPress = GameModel.CurGameState() == GameState.GameStateType.sacrifice ? ScriptLocalization.SKIP : ScriptLocalization.END_TURN;
+			}
+			PlayerLoop.Frame(0.1f);
+		}
+		Assert.AreEqual("Defeat", SceneManager.pendingScene);
+		Assert.True(GameModel.GetHero(0).curHealth <= 0);
+		Assert.True(GameModel.GetHero(1).curHealth > 0);
+	}
+}
