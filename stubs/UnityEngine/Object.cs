@@ -313,8 +313,9 @@ namespace UnityEngine
 
         // A scene's object: a GameObject holding the screen component. Its references that
         // the scene would set (public GameObject fields, and Component fields of the engine's
-        // and the outside assets' types or of the parts named) get blank objects, as the scene
-        // is not here; a referenced GameObject starts hidden, as panels do.
+        // and the outside assets' types or of the parts named) get blank objects, and its art
+        // blank textures, as the scene is not here; a referenced GameObject starts hidden, as
+        // panels do.
         public static Component PlaceInScene(Type screen, string name, params Type[] parts)
         {
             GameObject go = new GameObject(name);
@@ -332,7 +333,11 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
                     if (f.GetValue(c) != null || f.IsInitOnly) continue;
-                    if (f.FieldType == typeof(GameObject))
+                    if (f.FieldType == typeof(Texture2D) || f.FieldType == typeof(Texture))
+                        f.SetValue(c, new Texture2D(4, 4)); // missing art: a blank placeholder
+                    else if (f.FieldType == typeof(Sprite))
+                        f.SetValue(c, new Sprite { texture = new Texture2D(4, 4) });
+                    else if (f.FieldType == typeof(GameObject))
                     {
                         GameObject child = new GameObject(f.Name);
                         child.active = false;

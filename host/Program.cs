@@ -1,0 +1,187 @@
+// The start: does Unity's part and no more. It loads the scene named on the command line
+// (default: the Preloader, then Login) - a scene here is the screen class it holds - follows
+// the scene loads the game asks for, and runs frames. It does the user's part too, from
+// standard input, one command a line:
+//   press LABEL            the next GUI button or toggle drawn with that text is pressed
+//   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
+//   click [CARDNAME]       the card is clicked (Gameplay.CardClick); no name: the table is
+//   type TEXT              the next text field drawn gets this text
+//   quit
+// Each frame it prints the labels of the buttons drawn when they change.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    const float FRAME_TIME = 0.1f;
+    const int PRESS_WAIT_FRAMES = 1200; // how long a press or a text waits for its control
+
+    // Each scene and the screen it holds; end scenes hold the end screen and its StatsAnimator.
+    static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>(StringComparer.OrdinalIgnoreCase)
+    {
+        { "Preloader", new[] { typeof(Preloader) } },
+        { "Login", new[] { typeof(LoginScreen) } },
+        { "Choose", new[] { typeof(ChooseHero) } },
+        { "Loading", new[] { typeof(UpdateGame) } },
+        { "Campaign", new[] { typeof(CampaignManager) } },
+        { "WorldMap", new[] { typeof(WorldMap) } },
+        { "DailyReward", new[] { typeof(DailyReward) } },
+        { "VideoReward", new[] { typeof(VideoReward) } },
+        { "Merchant", new[] { typeof(Merchant) } },
+        { "DeckBuilder", new[] { typeof(DeckBuilder) } },
+        { "Lobby", new[] { typeof(Lobby) } },
+        { "MeltdownSelect", new[] { typeof(MeltdownPackManager) } },
+        { "MessageSystem", new[] { typeof(Message) } },
+        { "Tournaments", new[] { typeof(Tournament) } },
+        { "DraftMode", new[] { typeof(DraftMode) } },
+        { "Menu", new[] { typeof(Menu) } },
+        { "Gameplay", new[] { typeof(Gameplay) } },
+        { "Victory", new[] { typeof(EndGame), typeof(StatsAnimator) } },
+        { "Defeat", new[] { typeof(EndGame), typeof(StatsAnimator) } },
+        { "Draw", new[] { typeof(EndGame), typeof(StatsAnimator) } },
+    };
+
+    public static int Main(string[] args)
+    {
+        // The server is reached at the address the setting gives; by default this machine.
+        string server = System.Environment.GetEnvironmentVariable("QUASAREL_SERVER") ?? "http://127.0.0.1:8085";
+        BuildConfig.url = server.TrimEnd('/');
+        BuildConfig.cardsBaseUrl = BuildConfig.url + "/cards/";
+        SceneManager.buildScenes = scenes.Keys.ToList();
+
+        ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
+        bool inputClosed = false;
+        Thread reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) commands.Enqueue(line.Trim());
+            inputClosed = true;
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        bool preloading = args.Length == 0;
+        Load(preloading ? "Preloader" : args[0]);
+        PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu");
+
+        string waitingFor = null;
+        int waitFrames = 0, frame = 0;
+        string shownButtons = "";
+        while (!Application.quitRequested)
+        {
+            if (waitingFor != null && GUI.pendingPress == null && GUI.pendingText == null)
+                waitingFor = null;
+            else if (waitingFor != null && ++waitFrames > PRESS_WAIT_FRAMES)
+            {
+                Console.WriteLine("(nothing took " + waitingFor + ")");
+                GUI.pendingPress = GUI.pendingText = null;
+                waitingFor = null;
+            }
+            string command;
+            if (waitingFor == null && commands.TryDequeue(out command) && command.Length > 0)
+            {
+                waitingFor = Do(command);
+                waitFrames = 0;
+            }
+            else if (waitingFor == null && inputClosed && commands.IsEmpty)
+                break;
+
+            PlayerLoop.Frame(FRAME_TIME);
+            frame++;
+            string buttons = string.Join(" | ", GUI.drawnLabels.Distinct());
+            if (buttons != shownButtons && buttons.Length > 0)
+                Console.WriteLine("[buttons] " + buttons);
+            shownButtons = buttons;
+
+            if (preloading && frame == 10 && SceneManager.pendingScene == null)
+                SceneManager.LoadScene("Login");
+            if (SceneManager.pendingScene != null)
+            {
+                string next = SceneManager.pendingScene;
+                SceneManager.pendingScene = null;
+                Load(next);
+            }
+            Thread.Sleep(5);
+        }
+        return 0;
+    }
+
+    static void Load(string scene)
+    {
+        Type[] holds;
+        if (!scenes.TryGetValue(scene, out holds))
+        {
+            Console.WriteLine("(no scene " + scene + ")");
+            return;
+        }
+        Console.WriteLine("[scene] " + scene);
+        PlayerLoop.UnloadScene();
+        SceneManager.activeScene = scene;
+        Component screen = PlayerLoop.PlaceInScene(holds[0], holds[0].Name, holds.Skip(1).ToArray());
+        if (screen is EndGame)
+            ((EndGame)screen).endType = scene.ToLowerInvariant();
+    }
+
+    // Carries out one command; returns what it waits for, or null.
+    static string Do(string command)
+    {
+        string[] words = command.Split(new[] { ' ' }, 2);
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0].ToLowerInvariant())
+        {
+            case "press":
+                GUI.pendingPress = rest;
+                return "press " + rest;
+            case "type":
+                GUI.pendingText = rest;
+                return "type " + rest;
+            case "send":
+                string[] parts = rest.Split(new[] { ' ' }, 3);
+                GameObject target = GameObject.Find(parts[0]);
+                if (target == null || parts.Length < 2)
+                    Console.WriteLine("(no object " + parts[0] + ")");
+                else
+                    target.SendMessage(parts[1], parts.Length > 2 ? parts[2] : null, SendMessageOptions.DontRequireReceiver);
+                return null;
+            case "click":
+                if (Gameplay.Instance == null)
+                    Console.WriteLine("(no match)");
+                else if (rest.Length == 0)
+                    Gameplay.Instance.CardClick(null);
+                else
+                {
+                    QuasaRelCard card = FindCard(rest);
+                    if (card == null)
+                        Console.WriteLine("(no card " + rest + ")");
+                    else
+                        Gameplay.Instance.CardClick(card);
+                }
+                return null;
+            case "quit":
+                Application.Quit();
+                return null;
+            default:
+                Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type TEXT, quit)");
+                return null;
+        }
+    }
+
+    // The card of that name that can be played or targeted, else one of the player's, else the opponent's.
+    static QuasaRelCard FindCard(string name)
+    {
+        List<QuasaRelCard> cards = new List<QuasaRelCard>(GameModel.gameData.highlightedCards);
+        for (int side = 0; side < 2; side++)
+        {
+            for (int i = 0; i < GameModel.HandCount(side); i++) cards.Add(GameModel.GetHand(side, i));
+            for (int i = 0; i < GameModel.AlliesCount(side); i++) cards.Add(GameModel.GetAlly(side, i));
+            for (int i = 0; i < GameModel.ItemsCount(side); i++) cards.Add(GameModel.GetItem(side, i));
+            cards.Add(GameModel.GetHero(side));
+        }
+        return cards.FirstOrDefault(c => c != null && string.Equals(c.GetCardName(), name, StringComparison.OrdinalIgnoreCase));
+    }
+}
