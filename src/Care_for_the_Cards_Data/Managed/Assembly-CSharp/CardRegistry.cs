@@ -244,6 +244,7 @@ public static class CardRegistry
 		{ "ex039", typeof(WildBerserker) },
 		{ "ex040", typeof(StalwartBattleguard) },
 		{ "ex041", typeof(ScryingEye) },
+		{ "ex042", typeof(KelvinsCharm) },
 		{ "ex043", typeof(MeteorShower) },
 		{ "ex044", typeof(UndyingBond) },
 		{ "ex045", typeof(ConsumingFear) },
