@@ -286,6 +286,7 @@ public static class CardRegistry
 		{ "ex083", typeof(RippingFuryCard) },
 		{ "ex084", typeof(LostInTheWoodsCard) },
 		{ "ex085", typeof(UnstoppableCard) },
+		{ "ex086", typeof(TigerWulfCard) },
 		{ "ex087", typeof(LightningHunterCard) },
 		{ "ex088", typeof(CallOfThePackCard) },
 		{ "ex089", typeof(BlindingStormCard) },
