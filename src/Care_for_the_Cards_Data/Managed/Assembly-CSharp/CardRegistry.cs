@@ -313,6 +313,7 @@ public static class CardRegistry
 		{ "ex116", typeof(AscendantOfTheHorde) },
 		{ "ex117", typeof(ArthylesCrypt) },
 		{ "ex118", typeof(FleshInfusion) },
+		{ "ex119", typeof(BlackenedHeart) },
 		{ "ex120", typeof(ALegendFallsCard) },
 		{ "ex122", typeof(ChangeOfFortuneCard) },
 		{ "ex123", typeof(AssumedCommandCard) },
