@@ -69,7 +69,7 @@ public class PortalCard : SpecificCard
 	{
 		for (int i = 0; i < GameModel.ItemsCount(); i++)
 		{
-			if (GameModel.GetItem(i).cardNumber == 77 && GameModel.GetItem(i).cardSet == CardSet.Prophecies) return false;
+			if (GameModel.GetItem(i).cardNumber == 77 && GameModel.GetItem(i).cardSet == CardSet.Crystals) return false;
 		}
 		return true;
 	}
