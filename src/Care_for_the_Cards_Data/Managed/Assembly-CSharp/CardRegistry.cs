@@ -382,6 +382,7 @@ public static class CardRegistry
 		{ "sf054", typeof(BrimstoneDevourer) },
 		{ "sf055", typeof(SlingbladeDemon) },
 		{ "sf058", typeof(DerkanBoneKing) },
+		{ "sf059", typeof(InfernusTyrant) },
 		{ "sf062", typeof(CrownOfAges) },
 		{ "sf064", typeof(YariVanguard) },
 		{ "sf067", typeof(YariBladedancer) },
