@@ -1,7 +1,8 @@
 using System;
 
 // The card set; its value times 100000 is a sort key. Base, Set0, Core and Core0 are the
-// first set's other names, Set1 and Exiles the second's (its scripts are named ex###).
+// first set's other names, Exiles the second's (its scripts are named ex###). Set1 is the
+// first set on side 1: src/Assets/Code's tests pass Set0 and Set1 as the side.
 public enum CardSet
 {
 	Crystals = 0,
@@ -16,7 +17,7 @@ public enum CardSet
 	Set0 = Crystals,
 	Core = Crystals,
 	Core0 = Crystals,
-	Set1 = Prophecies,
+	Set1 = 8,
 	Exiles = Prophecies
 }
 
