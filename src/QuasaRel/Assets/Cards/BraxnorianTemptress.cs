@@ -30,7 +30,7 @@ public class BraxnorianTemptress : SpecificCard {
 		if(di.damage <= 0) {
 			return;
 		}
-		if (damagedCard.cardType != CardTypeEnum.Ally) {
+		if (damagedCard.cardType != CardTypeEnum.Hero) {
 			return;
 		}
 		if (GameModel.HandCount(damagedCard.originalOwner) >= GameModel.MaxHandSize(damagedCard.originalOwner)) {
@@ -60,7 +60,7 @@ public class BraxnorianTemptress : SpecificCard {
 		if (checkCard != parent) {
 			return false;
 		}
-		if (attacker.cardType != CardTypeEnum.Ally) {
+		if (attacker.cardType != CardTypeEnum.Hero) {
 			return false;
 		}
 		return true;
