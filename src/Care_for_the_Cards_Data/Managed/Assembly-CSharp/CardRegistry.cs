@@ -215,6 +215,7 @@ public static class CardRegistry
 		{ "ex013", typeof(PaladinOfUnaxio) },
 		{ "ex014", typeof(WymerTheLionheart) },
 		{ "ex015", typeof(GuntherGeneralOfBalor) },
+		{ "ex016", typeof(Rotling) },
 		{ "ex017", typeof(TwistedFamiliarCard) },
 		{ "ex018", typeof(IronhideKarashCard) },
 		{ "ex019", typeof(BloodstainedMarauderCard) },
