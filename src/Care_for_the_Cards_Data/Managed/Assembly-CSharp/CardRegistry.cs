@@ -50,6 +50,7 @@ public static class CardRegistry
 		{ "se043", typeof(InfernalGargoyleCard) },
 		{ "se045", typeof(PlasmaBehemothCard) },
 		{ "se046", typeof(ChimeraCard) },
+		{ "se047", typeof(FireSnakeCard) },
 		{ "se049", typeof(BadWolfCard) },
 		{ "se050", typeof(MedusilCard) },
 		{ "se051", typeof(HellsteedCard) },
