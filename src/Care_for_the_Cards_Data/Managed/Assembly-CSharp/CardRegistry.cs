@@ -48,6 +48,7 @@ public static class CardRegistry
 		{ "se041", typeof(DeathboneCard) },
 		{ "se042", typeof(KeldorCard) },
 		{ "se043", typeof(InfernalGargoyleCard) },
+		{ "se044", typeof(BrutalisCard) },
 		{ "se045", typeof(PlasmaBehemothCard) },
 		{ "se046", typeof(ChimeraCard) },
 		{ "se047", typeof(FireSnakeCard) },
