@@ -16,7 +16,7 @@ public enum CardSet
 	Set0 = Crystals,
 	Core = Crystals,
 	Core0 = Crystals,
-	Set1 = Prophecies,
+	Set1 = Crystals,
 	Exiles = Prophecies
 }
 
