@@ -158,6 +158,7 @@ public static class CardRegistry
 		{ "se152", typeof(DrainPower) },
 		{ "se153", typeof(UrgentBusiness) },
 		{ "se154", typeof(ExtraSharp) },
+		{ "se155", typeof(Bazaar) },
 		{ "se156", typeof(SeverTiesCard) },
 		{ "se157", typeof(BadSantaCard) },
 		{ "se158", typeof(MasterSmithCard) },
