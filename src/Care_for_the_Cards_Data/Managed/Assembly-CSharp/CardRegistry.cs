@@ -174,6 +174,7 @@ public static class CardRegistry
 		{ "se169", typeof(GravediggersCloak) },
 		{ "se170", typeof(CobraskinWraps) },
 		{ "se171", typeof(BlackGarb) },
+		{ "se172", typeof(DomeOfEnergy) },
 		{ "se173", typeof(PlateArmor) },
 		{ "se174", typeof(MoonlightBracers) },
 		{ "se175", typeof(MockingArmor) },
