@@ -377,6 +377,7 @@ public static class CardRegistry
 		{ "sf036", typeof(PlightbredRunt) },
 		{ "sf038", typeof(Frostmare) },
 		{ "sf039", typeof(HarbingerOfTheLost) },
+		{ "sf042", typeof(ClericOfTheAsyn) },
 		{ "sf043", typeof(CryptspawnTormentor) },
 		{ "sf046", typeof(MurderousHulk) },
 		{ "sf053", typeof(FlamebornDefiler) },
