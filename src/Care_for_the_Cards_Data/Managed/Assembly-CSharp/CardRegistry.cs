@@ -437,6 +437,7 @@ public static class CardRegistry
 		{ "sf168", typeof(NecromancersShroud) },
 		{ "sf173", typeof(AuralBattery) },
 		{ "sf178", typeof(SoulboundArmor) },
+		{ "sf180", typeof(CharredCowlOfTheDamned) },
 		{ "sf181", typeof(FryingPan) },
 		{ "sf185", typeof(SwordOfMight) },
 		{ "sf188", typeof(WeevilTippedCrossbow) },
