@@ -413,6 +413,7 @@ public static class CardRegistry
 		{ "sf115", typeof(DreadclawTotem) },
 		{ "sf118", typeof(Soothjaw) },
 		{ "sf122", typeof(ReduxChannel) },
+		{ "sf128", typeof(Reactorary) },
 		{ "sf133", typeof(TwilightEidolonCard) },
 		{ "sf134", typeof(ScripturesOfTheRighteousCard) },
 		{ "sf137", typeof(RoadLessTraveledCard) },
