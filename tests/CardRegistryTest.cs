@@ -33,7 +33,7 @@ public class CardRegistry_Test : TestCase
 	[Test]
 	public void TestUnregisteredNumberLoadsEmptyScript()
 	{
-		QuasaRelCard card = new QuasaRelCard(61, CardSet.Prophecies);
+		QuasaRelCard card = new QuasaRelCard(999, 0);
 		Assert.AreEqual(typeof(SpecificCard), card.cardScript.GetType());
 	}
 
