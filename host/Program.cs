@@ -4,7 +4,8 @@
 // standard input, one command a line:
 //   press LABEL            the next GUI button or toggle drawn with that text is pressed
 //   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
-//   click [CARDNAME]       the card is clicked (Gameplay.CardClick); no name: the table is
+//   click [CARDNAME]       the card, once in play or in hand, is clicked (Gameplay.CardClick);
+//                          no name: the table is
 //   type TEXT              the next text field drawn gets this text
 //   quit
 // Each frame it prints the labels of the buttons drawn when they change.
@@ -19,7 +20,9 @@ using UnityEngine.SceneManagement;
 public static class Program
 {
     const float FRAME_TIME = 0.1f;
-    const int PRESS_WAIT_FRAMES = 1200; // how long a press or a text waits for its control
+    const int PRESS_WAIT_FRAMES = 1200; // how long a press, a text or a click waits for its control or card
+
+    static string pendingClick;
 
     // Each scene and the screen it holds; end scenes hold the end screen and its StatsAnimator.
     static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>(StringComparer.OrdinalIgnoreCase)
@@ -74,12 +77,17 @@ public static class Program
         string shownButtons = "";
         while (!Application.quitRequested)
         {
-            if (waitingFor != null && GUI.pendingPress == null && GUI.pendingText == null)
+            if (pendingClick != null && Gameplay.Instance != null && FindCard(pendingClick) != null)
+            {
+                Gameplay.Instance.CardClick(FindCard(pendingClick));
+                pendingClick = null;
+            }
+            if (waitingFor != null && GUI.pendingPress == null && GUI.pendingText == null && pendingClick == null)
                 waitingFor = null;
             else if (waitingFor != null && ++waitFrames > PRESS_WAIT_FRAMES)
             {
                 Console.WriteLine("(nothing took " + waitingFor + ")");
-                GUI.pendingPress = GUI.pendingText = null;
+                GUI.pendingPress = GUI.pendingText = pendingClick = null;
                 waitingFor = null;
             }
             string command;
@@ -149,19 +157,13 @@ public static class Program
                     target.SendMessage(parts[1], parts.Length > 2 ? parts[2] : null, SendMessageOptions.DontRequireReceiver);
                 return null;
             case "click":
-                if (Gameplay.Instance == null)
-                    Console.WriteLine("(no match)");
-                else if (rest.Length == 0)
-                    Gameplay.Instance.CardClick(null);
-                else
+                if (rest.Length == 0 && Gameplay.Instance != null)
                 {
-                    QuasaRelCard card = FindCard(rest);
-                    if (card == null)
-                        Console.WriteLine("(no card " + rest + ")");
-                    else
-                        Gameplay.Instance.CardClick(card);
+                    Gameplay.Instance.CardClick(null);
+                    return null;
                 }
-                return null;
+                pendingClick = rest;
+                return "click " + rest;
             case "quit":
                 Application.Quit();
                 return null;
