@@ -258,6 +258,7 @@ public static class CardRegistry
 		{ "ex058", typeof(WendithEagleEye) },
 		{ "ex059", typeof(ThePerfectShot) },
 		{ "ex060", typeof(MasterTrapsetter) },
+		{ "ex061", typeof(SacredFireWalker) },
 		{ "ex062", typeof(ex062) },
 		{ "ex063", typeof(ex063) },
 		{ "ex064", typeof(ex064) },
