@@ -306,6 +306,7 @@ public static class CardRegistry
 		{ "ex107", typeof(AscendantOfTheHero) },
 		{ "ex108", typeof(Outwitted) },
 		{ "ex109", typeof(TreasuredHeirloom) },
+		{ "ex110", typeof(ALegendRises) },
 		{ "ex111", typeof(MindlessFerocity) },
 		{ "ex112", typeof(ContaminatedWater) },
 		{ "ex113", typeof(NocturnalAdvantage) },
