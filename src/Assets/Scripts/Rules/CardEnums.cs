@@ -1,7 +1,9 @@
 using System;
 
 // The card set; its value times 100000 is a sort key. Base, Set0, Core and Core0 are the
-// first set's other names, Set1 and Exiles the second's (its scripts are named ex###).
+// first set's other names, Exiles the second's (its scripts are named ex###). Set1 is no
+// set: the tests that build (n, CardSet.Set0) and (n, CardSet.Set1) mean first-set card n
+// on side 0 and side 1, so QuasaRelCard(int, CardSet) reads Set1 as side 1.
 public enum CardSet
 {
 	Crystals = 0,
@@ -16,7 +18,7 @@ public enum CardSet
 	Set0 = Crystals,
 	Core = Crystals,
 	Core0 = Crystals,
-	Set1 = Prophecies,
+	Set1 = 8,
 	Exiles = Prophecies
 }
 

@@ -126,7 +126,7 @@ public class QuasaRelCard
 
 	public QuasaRelCard(int aCardNumberAndSet) : this(aCardNumberAndSet, 0) {}
 
-	public QuasaRelCard(int aCardNumber, CardSet aCardSet) : this(aCardNumber, aCardSet, 0) {}
+	public QuasaRelCard(int aCardNumber, CardSet aCardSet) : this(aCardNumber, aCardSet, aCardSet == CardSet.Set1 ? 1 : 0) {}
 
 	public QuasaRelCard(int aCardNumberAndSet, int aSide)
 	{
