@@ -36,7 +36,7 @@ public class RiderOfEllos : SpecificCard
             return 0;
         }
 
-        if (attacker.cardType == CardTypeEnum.Ally || attacker.cardSubType == CardSubTypeEnum.Weapon)
+        if (attacker.cardType == CardTypeEnum.Ally || attacker.cardSubType == CardSubTypeEnum.Weapon || GameModel.GetWeapon(attacker) != null)
         {
             return (damage - 1);
         }
