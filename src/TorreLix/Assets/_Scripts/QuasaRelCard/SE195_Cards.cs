@@ -20,7 +20,7 @@ public class Ghostmaker : SpecificCard {
         if (!GameModel.gameData.inCombat) {
             return;
         }
-        if (damagedCard.cardType != CardTypeEnum.Ally) {
+        if (damagedCard.cardType != CardTypeEnum.Hero) {
             return;
         }
         if (damagedCard == GameModel.GetHero(parent.ownerSide)) {
