@@ -52,6 +52,7 @@ public static class CardRegistry
 		{ "se045", typeof(PlasmaBehemothCard) },
 		{ "se046", typeof(ChimeraCard) },
 		{ "se047", typeof(FireSnakeCard) },
+		{ "se048", typeof(BelladonnaCard) },
 		{ "se049", typeof(BadWolfCard) },
 		{ "se050", typeof(MedusilCard) },
 		{ "se051", typeof(HellsteedCard) },
