@@ -390,6 +390,7 @@ public static class CardRegistry
 		{ "sf070", typeof(XanderYariCaptain) },
 		{ "sf071", typeof(AbominationFactory) },
 		{ "sf072", typeof(Stoneskin) },
+		{ "sf076", typeof(ThunderstoneGolem) },
 		{ "sf080", typeof(PhoenixUrigon) },
 		{ "sf083", typeof(RicochetTrap) },
 		{ "sf086", typeof(DeepwoodBobcat) },
