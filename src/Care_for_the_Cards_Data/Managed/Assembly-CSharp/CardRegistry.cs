@@ -379,6 +379,7 @@ public static class CardRegistry
 		{ "sf039", typeof(HarbingerOfTheLost) },
 		{ "sf043", typeof(CryptspawnTormentor) },
 		{ "sf046", typeof(MurderousHulk) },
+		{ "sf047", typeof(RavagerZealot) },
 		{ "sf053", typeof(FlamebornDefiler) },
 		{ "sf054", typeof(BrimstoneDevourer) },
 		{ "sf055", typeof(SlingbladeDemon) },
