@@ -1,8 +1,9 @@
 using System;
 
 // The card set; its value times 100000 is a sort key. Base, Set0, Core and Core0 are the
-// first set's other names, Exiles the second's (its scripts are named ex###). Set1 is the
-// first set on side 1: src/Assets/Code's tests pass Set0 and Set1 as the side.
+// first set's other names, Exiles the second's (its scripts are named ex###). Set1 is no
+// set: the tests that build (n, CardSet.Set0) and (n, CardSet.Set1) mean first-set card n
+// on side 0 and side 1, so QuasaRelCard(int, CardSet) reads Set1 as side 1.
 public enum CardSet
 {
 	Crystals = 0,
