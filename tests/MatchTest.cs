@@ -18,6 +18,12 @@ public class Match_Test : TestCase
 		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
 	}
 
+	public override void TearDown()
+	{
+		PlayerLoop.UnloadScene();
+		SceneManager.pendingScene = null;
+	}
+
 	[Test]
 	public void TestAIWinsWhenPlayerPasses()
 	{
