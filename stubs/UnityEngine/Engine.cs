@@ -8,11 +8,10 @@ namespace UnityEngine
     // The console: a message repeated at once is shown once, as Unity's console collapses it.
     public static class Debug
     {
-        public static bool quiet;
         static string last;
         static void Write(string message)
         {
-            if (quiet || message == last) return;
+            if (message == last) return;
             last = message;
             Console.WriteLine(message);
         }
@@ -20,7 +19,6 @@ namespace UnityEngine
         public static void LogWarning(object message) { Write("warning: " + message); }
         public static void LogError(object message) { Write("error: " + message); }
         public static void LogException(Exception e) { Write("exception: " + e.GetType().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split('\n')[0].Trim()); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public static class Time
@@ -30,18 +28,14 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
-        public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-        internal static void Advance(float dt) { deltaTime = dt * timeScale; time += deltaTime; frameCount++; }
+        internal static void Advance(float dt) { deltaTime = dt * timeScale; time += deltaTime; }
     }
 
     public static class Screen
     {
         public static int width = 1280;
         public static int height = 720;
-        public static float dpi = 96;
-        public static bool fullScreen;
-        public static int sleepTimeout;
     }
 
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer, WP8Player, BlackBerryPlayer, OSXWebPlayer, WindowsWebPlayer }
@@ -80,7 +74,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
         public Vector2 deltaPosition;
     }
 
@@ -91,12 +84,10 @@ namespace UnityEngine
         public static Touch GetTouch(int i) { return new Touch(); }
         public static bool GetMouseButton(int b) { return false; }
         public static bool GetMouseButtonDown(int b) { return false; }
-        public static bool GetMouseButtonUp(int b) { return false; }
         public static bool GetKey(KeyCode k) { return false; }
         public static bool GetKeyDown(KeyCode k) { return false; }
         public static bool GetKeyUp(KeyCode k) { return false; }
         public static float GetAxis(string axis) { return 0; }
-        public static bool anyKeyDown { get { return false; } }
     }
 
     public class Texture : Object
@@ -113,59 +104,30 @@ namespace UnityEngine
         public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
         public void SetPixel(int x, int y, Color c) { }
         public void Apply() { }
-        public static Texture2D whiteTexture { get { return new Texture2D(4, 4); } }
     }
     public class Sprite : Object
     {
         public Texture2D texture;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
-    }
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
     public class Material : Object
     {
         Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         public Color color = Color.white;
-        public Shader shader;
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = Vector2.one;
-        public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material m) { color = m.color; shader = m.shader; textures = new Dictionary<string, Texture>(m.textures); }
         public void SetTexture(string prop, Texture t) { textures[prop] = t; }
         public Texture GetTexture(string prop) { Texture t; return textures.TryGetValue(prop, out t) ? t : null; }
         public void SetTextureOffset(string prop, Vector2 offset) { }
-        public void SetColor(string prop, Color c) { if (prop == "_Color") color = c; }
-        public void SetFloat(string prop, float f) { }
     }
     public class Renderer : Component
     {
-        Material mat;
+        Material[] mats = { new Material(), new Material(), new Material() };
         public bool enabled = true;
-        public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+        public Material material { get { return mats[0]; } set { mats[0] = value; } }
         public Material sharedMaterial { get { return material; } set { material = value; } }
-        public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+        public Material[] materials { get { return mats; } set { mats = value; } }
         public Bounds bounds;
-        public bool isVisible { get { return enabled; } }
-        public int sortingOrder;
     }
-    public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite;
-        public Color color = Color.white;
-    }
-    public class LineRenderer : Renderer
-    {
-        public int positionCount;
-        public void SetPosition(int index, Vector3 position) { }
-        public void SetVertexCount(int count) { positionCount = count; }
-        public void SetWidth(float a, float b) { }
-        public void SetColors(Color a, Color b) { }
-    }
+    public class LineRenderer : Renderer { }
     public class ParticleSystem : Component
     {
         public struct EmissionModule { public bool enabled { get; set; } }
@@ -176,7 +138,6 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void Clear() { }
-        public void Emit(int count) { }
     }
     public class ParticleEmitter : Component { public bool emit; }
 
@@ -195,22 +156,16 @@ namespace UnityEngine
         public float fieldOfView = 60;
         public float orthographicSize = 5;
         public bool orthographic;
-        public Color backgroundColor;
-        public int cullingMask;
         public float depth;
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, transform.forward); }
         public Vector3 WorldToScreenPoint(Vector3 p) { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0) + (p - transform.position) * 50; }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.position + (p - new Vector3(Screen.width / 2f, Screen.height / 2f, 0)) / 50; }
-        public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
     }
-    public class Light : Behaviour { public float intensity; public Color color; }
 
     public class Collider : Component
     {
         public bool enabled = true;
         public Bounds bounds;
     }
-    public class BoxCollider : Collider { public Vector3 size = Vector3.one; public Vector3 center; }
     public struct RaycastHit
     {
         public Collider collider;
@@ -229,7 +184,6 @@ namespace UnityEngine
     {
         public int value;
         public static int NameToLayer(string name) { return 0; }
-        public static int GetMask(params string[] names) { return 0; }
     }
 
     public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
@@ -242,17 +196,14 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public float pitch = 1;
-        public bool loop, playOnAwake, mute;
+        public bool loop, playOnAwake;
         public float spatialBlend;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volume) { }
     }
-    public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+    public class AudioListener : Behaviour { public static float volume = 1; }
     public class Animation : Behaviour
     {
         public bool isPlaying;
@@ -260,24 +211,12 @@ namespace UnityEngine
         public bool Play(string clip) { return true; }
         public void Stop() { }
     }
-    public class Animator : Behaviour
-    {
-        public void SetTrigger(string name) { }
-        public void SetBool(string name, bool value) { }
-        public void Play(string state) { }
-    }
 
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-    public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    public class ExecuteInEditMode : Attribute { }
-    public class SerializeField : Attribute { }
-    public class HideInInspector : Attribute { }
     public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string text) { } }
     public class HeaderAttribute : Attribute { public HeaderAttribute(string text) { } }
     public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
     public class TextAreaAttribute : Attribute { }
-    public class MultilineAttribute : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement

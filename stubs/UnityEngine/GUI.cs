@@ -7,11 +7,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-    public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout }
-
-    public class Font : Object { }
+    public enum TextAnchor { UpperLeft, MiddleCenter }
+    public enum EventType { MouseDown, MouseUp, Repaint }
 
     public class GUIStyleState
     {
@@ -23,48 +20,27 @@ namespace UnityEngine
     {
         public string name = "";
         public TextAnchor alignment;
-        public bool stretchWidth, stretchHeight, wordWrap, richText;
-        public int fontSize;
-        public FontStyle fontStyle;
-        public Font font;
-        public float fixedWidth, fixedHeight;
-        public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
-        public GUIStyleState onNormal = new GUIStyleState(), onHover = new GUIStyleState(), onActive = new GUIStyleState();
-        public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset();
+        public bool stretchWidth, stretchHeight, wordWrap;
+        public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), onHover = new GUIStyleState();
         public GUIStyle() { }
         public GUIStyle(GUIStyle other)
         {
-            if (other == null) return;
-            name = other.name; alignment = other.alignment; fontSize = other.fontSize; wordWrap = other.wordWrap;
-            normal = other.normal; hover = other.hover; active = other.active;
+            name = other.name; alignment = other.alignment; wordWrap = other.wordWrap;
+            normal = other.normal; hover = other.hover; onHover = other.onHover;
         }
         public static implicit operator GUIStyle(string name) { return new GUIStyle { name = name }; }
-        public Vector2 CalcSize(GUIContent content) { return new Vector2(content.text == null ? 0 : content.text.Length * 8, 20); }
-        public float CalcHeight(GUIContent content, float width) { return 20; }
     }
-
-    public class RectOffset { public int left, right, top, bottom; }
 
     public class GUISkin : Object
     {
         public GUIStyle button = new GUIStyle { name = "button" }, label = new GUIStyle { name = "label" }, box = new GUIStyle { name = "box" };
-        public GUIStyle textField = new GUIStyle { name = "textfield" }, textArea = new GUIStyle { name = "textarea" }, toggle = new GUIStyle { name = "toggle" };
-        public GUIStyle window = new GUIStyle { name = "window" }, verticalScrollbar = new GUIStyle(), horizontalScrollbar = new GUIStyle();
-        public Font font;
-        public GUIStyle[] customStyles = new GUIStyle[0];
         public GUIStyle FindStyle(string name) { return new GUIStyle { name = name }; }
-        public GUIStyle GetStyle(string name) { return FindStyle(name); }
     }
 
     public class GUIContent
     {
-        public string text, tooltip;
-        public Texture image;
-        public GUIContent() { }
+        public string text;
         public GUIContent(string text) { this.text = text; }
-        public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
-        public GUIContent(Texture image) { this.image = image; }
-        public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
     }
 
     public class GUILayoutOption { }
@@ -74,24 +50,20 @@ namespace UnityEngine
         public static Event current = new Event();
         public EventType type = EventType.Repaint;
         public Vector2 mousePosition;
-        public KeyCode keyCode;
         public void Use() { }
     }
 
     public class GUI
     {
         public static GUISkin skin = new GUISkin();
-        public static Color color = Color.white, contentColor = Color.white, backgroundColor = Color.white;
+        public static Color color = Color.white, contentColor = Color.white;
         public static int depth;
-        public static bool enabled = true;
-        public static Matrix4x4 matrix;
 
         // The host's part: labels drawn this frame, the press and the text it waits to give.
         public static List<string> drawnLabels = new List<string>();
         public static string pendingPress, pendingText;
 
         internal static void BeginFrame() { drawnLabels.Clear(); }
-        internal static void EndFrame() { }
 
         internal static bool Pressed(string label)
         {
@@ -109,63 +81,35 @@ namespace UnityEngine
             return t;
         }
 
-        public static bool Button(Rect r, string text) { return Pressed(text); }
-        public static bool Button(Rect r, string text, GUIStyle style) { return Pressed(text); }
+        public static bool Button(Rect r, string text, GUIStyle style = null) { return Pressed(text); }
         public static bool Button(Rect r, GUIContent content) { return Pressed(content.text); }
-        public static bool Button(Rect r, GUIContent content, GUIStyle style) { return Pressed(content.text); }
-        public static bool Button(Rect r, Texture image) { return false; }
-        public static bool Button(Rect r, Texture image, GUIStyle style) { return false; }
-        public static void Label(Rect r, string text) { }
-        public static void Label(Rect r, string text, GUIStyle style) { }
-        public static void Label(Rect r, Texture image) { }
-        public static void Label(Rect r, Texture image, GUIStyle style) { }
-        public static void Label(Rect r, GUIContent content) { }
-        public static void Label(Rect r, GUIContent content, GUIStyle style) { }
-        public static void Box(Rect r, string text) { }
-        public static void Box(Rect r, string text, GUIStyle style) { }
-        public static void Box(Rect r, Texture image) { }
-        public static void Box(Rect r, Texture image, GUIStyle style) { }
+        public static void Label(Rect r, string text, GUIStyle style = null) { }
+        public static void Label(Rect r, Texture image, GUIStyle style = null) { }
+        public static void Box(Rect r, string text, GUIStyle style = null) { }
         public static void DrawTexture(Rect r, Texture image) { }
-        public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { }
         public static string TextField(Rect r, string text) { return Typed(text); }
         public static string TextField(Rect r, string text, int maxLength) { return Typed(text); }
-        public static string TextField(Rect r, string text, GUIStyle style) { return Typed(text); }
-        public static string PasswordField(Rect r, string text, char mask) { return Typed(text); }
-        public static bool Toggle(Rect r, bool value, string text) { return Pressed(text) ? !value : value; }
         public static void FocusControl(string name) { }
         public static void SetNextControlName(string name) { }
         public delegate void WindowFunction(int id);
         public static Rect Window(int id, Rect r, WindowFunction func, string text) { func(id); return r; }
     }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-    public struct Matrix4x4 { }
-
     public class GUILayout
     {
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Pressed(text); }
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Pressed(text); }
-        public static bool Button(GUIContent content, params GUILayoutOption[] options) { return GUI.Pressed(content.text); }
-        public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return GUI.Pressed(content.text); }
         public static bool Button(Texture image, params GUILayoutOption[] options) { return false; }
         public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return false; }
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Pressed(text) ? !value : value; }
-        public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Pressed(text) ? !value : value; }
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
         public static void Label(Texture image, params GUILayoutOption[] options) { }
         public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { }
-        public static void Label(GUIContent content, params GUILayoutOption[] options) { }
-        public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { }
         public static void Box(string text, params GUILayoutOption[] options) { }
         public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { }
-        public static void Box(Texture image, params GUILayoutOption[] options) { }
-        public static void Box(Texture image, GUIStyle style, params GUILayoutOption[] options) { }
-        public static string TextField(string text, params GUILayoutOption[] options) { return GUI.Typed(text); }
         public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return GUI.Typed(text); }
-        public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Typed(text); }
         public static string TextArea(string text, params GUILayoutOption[] options) { return GUI.Typed(text); }
-        public static string PasswordField(string text, char mask, params GUILayoutOption[] options) { return GUI.Typed(text); }
         public static void Space(float pixels) { }
         public static void FlexibleSpace() { }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
@@ -176,12 +120,8 @@ namespace UnityEngine
         public static void EndVertical() { }
         public static void BeginArea(Rect r) { }
         public static void BeginArea(Rect r, GUIStyle style) { }
-        public static void BeginArea(Rect r, string text) { }
-        public static void BeginArea(Rect r, string text, GUIStyle style) { }
         public static void EndArea() { }
         public static Vector2 BeginScrollView(Vector2 pos, params GUILayoutOption[] options) { return pos; }
-        public static Vector2 BeginScrollView(Vector2 pos, GUIStyle style, params GUILayoutOption[] options) { return pos; }
-        public static Vector2 BeginScrollView(Vector2 pos, bool alwaysH, bool alwaysV, params GUILayoutOption[] options) { return pos; }
         public static void EndScrollView() { }
         public static GUILayoutOption Width(float w) { return new GUILayoutOption(); }
         public static GUILayoutOption Height(float h) { return new GUILayoutOption(); }
@@ -189,22 +129,12 @@ namespace UnityEngine
         public static GUILayoutOption MinHeight(float h) { return new GUILayoutOption(); }
         public static GUILayoutOption MaxWidth(float w) { return new GUILayoutOption(); }
         public static GUILayoutOption MaxHeight(float h) { return new GUILayoutOption(); }
-        public static GUILayoutOption ExpandWidth(bool e) { return new GUILayoutOption(); }
-        public static GUILayoutOption ExpandHeight(bool e) { return new GUILayoutOption(); }
     }
 
     public class GUILayoutUtility
     {
         static Rect last;
         public static Rect GetRect(float w, float h) { return last = new Rect(0, 0, w, h); }
-        public static Rect GetRect(float w, float h, GUIStyle style) { return GetRect(w, h); }
         public static Rect GetLastRect() { return last; }
-    }
-
-    public class GUIUtility
-    {
-        public static int hotControl, keyboardControl;
-        public static Vector2 GUIToScreenPoint(Vector2 p) { return p; }
-        public static Vector2 ScreenToGUIPoint(Vector2 p) { return p; }
     }
 }

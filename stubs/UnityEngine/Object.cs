@@ -38,7 +38,6 @@ namespace UnityEngine
             else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
             else o.destroyed = true;
         }
-        public static void DestroyImmediate(Object o) { Destroy(o); }
         public static void DontDestroyOnLoad(Object o) { GameObject go = o is Component c ? c.gameObject : o as GameObject; if (go) go.keep = true; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
@@ -55,13 +54,6 @@ namespace UnityEngine
             if (original is GameObject go) return go.Clone(null);
             if (original is Component c) return c.gameObject.Clone(null).GetComponent(c.GetType());
             return original;
-        }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            T copy = Instantiate(original);
-            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
-            if (go) go.transform.SetParent(parent, false);
-            return copy;
         }
 
         public static Object FindObjectOfType(Type type)
@@ -94,7 +86,6 @@ namespace UnityEngine
         internal bool keep;
         internal bool active = true;
         public int layer;
-        public string tag = "Untagged";
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
@@ -104,10 +95,6 @@ namespace UnityEngine
             this.name = name;
             all.Add(this);
             transform = AddComponent<Transform>();
-        }
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (Type t in types) AddComponent(t);
         }
 
         public bool activeSelf { get { return active; } }
@@ -137,7 +124,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default(T); }
         public Component GetComponent(Type type) { foreach (Component c in components) if (type.IsInstanceOfType(c)) return c; return null; }
-        public Component GetComponent(string type) { foreach (Component c in components) if (c.GetType().Name == type) return c; return null; }
         public T[] GetComponents<T>() { List<T> l = new List<T>(); foreach (Component c in components) if (c is T t) l.Add(t); return l.ToArray(); }
         public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -162,8 +148,6 @@ namespace UnityEngine
             foreach (GameObject go in all) if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { foreach (GameObject go in all) if (go.tag == tag && go.activeInHierarchy) return go; return null; }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return all.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray(); }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -171,11 +155,6 @@ namespace UnityEngine
         {
             if (!PlayerLoop.Send(this, method, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + method + " has no receiver on " + name);
-        }
-        public void BroadcastMessage(string method, object value = null)
-        {
-            PlayerLoop.Send(this, method, value);
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(method, value);
         }
 
         internal void DestroyTree()
@@ -191,7 +170,7 @@ namespace UnityEngine
         internal GameObject Clone(Transform parent)
         {
             GameObject copy = new GameObject(name);
-            copy.layer = layer; copy.tag = tag; copy.active = active;
+            copy.layer = layer; copy.active = active;
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
             copy.transform.localScale = transform.localScale;
@@ -214,7 +193,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         internal object MemberwiseCopy() { return MemberwiseClone(); }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -226,13 +204,11 @@ namespace UnityEngine
         public void SendMessage(string method) { gameObject.SendMessage(method); }
         public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
         public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
-        public void BroadcastMessage(string method, object value = null) { gameObject.BroadcastMessage(method, value); }
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class Coroutine
@@ -248,13 +224,6 @@ namespace UnityEngine
     {
         internal bool started, awoken;
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
-        public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null)); }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.coroutines.ForEach(c => { if (c.routine == routine) c.done = true; }); }
-        public void StopAllCoroutines() { PlayerLoop.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
-        public void Invoke(string method, float delay) { StartCoroutine(PlayerLoop.Delayed(this, method, delay)); }
-        public void CancelInvoke() { }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -263,7 +232,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
 
     // The player loop: what Unity does each frame for every component that lives.
     public static class PlayerLoop
@@ -375,7 +343,6 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "LateUpdate");
             GUI.BeginFrame();
             foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "OnGUI");
-            GUI.EndFrame();
         }
 
         // A new scene: every object not kept with DontDestroyOnLoad goes.
@@ -393,12 +360,6 @@ namespace UnityEngine
             coroutines.Add(c);
             Step(c);
             return c;
-        }
-
-        internal static IEnumerator Delayed(MonoBehaviour owner, string method, float delay)
-        {
-            yield return new WaitForSeconds(delay);
-            Call(owner, method);
         }
 
         static void RunCoroutines()

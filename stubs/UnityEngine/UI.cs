@@ -5,25 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public class UnityEvent
-    {
-        List<Action> listeners = new List<Action>();
-        public void AddListener(Action a) { listeners.Add(a); }
-        public void RemoveListener(Action a) { listeners.Remove(a); }
-        public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
-    }
-    public class UnityEvent<T0>
-    {
-        List<Action<T0>> listeners = new List<Action<T0>>();
-        public void AddListener(Action<T0> a) { listeners.Add(a); }
-        public void RemoveListener(Action<T0> a) { listeners.Remove(a); }
-        public void Invoke(T0 v) { foreach (Action<T0> a in listeners.ToArray()) a(v); }
-    }
     public class UnityEvent<T0, T1>
     {
         List<Action<T0, T1>> listeners = new List<Action<T0, T1>>();
         public void AddListener(Action<T0, T1> a) { listeners.Add(a); }
-        public void RemoveListener(Action<T0, T1> a) { listeners.Remove(a); }
         public void Invoke(T0 v, T1 w) { foreach (Action<T0, T1> a in listeners.ToArray()) a(v, w); }
     }
 }
@@ -63,13 +48,10 @@ namespace UnityEngine.UI
     }
     public class Selectable : MonoBehaviour
     {
-        public bool interactable = true;
         public void Select() { EventSystems.EventSystem.current.SetSelectedGameObject(gameObject, null); }
     }
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : Events.UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
     public class Toggle : Selectable
     {
