@@ -5,14 +5,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // The console: a message repeated at once is shown once, as Unity's console collapses it.
+    // The console: a message that repeats one of the last few is not shown again, as Unity's
+    // console collapses repeated messages.
     public static class Debug
     {
-        static string last;
+        static readonly Queue<string> recent = new Queue<string>();
         static void Write(string message)
         {
-            if (message == last) return;
-            last = message;
+            if (recent.Contains(message)) return;
+            recent.Enqueue(message);
+            if (recent.Count > 3) recent.Dequeue();
             Console.WriteLine(message);
         }
         public static void Log(object message) { Write("" + message); }
