@@ -5,7 +5,7 @@ using UnityEngine;
 // engine (GameModel) and the controller of the side to move each frame, and goes to the end
 // screen when the match is over. Side 0 is the player (PlayerController); side 1 is the AI,
 // or in a multiplayer match the opponent, whose moves are replayed from GameManager.mpHistory.
-// Cards have no objects here, so the engine runs without a game (GameModel.game stays null)
+// Cards have no shown objects here, so the engine runs without a game (GameModel.game stays null)
 // and resolves attacks and effects at once; what GameState leaves to the game then (ending
 // the turn after the discard state, the end of the match) is done here, and what the match
 // shows goes to the log.
@@ -70,12 +70,23 @@ public class Gameplay : MonoBehaviour
 			Debug.LogError("Gameplay: no deck for side " + side);
 			return;
 		}
-		GameModel.SetHero(new QuasaRelCard(deck[0], side));
+		GameModel.SetHero(WithCardObject(new QuasaRelCard(deck[0], side)));
 		for (int i = 1; i < deck.Count; i++)
 		{
-			GameModel.AddDeck(new QuasaRelCard(deck[i], side));
+			GameModel.AddDeck(WithCardObject(new QuasaRelCard(deck[i], side)));
 		}
 		GameModel.ShuffleDeck(side, seed);
+	}
+
+	// The card's object script, which the controllers use for its targeting; the object stays
+	// hidden, as there is nothing of the card to show, so the card itself has no object.
+	private QuasaRelCard WithCardObject(QuasaRelCard card)
+	{
+		GameObject obj = new GameObject(card.GetCardName());
+		obj.SetActive(false);
+		card.cardObjectScript = obj.AddComponent<CardObject>();
+		card.cardObjectScript.cardScript = card;
+		return card;
 	}
 
 	void Update()
@@ -213,8 +224,11 @@ public class Gameplay : MonoBehaviour
 		Debug.Log(card.GetCardName() + ": cost " + GameModel.GetSummoningCost(card) + ", attack " + card.attack + ", health " + card.curHealth + "/" + card.maxHealth);
 	}
 
+	// The shown card is put back: nothing is clicked any more.
 	public void HideCard()
 	{
+		clickedCard = null;
+		clickedCardAttachment = null;
 	}
 
 	public void ShowHelp(HeaderMenu.HelpID helpID)
