@@ -21,17 +21,8 @@ public partial class GameManager
 		CoroutineManager.Start(Request("lobby.php", "a=list\nsearch=" + search + "\n", delegate(List<string[]> reply)
 		{
 			List<MPGameInfo> list = new List<MPGameInfo>();
-			foreach (string[] kv in reply)
+			foreach (string[] f in Records(reply, "game", 13))
 			{
-				if (kv[0] != "game")
-				{
-					continue;
-				}
-				string[] f = kv[1].Split(new string[] { ";;;" }, StringSplitOptions.None);
-				if (f.Length < 13)
-				{
-					continue;
-				}
 				MPGameInfo info = new MPGameInfo();
 				info.id = ToInt(f[0]);
 				info.state = f[1];

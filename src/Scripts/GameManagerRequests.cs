@@ -112,6 +112,24 @@ public partial class GameManager
 		return value;
 	}
 
+	// The fields (split at ";;;") of the reply's lines with this key that have at least that many.
+	private static List<string[]> Records(List<string[]> reply, string key, int minFields)
+	{
+		List<string[]> records = new List<string[]>();
+		foreach (string[] kv in reply)
+		{
+			if (kv[0] == key)
+			{
+				string[] f = kv[1].Split(new string[] { ";;;" }, StringSplitOptions.None);
+				if (f.Length >= minFields)
+				{
+					records.Add(f);
+				}
+			}
+		}
+		return records;
+	}
+
 	// The player's state, as the account pages send it.
 	private static void ParsePlayer(List<string[]> reply)
 	{
@@ -297,17 +315,8 @@ public partial class GameManager
 		CoroutineManager.Start(Request("account.php", "a=campaigns\n", delegate(List<string[]> reply)
 		{
 			List<CampaignInfo> list = new List<CampaignInfo>();
-			foreach (string[] kv in reply)
+			foreach (string[] f in Records(reply, "mission", 15))
 			{
-				if (kv[0] != "mission")
-				{
-					continue;
-				}
-				string[] f = kv[1].Split(new string[] { ";;;" }, StringSplitOptions.None);
-				if (f.Length < 15)
-				{
-					continue;
-				}
 				CampaignInfo ci = new CampaignInfo();
 				ci.id = ToInt(f[0]);
 				ci.map = f[1];
@@ -372,17 +381,8 @@ public partial class GameManager
 		List<int> store = new List<int>();
 		Dictionary<int, int> stock = new Dictionary<int, int>();
 		Dictionary<int, int> prices = new Dictionary<int, int>();
-		foreach (string[] kv in reply)
+		foreach (string[] f in Records(reply, "item", 3))
 		{
-			if (kv[0] != "item")
-			{
-				continue;
-			}
-			string[] f = kv[1].Split(new string[] { ";;;" }, StringSplitOptions.None);
-			if (f.Length < 3)
-			{
-				continue;
-			}
 			int card = ToInt(f[0]);
 			store.Add(card);
 			stock[card] = ToInt(f[1]);
