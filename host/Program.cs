@@ -7,8 +7,9 @@
 //   click [CARDNAME]       the card, once in play or in hand, is clicked (Gameplay.CardClick);
 //                          no name: the table is
 //   type TEXT              the next text field drawn gets this text
+//   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
 //   quit
-// Each frame it prints the labels of the buttons drawn when they change.
+// Each frame it prints the labels of the buttons drawn and the uGUI texts shown when they change.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -24,13 +25,14 @@ public static class Program
 
     static string pendingClick;
 
-    // Each scene and the screen it holds; end scenes hold the end screen and its StatsAnimator.
+    // Each scene: the screen it holds, then the parts of the scene - the objects its code finds
+    // there (each on an object of its type's name) or fills the screen's references with.
     static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>(StringComparer.OrdinalIgnoreCase)
     {
         { "Preloader", new[] { typeof(Preloader) } },
         { "Login", new[] { typeof(LoginScreen) } },
-        { "Choose", new[] { typeof(ChooseHero) } },
-        { "Loading", new[] { typeof(UpdateGame) } },
+        { "Choose", new[] { typeof(ChooseHero), typeof(InputFieldSE) } },
+        { "Loading", new[] { typeof(UpdateGame), typeof(GUIProgressBar) } },
         { "Campaign", new[] { typeof(CampaignManager) } },
         { "WorldMap", new[] { typeof(WorldMap) } },
         { "DailyReward", new[] { typeof(DailyReward) } },
@@ -48,6 +50,32 @@ public static class Program
         { "Defeat", new[] { typeof(EndGame), typeof(StatsAnimator) } },
         { "Draw", new[] { typeof(EndGame), typeof(StatsAnimator) } },
     };
+
+    // What the scenes' prefabs hold beside: the hero portraits to choose from, and the panels
+    // of the uGUI screens, which animate in and out.
+    static readonly Dictionary<string, Action<Component>> setups = new Dictionary<string, Action<Component>>(StringComparer.OrdinalIgnoreCase)
+    {
+        { "Choose", screen =>
+            {
+                ChooseHero choose = (ChooseHero)screen;
+                Animated(choose);
+                choose.portraits = new GameObject[10];
+                for (int i = 0; i < 10; i++)
+                {
+                    choose.portraits[i] = new GameObject("portrait" + i);
+                    choose.portraits[i].transform.SetParent(choose.transform, false);
+                    choose.portraits[i].AddComponent<ChoosePortrait>().cardNumber = i;
+                }
+            }
+        },
+    };
+
+    static void Animated(Component screen)
+    {
+        foreach (var field in screen.GetType().GetFields())
+            if (field.GetValue(screen) is GameObject panel && panel.GetComponent<GEAnim>() == null)
+                panel.AddComponent<GEAnim>();
+    }
 
     public static int Main(string[] args)
     {
@@ -69,8 +97,11 @@ public static class Program
         reader.Start();
 
         bool preloading = args.Length == 0;
+        // The header menu lives through every scene (HeaderMenu.Init keeps it too, once started).
+        Component header = PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu", typeof(InputFieldSE));
+        UnityEngine.Object.DontDestroyOnLoad(header);
+        Animated(header);
         Load(preloading ? "Preloader" : args[0]);
-        PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu");
 
         string waitingFor = null;
         int waitFrames = 0, frame = 0;
@@ -105,6 +136,7 @@ public static class Program
             if (buttons != shownButtons && buttons.Length > 0)
                 Console.WriteLine("[buttons] " + buttons);
             shownButtons = buttons;
+            ShowTexts();
 
             if (preloading && frame == 10 && SceneManager.pendingScene == null)
                 SceneManager.LoadScene("Login");
@@ -131,8 +163,29 @@ public static class Program
         PlayerLoop.UnloadScene();
         SceneManager.activeScene = scene;
         Component screen = PlayerLoop.PlaceInScene(holds[0], holds[0].Name, holds.Skip(1).ToArray());
+        foreach (Type part in holds.Skip(1))
+            if (UnityEngine.Object.FindObjectOfType(part) == null)
+                PlayerLoop.PlaceInScene(part, part.Name);
+        Action<Component> setup;
+        if (setups.TryGetValue(scene, out setup))
+            setup(screen);
         if (screen is EndGame)
             ((EndGame)screen).endType = scene.ToLowerInvariant();
+        PlayerLoop.SceneLoaded(SceneManager.buildScenes.IndexOf(scene));
+    }
+
+    static readonly Dictionary<UnityEngine.UI.Text, string> shownTexts = new Dictionary<UnityEngine.UI.Text, string>();
+
+    // The uGUI texts shown that changed since the last frame.
+    static void ShowTexts()
+    {
+        foreach (UnityEngine.UI.Text text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+        {
+            string shown;
+            if (text.text != "" && (!shownTexts.TryGetValue(text, out shown) || shown != text.text))
+                Console.WriteLine("[text] " + text.name + ": " + text.text);
+            shownTexts[text] = text.text;
+        }
     }
 
     // Carries out one command; returns what it waits for, or null.
@@ -164,11 +217,24 @@ public static class Program
                 }
                 pendingClick = rest;
                 return "click " + rest;
+            case "set":
+                string[] field = rest.Split(new[] { ' ' }, 2);
+                GameObject control = GameObject.Find(field[0]);
+                string value = field.Length > 1 ? field[1] : "";
+                if (control != null && control.GetComponent<UnityEngine.UI.InputField>() != null)
+                    control.GetComponent<UnityEngine.UI.InputField>().text = value;
+                else if (control != null && control.GetComponent<UnityEngine.UI.Toggle>() != null)
+                    control.GetComponent<UnityEngine.UI.Toggle>().isOn = value == "on" || value == "true";
+                else if (control != null && control.GetComponent<UnityEngine.UI.Slider>() != null)
+                    control.GetComponent<UnityEngine.UI.Slider>().value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+                else
+                    Console.WriteLine("(no input field, toggle or slider " + field[0] + ")");
+                return null;
             case "quit":
                 Application.Quit();
                 return null;
             default:
-                Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type TEXT, quit)");
+                Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type TEXT, set OBJECT VALUE, quit)");
                 return null;
         }
     }

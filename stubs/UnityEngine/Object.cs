@@ -350,7 +350,12 @@ namespace UnityEngine
         {
             foreach (GameObject go in GameObject.all.ToArray())
                 if (!go.keep && go.transform.parent == null && !go.destroyed) go.DestroyTree();
-            foreach (GameObject go in GameObject.all.ToArray()) PlayerLoop.Broadcast(go, "OnLevelWasLoaded");
+        }
+
+        // The new scene is in place: every object hears OnLevelWasLoaded with its build index.
+        public static void SceneLoaded(int buildIndex)
+        {
+            foreach (GameObject go in GameObject.all.ToArray()) if (go.activeInHierarchy) Send(go, "OnLevelWasLoaded", buildIndex);
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)

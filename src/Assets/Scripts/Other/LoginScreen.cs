@@ -295,7 +295,7 @@ public class LoginScreen : MonoBehaviour
 		HeaderMenu.DisplayServerMessage(true);
 
 		NetworkingManager.NetworkingResult result = new NetworkingManager.NetworkingResult();
-		string url = "http://game.cardgame.example/customersupport.php?a=pw&login=" + WWW.EscapeURL(email);
+		string url = BuildConfig.url + "/customersupport.php?a=pw&login=" + WWW.EscapeURL(email);
 
 		Debug.Log("Reset Password: " + url);
 		yield return NetworkingManager.Post(url, result);

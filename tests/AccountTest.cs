@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using SharpUnit;
+using UnityEngine;
+
+// The way in: an account is created, gets its hero and logs in again, through GameManager and
+// the login screen, against the server stand-in.
+public class Account_Test : ServerTestCase
+{
+	[Test]
+	public void TestCreatedAccountLogsInWithItsDeck()
+	{
+		string email = NewPlayer(3);
+		List<int> deck = GameManager.GetPlayerDeck();
+		List<int> library = GameManager.GetPlayerLibrary();
+		Assert.AreEqual(31, deck.Count);
+		Assert.AreEqual(CardTypeEnum.Hero, new QuasaRelCard(deck[0], 0).cardType);
+		for (int i = 1; i < deck.Count; i++)
+		{
+			Assert.AreEqual(1, QuasaRelCard.CheckCard(deck[0], deck[i]));
+			Assert.True(library.Contains(deck[i]));
+		}
+
+		LoginReceiver receiver = new GameObject("Receiver").AddComponent<LoginReceiver>();
+		GameManager.Login(email, "secret", receiver.gameObject);
+		Assert.True(RunUntil(() => receiver.answer != null));
+		Assert.AreEqual("OK", receiver.answer);
+		Assert.AreEqual(string.Join(",", deck), string.Join(",", GameManager.GetPlayerDeck()));
+		Assert.AreEqual(string.Join(",", library), string.Join(",", GameManager.GetPlayerLibrary()));
+	}
+
+	[Test]
+	public void TestWrongPasswordReachesLoginScreen()
+	{
+		string email = NewPlayer(1);
+		HeaderMenu header = HeaderMenu.Instance;
+		PlayerLoop.PlaceInScene(typeof(LoginScreen), "LoginScreen");
+		PlayerLoop.Frame(0.1f);
+		header.loginLoginEmail.text = email;
+		header.loginLoginPassword.text = "guess";
+		header.OnButtonLoginSubmit();
+		Assert.True(RunUntil(() => header.loginLoginMessage.text != string.Empty));
+		Assert.AreEqual("Wrong password.", header.loginLoginMessage.text);
+		Assert.True(header.okCancelPanel.activeSelf);
+	}
+
+	[Test]
+	public void TestServerRefusesTakenEmailAndEmptyName()
+	{
+		string email = NewPlayer(5);
+		LoginReceiver receiver = new GameObject("Receiver").AddComponent<LoginReceiver>();
+		GameManager.CreateAccount(email, "other", receiver.gameObject);
+		Assert.True(RunUntil(() => receiver.answer != null));
+		Assert.AreEqual("An account with this email exists already.", receiver.answer);
+
+		receiver.answer = null;
+		GameManager.CreateAccount("new" + email, "secret", receiver.gameObject);
+		Assert.True(RunUntil(() => receiver.answer != null));
+		ChooseHero.infoMessage = string.Empty;
+		GameManager.CreateHero(string.Empty, 2);
+		Assert.True(RunUntil(() => ChooseHero.infoMessage != string.Empty));
+		Assert.AreEqual("Please enter a name for your hero.", ChooseHero.infoMessage);
+		Assert.AreEqual(0, GameManager.GetPlayerLibrary().Count);
+		GameManager.CreateHero("Named" + email, 2);
+		Assert.True(RunUntil(() => GameManager.GetPlayerLibrary().Count > 0));
+	}
+}

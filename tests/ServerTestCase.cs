@@ -1,0 +1,71 @@
+using System;
+using System.Threading;
+using SharpUnit;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// A test of the client against the server stand-in, started once on a free port; frames run
+// as the host runs them, the server answering meanwhile.
+public abstract class ServerTestCase : TestCase
+{
+	private static GameServer.Server server;
+	private static int accounts;
+
+	public override void SetUp()
+	{
+		if (server == null)
+		{
+			server = GameServer.Server.Start(0);
+		}
+		BuildConfig.url = server.Url;
+		BuildConfig.cardsBaseUrl = server.Url + "/cards/";
+		TearDown();
+		PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu", typeof(InputFieldSE));
+	}
+
+	// The scene goes, and the header menu, which is kept through scenes, with its panels.
+	public override void TearDown()
+	{
+		PlayerLoop.UnloadScene();
+		SceneManager.pendingScene = null;
+		while (GameObject.Find("HeaderMenu") != null)
+		{
+			UnityEngine.Object.Destroy(GameObject.Find("HeaderMenu"));
+		}
+	}
+
+	// Runs frames until the condition holds; false when it does not within a minute.
+	protected static bool RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 6000 && !done(); i++)
+		{
+			PlayerLoop.Frame(0.1f);
+			Thread.Sleep(10);
+		}
+		return done();
+	}
+
+	// A new account with a hero, logged in; its email.
+	protected static string NewPlayer(int portrait)
+	{
+		string email = "player" + (++accounts) + "@example.org";
+		LoginReceiver receiver = new GameObject("Receiver").AddComponent<LoginReceiver>();
+		GameManager.CreateAccount(email, "secret", receiver.gameObject);
+		Assert.True(RunUntil(() => receiver.answer != null));
+		Assert.AreEqual("OK", receiver.answer);
+		GameManager.CreateHero("Hero" + accounts, portrait);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Loading"));
+		SceneManager.pendingScene = null;
+		return email;
+	}
+
+	public class LoginReceiver : MonoBehaviour
+	{
+		public string answer;
+
+		public void OnLogin(string result)
+		{
+			answer = result;
+		}
+	}
+}
