@@ -9,7 +9,8 @@ using System.Text;
 
 namespace GameServer
 {
-    public class Account
+    // A player's account; the other parts of the game keep their own of it beside.
+    public partial class Account
     {
         public int id;
         public string login;

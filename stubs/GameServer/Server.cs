@@ -37,7 +37,17 @@ namespace GameServer
         Server()
         {
             AccountPages();
+            MerchantPages();
+            MailPages();
+            LobbyPages();
+            WorldPages();
         }
+
+        // The pages of each part of the game, in a file of its own.
+        partial void MerchantPages();
+        partial void MailPages();
+        partial void LobbyPages();
+        partial void WorldPages();
 
         // Listens on 127.0.0.1 at the port (0: a free one) and answers until Stop.
         public static Server Start(int port)
