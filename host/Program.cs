@@ -4,8 +4,8 @@
 // standard input, one command a line:
 //   press LABEL            the next GUI button or toggle drawn with that text is pressed
 //   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
-//   click [CARDNAME]       the card, once in play or in hand, is clicked (Gameplay.CardClick);
-//                          no name: the table is
+//   click [CARDNAME]       the card, once in play or in hand, is clicked: its object hears
+//                          OnMouseDown and OnMouseUp; no name: the table's object (Environment) does
 //   type TEXT              the next text field drawn gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
 //   quit
@@ -45,7 +45,7 @@ public static class Program
         { "Tournaments", new[] { typeof(Tournament) } },
         { "DraftMode", new[] { typeof(DraftMode) } },
         { "Menu", new[] { typeof(Menu) } },
-        { "Gameplay", new[] { typeof(Gameplay) } },
+        { "Gameplay", new[] { typeof(Gameplay), typeof(Playmat), typeof(CameraControl), typeof(Environment), typeof(BGPlane), typeof(DeckListDisplay) } },
         { "Victory", new[] { typeof(EndGame), typeof(StatsAnimator) } },
         { "Defeat", new[] { typeof(EndGame), typeof(StatsAnimator) } },
         { "Draw", new[] { typeof(EndGame), typeof(StatsAnimator) } },
@@ -66,6 +66,19 @@ public static class Program
                     choose.portraits[i].transform.SetParent(choose.transform, false);
                     choose.portraits[i].AddComponent<ChoosePortrait>().cardNumber = i;
                 }
+            }
+        },
+        // The table: the playmat's numbers and the environment's table are quads with a texture;
+        // the deck list rises from the graveyard displays.
+        { "Gameplay", screen =>
+            {
+                foreach (Component part in new Component[] { UnityEngine.Object.FindObjectOfType<Playmat>(), UnityEngine.Object.FindObjectOfType<Environment>() })
+                    foreach (var field in part.GetType().GetFields())
+                        if (field.GetValue(part) is GameObject quad)
+                            quad.AddComponent<Renderer>();
+                UnityEngine.Object.FindObjectOfType<Environment>().environmentTextures = new Texture[] { new Texture2D(4, 4) };
+                new GameObject("GraveyardDisplay");
+                new GameObject("EnemyGraveyardDisplay");
             }
         },
     };
@@ -110,7 +123,10 @@ public static class Program
         {
             if (pendingClick != null && Gameplay.Instance != null && FindCard(pendingClick) != null)
             {
-                Gameplay.Instance.CardClick(FindCard(pendingClick));
+                if (FindCard(pendingClick).cardObjectScript != null)
+                    Click(FindCard(pendingClick).cardObjectScript.gameObject);
+                else
+                    Console.WriteLine("(" + pendingClick + " has no object to click)");
                 pendingClick = null;
             }
             if (waitingFor != null && GUI.pendingPress == null && GUI.pendingText == null && pendingClick == null)
@@ -210,9 +226,9 @@ public static class Program
                     target.SendMessage(parts[1], parts.Length > 2 ? parts[2] : null, SendMessageOptions.DontRequireReceiver);
                 return null;
             case "click":
-                if (rest.Length == 0 && Gameplay.Instance != null)
+                if (rest.Length == 0 && GameObject.Find("Environment") != null)
                 {
-                    Gameplay.Instance.CardClick(null);
+                    Click(GameObject.Find("Environment"));
                     return null;
                 }
                 pendingClick = rest;
@@ -237,6 +253,13 @@ public static class Program
                 Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type TEXT, set OBJECT VALUE, quit)");
                 return null;
         }
+    }
+
+    // The mouse's part of a click on an object (its card objects are hidden, as nothing of them is shown).
+    static void Click(GameObject target)
+    {
+        target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
     }
 
     // The card of that name that can be played or targeted, else one of the player's, else the opponent's.

@@ -39,4 +39,24 @@ public class Match_Test : TestCase
 		Assert.True(GameModel.GetHero(0).curHealth <= 0);
 		Assert.True(GameModel.GetHero(1).curHealth > 0);
 	}
+
+	// A click reaches the card's object, whose mouse handler selects the card; a click on the
+	// table (Environment's handler) deselects it.
+	[Test]
+	public void TestClickSelectsCardAndTableDeselects()
+	{
+		Environment table = (Environment)PlayerLoop.PlaceInScene(typeof(Environment), "Environment");
+		table.envObject.AddComponent<Renderer>();
+		table.environmentTextures = new Texture[] { new Texture2D(4, 4) };
+		for (int frame = 0; frame < 1000 && (GameModel.CurSide() != 0 || GameModel.CurGameState() != GameState.GameStateType.sacrifice); frame++)
+		{
+			PlayerLoop.Frame(0.1f);
+		}
+		QuasaRelCard card = GameModel.GetHand(0, 0);
+		card.cardObjectScript.SendMessage("OnMouseDown");
+		card.cardObjectScript.SendMessage("OnMouseUp");
+		Assert.AreEqual(card, Gameplay.Instance.clickedCard);
+		table.SendMessage("OnMouseUp");
+		Assert.Null(Gameplay.Instance.clickedCard);
+	}
 }
