@@ -45,6 +45,9 @@ public static class Program
         { "Tournaments", new[] { typeof(Tournament) } },
         { "DraftMode", new[] { typeof(DraftMode) } },
         { "Menu", new[] { typeof(Menu) } },
+        { "Demo5", new[] { typeof(Demo5) } },
+        { "Demo6", new[] { typeof(Demo6) } },
+        { "Demo7", new[] { typeof(Demo7) } },
         { "Gameplay", new[] { typeof(Gameplay), typeof(Playmat), typeof(CameraControl), typeof(Environment), typeof(BGPlane), typeof(DeckListDisplay) } },
         { "Victory", new[] { typeof(EndGame), typeof(StatsAnimator) } },
         { "Defeat", new[] { typeof(EndGame), typeof(StatsAnimator) } },
@@ -68,6 +71,9 @@ public static class Program
                 }
             }
         },
+        { "Demo5", DemoList(typeof(Demo5ListItem)) },
+        { "Demo6", DemoList(typeof(Demo6ListItem)) },
+        { "Demo7", DemoList(typeof(Demo7ListItem)) },
         // The table: the playmat's numbers and the environment's table are quads with a texture;
         // the deck list rises from the graveyard displays.
         { "Gameplay", screen =>
@@ -82,6 +88,20 @@ public static class Program
             }
         },
     };
+
+    // A demo's scroll list: the list item its scroller copies for each datum, hidden as a prefab is
+    // (the scene's row colours are not here).
+    static Action<Component> DemoList(Type listItem)
+    {
+        return screen =>
+        {
+            EnhancedUI.ListItemBase prefab = (EnhancedUI.ListItemBase)PlayerLoop.PlaceInScene(listItem, listItem.Name);
+            prefab.gameObject.SetActive(false);
+            if (prefab is Demo5ListItem)
+                ((Demo5ListItem)prefab).rowGroupColors = new Color[0];
+            ((EnhancedUI.EnhancedScroller)screen.GetType().GetField("scroller").GetValue(screen)).listItemPrefab = prefab;
+        };
+    }
 
     static void Animated(Component screen)
     {

@@ -167,9 +167,26 @@ namespace UnityEngine
             all.Remove(this);
         }
 
+        // As Unity's Instantiate: references inside the copied tree point at their copies; then the copies wake.
         internal GameObject Clone(Transform parent)
         {
+            Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+            GameObject copy = Clone(parent, copies);
+            List<Component> copied = new List<Component>();
+            foreach (Object o in copies.Values) if (o is Component c && !(c is Transform)) copied.Add(c);
+            foreach (Component c in copied)
+                for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (f.GetValue(c) is Object r && copies.TryGetValue(r, out Object rc)) f.SetValue(c, rc);
+            foreach (Component c in copied) PlayerLoop.Added(c);
+            return copy;
+        }
+
+        GameObject Clone(Transform parent, Dictionary<Object, Object> copies)
+        {
             GameObject copy = new GameObject(name);
+            copies[this] = copy;
+            copies[transform] = copy.transform;
             copy.layer = layer; copy.active = active;
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
@@ -180,10 +197,11 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 Component cc = (Component)c.MemberwiseCopy();
                 cc.gameObject = copy;
+                if (cc is MonoBehaviour mb) mb.started = mb.awoken = false; // a new object: it wakes and starts
                 copy.components.Add(cc);
-                PlayerLoop.Added(cc);
+                copies[c] = cc;
             }
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform);
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform, copies);
             return copy;
         }
     }
@@ -251,10 +269,13 @@ namespace UnityEngine
                     // As in Unity, an exception in a message is logged and the frame goes on.
                     try
                     {
-                        object result = m.Invoke(c, n == 1 ? new object[] { arg } : null);
+                        Type p = n == 1 ? m.GetParameters()[0].ParameterType : null;
+                        // an argument given as text (a uGUI button's, the host's send) is read as the number the method takes
+                        object result = m.Invoke(c, n == 1 ? new object[] { arg is string s && p.IsPrimitive ? Convert.ChangeType(s, p, System.Globalization.CultureInfo.InvariantCulture) : arg } : null);
                         if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
                     }
                     catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                    catch (FormatException e) { Debug.LogException(e); }
                     return true;
                 }
             }
