@@ -5,15 +5,18 @@
 //   press LABEL            the next GUI button or toggle drawn with that text is pressed
 //   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
 //   click [CARDNAME]       the card, once in play or in hand, is clicked (Gameplay.CardClick);
-//                          no name: the table is
+//                          no name: the table is. In the deck builder: the card of the library
+//                          (or the one shown), "deck CARDNAME" the deck's, is clicked with the mouse
 //   type TEXT              the next text field drawn gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
 //   quit
-// Each frame it prints the labels of the buttons drawn and the uGUI texts shown when they change.
+// Each frame it prints the labels of the buttons drawn (a button drawn without text is #1, #2, ...
+// in the order drawn), the uGUI texts shown and the deck builder's cards when they change.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -38,7 +41,7 @@ public static class Program
         { "DailyReward", new[] { typeof(DailyReward) } },
         { "VideoReward", new[] { typeof(VideoReward) } },
         { "Merchant", new[] { typeof(Merchant) } },
-        { "DeckBuilder", new[] { typeof(DeckBuilder) } },
+        { "DeckBuilder", new[] { typeof(DeckBuilder), typeof(BasicCardObjectFactory) } },
         { "Lobby", new[] { typeof(Lobby) } },
         { "MeltdownSelect", new[] { typeof(MeltdownPackManager) } },
         { "MessageSystem", new[] { typeof(Message) } },
@@ -68,7 +71,50 @@ public static class Program
                 }
             }
         },
+        { "DeckBuilder", screen =>
+            {
+                DeckBuilder builder = (DeckBuilder)screen;
+                builder.heroIcons = new Texture2D[33];
+                builder.altHeroIcons = new Texture2D[33];
+                for (int i = 0; i < 33; i++)
+                {
+                    builder.heroIcons[i] = new Texture2D(4, 4);
+                    builder.altHeroIcons[i] = new Texture2D(4, 4);
+                }
+            }
+        },
     };
+
+    // The BasicCard prefab (Resources "BasicCard") that the deck builder's cards and the card
+    // popup are made of: the card, its faces, stats and quantity digits, all blank. It is kept
+    // out of the scenes under a hidden object.
+    static void BasicCardPrefab()
+    {
+        GameObject prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        UnityEngine.Object.DontDestroyOnLoad(prefabs);
+        GameObject card = new GameObject("BasicCard");
+        card.transform.SetParent(prefabs.transform, false);
+        Func<string, GameObject> part = name =>
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(card.transform, false);
+            go.AddComponent<Renderer>();
+            return go;
+        };
+        BasicCard basicCard = card.AddComponent<BasicCard>();
+        basicCard.cardFront = part("cardFront").transform;
+        basicCard.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
+        basicCard.foil = part("foil").transform;
+        basicCard.cardBack = part("cardBack").transform;
+        part("attack");
+        part("health");
+        basicCard.numOnes = part("numOnes");
+        basicCard.numTens = part("numTens");
+        basicCard.numHundreds = part("numHundreds");
+        basicCard.numThousands = part("numThousands");
+        Resources.prefabs["BasicCard"] = card;
+    }
 
     static void Animated(Component screen)
     {
@@ -98,6 +144,7 @@ public static class Program
 
         bool preloading = args.Length == 0;
         // The header menu lives through every scene (HeaderMenu.Init keeps it too, once started).
+        BasicCardPrefab();
         Component header = PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu", typeof(InputFieldSE));
         UnityEngine.Object.DontDestroyOnLoad(header);
         Animated(header);
@@ -111,6 +158,13 @@ public static class Program
             if (pendingClick != null && Gameplay.Instance != null && FindCard(pendingClick) != null)
             {
                 Gameplay.Instance.CardClick(FindCard(pendingClick));
+                pendingClick = null;
+            }
+            else if (pendingClick != null && FindShownCard(pendingClick) != null)
+            {
+                GameObject card = FindShownCard(pendingClick);
+                card.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+                card.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
                 pendingClick = null;
             }
             if (waitingFor != null && GUI.pendingPress == null && GUI.pendingText == null && pendingClick == null)
@@ -137,6 +191,7 @@ public static class Program
                 Console.WriteLine("[buttons] " + buttons);
             shownButtons = buttons;
             ShowTexts();
+            ShowDeckBuilderCards();
 
             if (preloading && frame == 10 && SceneManager.pendingScene == null)
                 SceneManager.LoadScene("Login");
@@ -186,6 +241,50 @@ public static class Program
                 Console.WriteLine("[text] " + text.name + ": " + text.text);
             shownTexts[text] = text.text;
         }
+    }
+
+    static string shownCards = "";
+    static readonly Dictionary<int, string> cardNames = new Dictionary<int, string>();
+
+    static string CardName(int cardNumberAndSet)
+    {
+        string name;
+        if (!cardNames.TryGetValue(cardNumberAndSet, out name))
+            cardNames[cardNumberAndSet] = name = new QuasaRelCard(cardNumberAndSet, 0).GetCardName();
+        return name;
+    }
+
+    // The deck builder's cards on screen, with their quantities, when they change.
+    static void ShowDeckBuilderCards()
+    {
+        DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
+        if (builder == null)
+            return;
+        string cards = "";
+        foreach (string row in new[] { "deckCards", "libraryCards" })
+        {
+            CardData data = (CardData)typeof(DeckBuilder).GetField(row, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(builder);
+            cards += "[" + row.Replace("Cards", "") + "] " + string.Join(", ", data.cardObjs.Where(o => o.gameObject != null)
+                .Select(o => CardName(o.gameObject.GetComponent<BasicCard>().cardNumberAndSet) + (o.quantity > 1 ? " x" + o.quantity : ""))) + "\n";
+        }
+        if (cards != shownCards)
+            Console.Write(cards);
+        shownCards = cards;
+    }
+
+    // The deck builder's card of that name on screen: the one shown, else the library's, or with
+    // "deck " before the name, the deck's.
+    static GameObject FindShownCard(string name)
+    {
+        DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
+        if (builder == null)
+            return null;
+        bool inDeck = name.StartsWith("deck ", StringComparison.OrdinalIgnoreCase);
+        Transform row = inDeck ? builder.DeckTransform : builder.LibraryTransform;
+        name = inDeck ? name.Substring(5) : name;
+        return UnityEngine.Object.FindObjectsOfType<BasicCard>()
+            .Where(c => (c.transform.parent == Camera.main.transform || c.transform.parent == row) && string.Equals(CardName(c.cardNumberAndSet), name, StringComparison.OrdinalIgnoreCase))
+            .OrderBy(c => c.transform.parent == row).Select(c => c.gameObject).FirstOrDefault();
     }
 
     // Carries out one command; returns what it waits for, or null.

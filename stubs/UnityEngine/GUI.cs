@@ -62,12 +62,14 @@ namespace UnityEngine
         // The host's part: labels drawn this frame, the press and the text it waits to give.
         public static List<string> drawnLabels = new List<string>();
         public static string pendingPress, pendingText;
+        static int blankButtons;
 
-        internal static void BeginFrame() { drawnLabels.Clear(); }
+        internal static void BeginFrame() { drawnLabels.Clear(); blankButtons = 0; }
 
+        // A button drawn without text (a picture) is labelled #1, #2, ... in the order drawn.
         internal static bool Pressed(string label)
         {
-            if (string.IsNullOrEmpty(label)) return false;
+            if (string.IsNullOrEmpty(label)) label = "#" + ++blankButtons;
             drawnLabels.Add(label);
             if (pendingPress == null || !string.Equals(pendingPress, label.Trim(), StringComparison.OrdinalIgnoreCase)) return false;
             pendingPress = null;
