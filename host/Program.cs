@@ -41,7 +41,7 @@ public static class Program
         { "DailyReward", new[] { typeof(DailyReward) } },
         { "VideoReward", new[] { typeof(VideoReward) } },
         { "Merchant", new[] { typeof(Merchant) } },
-        { "DeckBuilder", new[] { typeof(DeckBuilder), typeof(BasicCardObjectFactory) } },
+        { "DeckBuilder", new[] { typeof(DeckBuilder) } },
         { "Lobby", new[] { typeof(Lobby) } },
         { "MeltdownSelect", new[] { typeof(MeltdownPackManager) } },
         { "MessageSystem", new[] { typeof(Message) } },
@@ -71,50 +71,8 @@ public static class Program
                 }
             }
         },
-        { "DeckBuilder", screen =>
-            {
-                DeckBuilder builder = (DeckBuilder)screen;
-                builder.heroIcons = new Texture2D[33];
-                builder.altHeroIcons = new Texture2D[33];
-                for (int i = 0; i < 33; i++)
-                {
-                    builder.heroIcons[i] = new Texture2D(4, 4);
-                    builder.altHeroIcons[i] = new Texture2D(4, 4);
-                }
-            }
-        },
+        { "DeckBuilder", screen => Prefabs.HeroIcons((DeckBuilder)screen) },
     };
-
-    // The BasicCard prefab (Resources "BasicCard") that the deck builder's cards and the card
-    // popup are made of: the card, its faces, stats and quantity digits, all blank. It is kept
-    // out of the scenes under a hidden object.
-    static void BasicCardPrefab()
-    {
-        GameObject prefabs = new GameObject("Prefabs");
-        prefabs.SetActive(false);
-        UnityEngine.Object.DontDestroyOnLoad(prefabs);
-        GameObject card = new GameObject("BasicCard");
-        card.transform.SetParent(prefabs.transform, false);
-        Func<string, GameObject> part = name =>
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(card.transform, false);
-            go.AddComponent<Renderer>();
-            return go;
-        };
-        BasicCard basicCard = card.AddComponent<BasicCard>();
-        basicCard.cardFront = part("cardFront").transform;
-        basicCard.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
-        basicCard.foil = part("foil").transform;
-        basicCard.cardBack = part("cardBack").transform;
-        part("attack");
-        part("health");
-        basicCard.numOnes = part("numOnes");
-        basicCard.numTens = part("numTens");
-        basicCard.numHundreds = part("numHundreds");
-        basicCard.numThousands = part("numThousands");
-        Resources.prefabs["BasicCard"] = card;
-    }
 
     static void Animated(Component screen)
     {
@@ -144,10 +102,12 @@ public static class Program
 
         bool preloading = args.Length == 0;
         // The header menu lives through every scene (HeaderMenu.Init keeps it too, once started).
-        BasicCardPrefab();
         Component header = PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu", typeof(InputFieldSE));
         UnityEngine.Object.DontDestroyOnLoad(header);
         Animated(header);
+        // So does the pool of card objects (BasicCardObjectFactory keeps itself too), of the prefab.
+        Prefabs.BasicCard();
+        UnityEngine.Object.DontDestroyOnLoad(PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory"));
         Load(preloading ? "Preloader" : args[0]);
 
         string waitingFor = null;
