@@ -62,7 +62,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // There is no art here; the only prefabs are the blank ones the host puts here.
+        // There is no art here; the only prefabs are the blank ones the host (or a test) puts here.
         public static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
         public static Object Load(string path) { Object o; return prefabs.TryGetValue(path, out o) ? o : null; }
         public static Object Load(string path, Type type) { return null; }
