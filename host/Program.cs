@@ -5,15 +5,19 @@
 //   press LABEL            the next GUI button or toggle drawn with that text is pressed
 //   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
 //   click [CARDNAME]       the card, once in play or in hand, is clicked: its object hears
-//                          OnMouseDown and OnMouseUp; no name: the table's object (Environment) does
+//                          OnMouseDown and OnMouseUp; no name: the table's object (Environment) does.
+//                          In the deck builder: the card of the library (or the one shown),
+//                          "deck CARDNAME" the deck's, is clicked with the mouse
 //   type TEXT              the next text field drawn gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
 //   quit
-// Each frame it prints the labels of the buttons drawn and the uGUI texts shown when they change.
+// Each frame it prints the labels of the buttons drawn (a button drawn without text is #1, #2, ...
+// in the order drawn), the uGUI texts shown and the deck builder's cards when they change.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -87,6 +91,7 @@ public static class Program
                 new GameObject("EnemyGraveyardDisplay");
             }
         },
+        { "DeckBuilder", screen => Prefabs.HeroIcons((DeckBuilder)screen) },
     };
 
     // A demo's scroll list: the list item its scroller copies for each datum, hidden as a prefab is
@@ -134,6 +139,9 @@ public static class Program
         Component header = PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu", typeof(InputFieldSE));
         UnityEngine.Object.DontDestroyOnLoad(header);
         Animated(header);
+        // So does the pool of card objects (BasicCardObjectFactory keeps itself too), of the prefab.
+        Prefabs.BasicCard();
+        UnityEngine.Object.DontDestroyOnLoad(PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory"));
         Load(preloading ? "Preloader" : args[0]);
 
         string waitingFor = null;
@@ -147,6 +155,11 @@ public static class Program
                     Click(FindCard(pendingClick).cardObjectScript.gameObject);
                 else
                     Console.WriteLine("(" + pendingClick + " has no object to click)");
+                pendingClick = null;
+            }
+            else if (pendingClick != null && FindShownCard(pendingClick) != null)
+            {
+                Click(FindShownCard(pendingClick));
                 pendingClick = null;
             }
             if (waitingFor != null && GUI.pendingPress == null && GUI.pendingText == null && pendingClick == null)
@@ -173,6 +186,7 @@ public static class Program
                 Console.WriteLine("[buttons] " + buttons);
             shownButtons = buttons;
             ShowTexts();
+            ShowDeckBuilderCards();
 
             if (preloading && frame == 10 && SceneManager.pendingScene == null)
                 SceneManager.LoadScene("Login");
@@ -222,6 +236,50 @@ public static class Program
                 Console.WriteLine("[text] " + text.name + ": " + text.text);
             shownTexts[text] = text.text;
         }
+    }
+
+    static string shownCards = "";
+    static readonly Dictionary<int, string> cardNames = new Dictionary<int, string>();
+
+    static string CardName(int cardNumberAndSet)
+    {
+        string name;
+        if (!cardNames.TryGetValue(cardNumberAndSet, out name))
+            cardNames[cardNumberAndSet] = name = new QuasaRelCard(cardNumberAndSet, 0).GetCardName();
+        return name;
+    }
+
+    // The deck builder's cards on screen, with their quantities, when they change.
+    static void ShowDeckBuilderCards()
+    {
+        DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
+        if (builder == null)
+            return;
+        string cards = "";
+        foreach (string row in new[] { "deckCards", "libraryCards" })
+        {
+            CardData data = (CardData)typeof(DeckBuilder).GetField(row, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(builder);
+            cards += "[" + row.Replace("Cards", "") + "] " + string.Join(", ", data.cardObjs.Where(o => o.gameObject != null)
+                .Select(o => CardName(o.gameObject.GetComponent<BasicCard>().cardNumberAndSet) + (o.quantity > 1 ? " x" + o.quantity : ""))) + "\n";
+        }
+        if (cards != shownCards)
+            Console.Write(cards);
+        shownCards = cards;
+    }
+
+    // The deck builder's card of that name on screen: the one shown, else the library's, or with
+    // "deck " before the name, the deck's.
+    static GameObject FindShownCard(string name)
+    {
+        DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
+        if (builder == null)
+            return null;
+        bool inDeck = name.StartsWith("deck ", StringComparison.OrdinalIgnoreCase);
+        Transform row = inDeck ? builder.DeckTransform : builder.LibraryTransform;
+        name = inDeck ? name.Substring(5) : name;
+        return UnityEngine.Object.FindObjectsOfType<BasicCard>()
+            .Where(c => (c.transform.parent == Camera.main.transform || c.transform.parent == row) && string.Equals(CardName(c.cardNumberAndSet), name, StringComparison.OrdinalIgnoreCase))
+            .OrderBy(c => c.transform.parent == row).Select(c => c.gameObject).FirstOrDefault();
     }
 
     // Carries out one command; returns what it waits for, or null.
