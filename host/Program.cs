@@ -6,7 +6,7 @@
 //   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
 //   click [CARDNAME]       the card, once in play or in hand, is clicked (Gameplay.CardClick);
 //                          no name: the table is
-//   type TEXT              the next text field drawn gets this text
+//   type [#N] TEXT         the next text field drawn (#N: the Nth drawn in a frame) gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
 //   quit
 // Each frame it prints the labels of the buttons drawn and the uGUI texts shown when they change.
@@ -101,6 +101,12 @@ public static class Program
         Component header = PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu", typeof(InputFieldSE));
         UnityEngine.Object.DontDestroyOnLoad(header);
         Animated(header);
+        // The chat lives beside it, joining the channel it shows; its panel slides, a chat line is a text.
+        HeaderMenu menu = (HeaderMenu)header;
+        menu.gameObject.AddComponent<ChatManager>().ChannelsToJoinOnConnect = new[] { "Global" };
+        menu.chatPanel.AddComponent<RectTransform>();
+        menu.chatLinePrefab.AddComponent<UnityEngine.UI.Text>();
+        menu.chatLinePrefab.SetActive(true);
         Load(preloading ? "Preloader" : args[0]);
 
         string waitingFor = null;
@@ -199,7 +205,10 @@ public static class Program
                 GUI.pendingPress = rest;
                 return "press " + rest;
             case "type":
-                GUI.pendingText = rest;
+                string[] nth = rest.Split(new[] { ' ' }, 2);
+                bool numbered = nth[0].StartsWith("#") && int.TryParse(nth[0].Substring(1), out GUI.pendingTextField);
+                if (!numbered) GUI.pendingTextField = 0;
+                GUI.pendingText = !numbered ? rest : nth.Length > 1 ? nth[1] : "";
                 return "type " + rest;
             case "send":
                 string[] parts = rest.Split(new[] { ' ' }, 3);
@@ -234,7 +243,7 @@ public static class Program
                 Application.Quit();
                 return null;
             default:
-                Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type TEXT, set OBJECT VALUE, quit)");
+                Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type [#N] TEXT, set OBJECT VALUE, quit)");
                 return null;
         }
     }

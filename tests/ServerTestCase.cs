@@ -59,6 +59,15 @@ public abstract class ServerTestCase : TestCase
 		return email;
 	}
 
+	// Logs in again as the account of that email; the answer the login screen gets.
+	protected static string Login(string email)
+	{
+		LoginReceiver receiver = new GameObject("Receiver").AddComponent<LoginReceiver>();
+		GameManager.Login(email, "secret", receiver.gameObject);
+		Assert.True(RunUntil(() => receiver.answer != null));
+		return receiver.answer;
+	}
+
 	public class LoginReceiver : MonoBehaviour
 	{
 		public string answer;

@@ -213,6 +213,7 @@ public partial class GameManager
 			Instance.login = login;
 			Instance.password = md;
 			ParsePlayer(reply);
+			ChatLogin();
 		}, delegate(string error)
 		{
 			answer = error;
@@ -246,6 +247,7 @@ public partial class GameManager
 		CoroutineManager.Start(Request("account.php", "a=create_hero\nname=" + name + "\nhero=" + hero + "\n", delegate(List<string[]> reply)
 		{
 			ParsePlayer(reply);
+			ChatLogin();
 			ChooseHero.contactingServer = false;
 			LoadScene("Loading");
 		}, delegate(string error)
@@ -566,6 +568,15 @@ public partial class GameManager
 			}
 			friends = list;
 		}, action == "list" ? null : (Action<string>)ShowError));
+	}
+
+	// The chat (ChatManager, beside the header menu) connects as the player, once the player has a hero.
+	private static void ChatLogin()
+	{
+		if (ChatManager.Instance != null)
+		{
+			ChatManager.Instance.OnLogin();
+		}
 	}
 
 	public static void LogChatMessage(string channel, string text)

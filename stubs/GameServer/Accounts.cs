@@ -173,6 +173,7 @@ namespace GameServer
                 "library=" + Csv(a.library),
                 "saveddecks=" + string.Join("#", a.savedDecks.Values.SelectMany(s => s)),
                 "dailyreward=" + (a.library.Count > 0 && a.dailyOpened.Date != DateTime.Today ? "1" : "0"),
+                "unread=" + a.inbox.Count(m => !m.read),
                 "apikey=" + a.apiKey);
         }
 

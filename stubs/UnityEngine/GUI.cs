@@ -62,8 +62,10 @@ namespace UnityEngine
         // The host's part: labels drawn this frame, the press and the text it waits to give.
         public static List<string> drawnLabels = new List<string>();
         public static string pendingPress, pendingText;
+        public static int pendingTextField; // 0: the next text field drawn, N: the Nth of a frame
+        static int textFields;
 
-        internal static void BeginFrame() { drawnLabels.Clear(); }
+        internal static void BeginFrame() { drawnLabels.Clear(); textFields = 0; }
 
         internal static bool Pressed(string label)
         {
@@ -75,7 +77,8 @@ namespace UnityEngine
         }
         internal static string Typed(string text)
         {
-            if (pendingText == null) return text;
+            textFields++;
+            if (pendingText == null || (pendingTextField > 0 && textFields != pendingTextField)) return text;
             string t = pendingText;
             pendingText = null;
             return t;

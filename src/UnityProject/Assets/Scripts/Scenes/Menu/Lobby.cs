@@ -33,6 +33,7 @@ public class Lobby : MonoBehaviour
 	public Scrollbar scrollbar;
 
 	float refreshCountdown 	= REFRESH_TIME;
+	float refreshFriendCountdown = REFRESH_FRIEND_TIME;
 
 	int exitCount = 0;
 
@@ -89,6 +90,7 @@ public class Lobby : MonoBehaviour
 
 
 		GameManager.LobbyList(searchString, OnLobbyUpdated);
+		GetFriendsList();
 		GameManager.screenManagerObject	= this.gameObject;
 		GameManager.mid					= 0;
 		GameManager.exitCount			= 0;
@@ -420,6 +422,11 @@ public class Lobby : MonoBehaviour
 				GameManager.LobbyList(searchString, OnLobbyUpdated);
 			}
 		}
+		refreshFriendCountdown -= Time.deltaTime;
+		if (refreshFriendCountdown <= 0) {
+			refreshFriendCountdown = REFRESH_FRIEND_TIME;
+			GetFriendsList();
+		}
 	}
 	
 	public void OnGUI() {
@@ -446,6 +453,8 @@ public class Lobby : MonoBehaviour
 				}
 			}
 
+
+			DrawFriendsBox();
 
 			if (showConfirmWaitingBox)
 			{
