@@ -8,7 +8,7 @@
 //                          OnMouseDown and OnMouseUp; no name: the table's object (Environment) does.
 //                          In the deck builder: the card of the library (or the one shown),
 //                          "deck CARDNAME" the deck's, is clicked with the mouse
-//   type TEXT              the next text field drawn gets this text
+//   type [#N] TEXT         the next text field drawn (#N: the Nth drawn in a frame) gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
 //   quit
 // Each frame it prints the labels of the buttons drawn (a button drawn without text is #1, #2, ...
@@ -142,6 +142,12 @@ public static class Program
         // So does the pool of card objects (BasicCardObjectFactory keeps itself too), of the prefab.
         Prefabs.BasicCard();
         UnityEngine.Object.DontDestroyOnLoad(PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory"));
+        // The chat lives beside it, joining the channel it shows; its panel slides, a chat line is a text.
+        HeaderMenu menu = (HeaderMenu)header;
+        menu.gameObject.AddComponent<ChatManager>().ChannelsToJoinOnConnect = new[] { "Global" };
+        menu.chatPanel.AddComponent<RectTransform>();
+        menu.chatLinePrefab.AddComponent<UnityEngine.UI.Text>();
+        menu.chatLinePrefab.SetActive(true);
         Load(preloading ? "Preloader" : args[0]);
 
         string waitingFor = null;
@@ -293,7 +299,10 @@ public static class Program
                 GUI.pendingPress = rest;
                 return "press " + rest;
             case "type":
-                GUI.pendingText = rest;
+                string[] nth = rest.Split(new[] { ' ' }, 2);
+                bool numbered = nth[0].StartsWith("#") && int.TryParse(nth[0].Substring(1), out GUI.pendingTextField);
+                if (!numbered) GUI.pendingTextField = 0;
+                GUI.pendingText = !numbered ? rest : nth.Length > 1 ? nth[1] : "";
                 return "type " + rest;
             case "send":
                 string[] parts = rest.Split(new[] { ' ' }, 3);
@@ -328,7 +337,7 @@ public static class Program
                 Application.Quit();
                 return null;
             default:
-                Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type TEXT, set OBJECT VALUE, quit)");
+                Console.WriteLine("(commands: press LABEL, send OBJECT MESSAGE [ARG], click [CARDNAME], type [#N] TEXT, set OBJECT VALUE, quit)");
                 return null;
         }
     }

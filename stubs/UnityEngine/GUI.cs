@@ -63,8 +63,10 @@ namespace UnityEngine
         public static List<string> drawnLabels = new List<string>();
         public static string pendingPress, pendingText;
         static int blankButtons;
+        public static int pendingTextField; // 0: the next text field drawn, N: the Nth of a frame
+        static int textFields;
 
-        internal static void BeginFrame() { drawnLabels.Clear(); blankButtons = 0; }
+        internal static void BeginFrame() { drawnLabels.Clear(); blankButtons = 0; textFields = 0; }
 
         // A button drawn without text (a picture) is labelled #1, #2, ... in the order drawn.
         internal static bool Pressed(string label)
@@ -77,7 +79,8 @@ namespace UnityEngine
         }
         internal static string Typed(string text)
         {
-            if (pendingText == null) return text;
+            textFields++;
+            if (pendingText == null || (pendingTextField > 0 && textFields != pendingTextField)) return text;
             string t = pendingText;
             pendingText = null;
             return t;
