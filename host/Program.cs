@@ -34,7 +34,8 @@ public static class Program
         { "Choose", new[] { typeof(ChooseHero), typeof(InputFieldSE) } },
         { "Loading", new[] { typeof(UpdateGame), typeof(GUIProgressBar) } },
         { "Campaign", new[] { typeof(CampaignManager) } },
-        { "WorldMap", new[] { typeof(WorldMap) } },
+        { "CampaignDialogue", new[] { typeof(CampaignDialogue), typeof(GEAnimSystem) } },
+        { "WorldMap", new[] { typeof(WorldMap), typeof(Bird) } },
         { "DailyReward", new[] { typeof(DailyReward) } },
         { "VideoReward", new[] { typeof(VideoReward) } },
         { "Merchant", new[] { typeof(Merchant) } },
@@ -68,7 +69,55 @@ public static class Program
                 }
             }
         },
+        // the eight places of the map (OnButtonLocation 0-7)
+        { "WorldMap", screen => ((WorldMap)screen).locAvatars = Objects(screen, "location", 8).Select(o => o.AddComponent<UnityEngine.UI.Image>()).ToArray() },
+        // five missions (OnMissionClick 1-5) with their stars, and a sixth, the campaign's end
+        { "Campaign", screen =>
+            {
+                CampaignManager campaign = (CampaignManager)screen;
+                campaign.missions = Objects(campaign, "mission", 6);
+                foreach (GameObject mission in campaign.missions)
+                    for (int star = 1; star <= 3; star++)
+                    {
+                        Objects(mission.transform, "star " + star + " off", 1);
+                        Objects(mission.transform, "star " + star + " on", 1)[0].SetActive(false);
+                    }
+                campaign.chests = Objects(campaign, "chest", 3);
+                campaign.chestsOpen = Objects(campaign, "chestOpen", 3);
+                campaign.missionOnBg = Objects(campaign, "missionOnBg", 3);
+                campaign.missionStarOn = Objects(campaign, "missionStarOn", 3);
+                campaign.neededStars = Objects(campaign, "neededStars", 3).Select(o => o.AddComponent<UnityEngine.UI.Text>()).ToArray();
+                campaign.missionDiffText = Objects(campaign, "missionDiffText", 3).Select(o => o.AddComponent<UnityEngine.UI.Text>()).ToArray();
+            }
+        },
+        { "CampaignDialogue", Animated },
+        // the chest opens; the card it gives, hidden until then
+        { "DailyReward", screen =>
+            {
+                DailyReward daily = (DailyReward)screen;
+                daily.chest.AddComponent<Animation>();
+                BasicCard card = (BasicCard)PlayerLoop.PlaceInScene(typeof(BasicCard), "card");
+                card.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
+                card.cardFront.gameObject.AddComponent<Renderer>();
+                foreach (GameObject number in Objects(card, "attack", 1).Concat(Objects(card, "health", 1)))
+                    number.AddComponent<Renderer>();
+                card.gameObject.SetActive(false);
+                daily.card = card.gameObject;
+            }
+        },
     };
+
+    // Objects of the scene under the screen, named name0, name1, ... (one: name).
+    static GameObject[] Objects(Component screen, string name, int count)
+    {
+        GameObject[] objects = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            objects[i] = new GameObject(count == 1 ? name : name + i);
+            objects[i].transform.SetParent(screen.transform, false);
+        }
+        return objects;
+    }
 
     static void Animated(Component screen)
     {
@@ -83,6 +132,9 @@ public static class Program
         string server = System.Environment.GetEnvironmentVariable("QUASAREL_SERVER") ?? "http://127.0.0.1:8085";
         BuildConfig.url = server.TrimEnd('/');
         BuildConfig.cardsBaseUrl = BuildConfig.url + "/cards/";
+        BuildConfig.campaignsUrl = BuildConfig.cardsBaseUrl + "campaigns/";
+        // A build with the campaign (BuildConfig.enableCampaigns) has it in place of the world map.
+        BuildConfig.enableCampaigns = System.Environment.GetEnvironmentVariable("QUASAREL_CAMPAIGNS") == "1";
         SceneManager.buildScenes = scenes.Keys.ToList();
 
         ConcurrentQueue<string> commands = new ConcurrentQueue<string>();

@@ -59,6 +59,7 @@ public class EndGame : MonoBehaviour
             GameManager.EndGameDraw();
             am.AddSongToPlayList("Failure");
         }
+        MatchStats.Instance.End();
         am.Play();
     }
 

@@ -86,6 +86,10 @@ namespace GameServer
                 List<string> unseen = news.Skip(a.newsSeen).Select(n => "announcement=" + n.Split('#')[0] + ": " + n.Split('#')[1]).ToList();
                 a.newsSeen = news.Count;
                 return OK(unseen.ToArray());
+            case "campaigns":
+                return Campaigns(Player(r));
+            case "daily_open":
+                return OpenDaily(Player(r));
             case "save_deck":
                 return SaveDeck(Player(r), ToCards(r["deck"]), r.Int("slot"), r["load"] == "1");
             }
@@ -172,6 +176,7 @@ namespace GameServer
                 "deckid=" + a.deckSlot,
                 "library=" + Csv(a.library),
                 "saveddecks=" + string.Join("#", a.savedDecks.Values.SelectMany(s => s)),
+                "campaign=" + Csv(a.campaignStars),
                 "dailyreward=" + (a.library.Count > 0 && a.dailyOpened.Date != DateTime.Today ? "1" : "0"),
                 "apikey=" + a.apiKey);
         }

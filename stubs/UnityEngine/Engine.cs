@@ -237,7 +237,8 @@ namespace UnityEngine.SceneManagement
         public static string pendingScene;
         public static Scene GetActiveScene() { return new Scene { name = activeScene, buildIndex = buildScenes.IndexOf(activeScene) }; }
         public static void LoadScene(string name) { pendingScene = name; }
-        public static void LoadScene(string name, LoadSceneMode mode) { pendingScene = name; }
+        // An additive scene (a 3D background) holds no screen: there is nothing of it to load here.
+        public static void LoadScene(string name, LoadSceneMode mode) { if (mode == LoadSceneMode.Single) pendingScene = name; }
         public static void LoadScene(int index) { pendingScene = buildScenes[index]; }
     }
 }

@@ -251,6 +251,9 @@ namespace UnityEngine
                     // As in Unity, an exception in a message is logged and the frame goes on.
                     try
                     {
+                        // an argument given as text (the host's send) is read as the parameter's type
+                        if (n == 1 && arg is string s && m.GetParameters()[0].ParameterType.IsPrimitive)
+                            arg = Convert.ChangeType(s, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
                         object result = m.Invoke(c, n == 1 ? new object[] { arg } : null);
                         if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
                     }

@@ -12,6 +12,7 @@ public class BuildConfig
 
 	public static string url = "http://game.example";
 	public static string cardsBaseUrl = "http://cdn.example/";
+	public static string campaignsUrl = "https://cdn.cardgame.example/campaigns/";
 
 	public static bool enableDynamicTextures = true;
 	

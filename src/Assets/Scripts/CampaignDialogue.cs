@@ -124,7 +124,7 @@ public class CampaignDialogue : MonoBehaviour {
     // Load avatars
     for (int i = 0; i < loading.Count; i++) {
       progressBar.fillAmount = 0;
-      string url = "https://cdn.cardgame.example/campaigns/avatars/"+loading[i].Replace( " ","" )+".png";
+      string url = BuildConfig.campaignsUrl + "avatars/"+loading[i].Replace( " ","" )+".png";
       NetworkingManager.NetworkingResult result = new NetworkingManager.NetworkingResult();
       CoroutineManager.Start( NetworkingManager.GetAsset( url, result ) );
       while (!result.isDone && string.IsNullOrEmpty( result.error ) ) {
@@ -143,7 +143,7 @@ public class CampaignDialogue : MonoBehaviour {
     }
     // Load 3D asset
     progressBar.fillAmount = 100;
-    string assetURL = "https://cdn.cardgame.example/campaigns/";
+    string assetURL = BuildConfig.campaignsUrl;
     if (Application.platform == RuntimePlatform.Android) {
       assetURL += "android/";
     } else if (Application.platform == RuntimePlatform.IPhonePlayer) {

@@ -192,6 +192,9 @@ public class CampaignManager : MonoBehaviour{
     fade.SetActive( false );
   }
   public void OnDetailsDialogue () {
+    CampaignDialogue.backgroundName = currentCampaign.background;
+    CampaignDialogue.text = currentCampaign.dialog;
+    GameManager.LoadScene( "CampaignDialogue" );
   }
   public void OnDetailsBattle () {
     Debug.Log( "OnDetailsBattle" );
