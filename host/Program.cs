@@ -90,7 +90,13 @@ public static class Program
                 campaign.missionDiffText = Objects(campaign, "missionDiffText", 3).Select(o => o.AddComponent<UnityEngine.UI.Text>()).ToArray();
             }
         },
-        { "CampaignDialogue", Animated },
+        // the loading bar, in a panel of its own
+        { "CampaignDialogue", screen =>
+            {
+                Animated(screen);
+                ((CampaignDialogue)screen).progressBar.transform.SetParent(Objects(screen, "progressPanel", 1)[0].transform, false);
+            }
+        },
         // the chest opens; the card it gives, hidden until then
         { "DailyReward", screen =>
             {
