@@ -44,6 +44,21 @@ public class World_Test : ServerTestCase
 		Assert.False(Mission(1, 2).playerCompleted);
 	}
 
+	// The mission's dialogue loads its avatar and background from the server, types its text and
+	// goes back to the campaign.
+	[Test]
+	public void TestMissionDialoguePlaysAndReturnsToCampaign()
+	{
+		BuildConfig.campaignsUrl = BuildConfig.cardsBaseUrl + "campaigns/";
+		CampaignDialogue.text = "Zhanna Mist: Turn back.";
+		CampaignDialogue dialogue = (CampaignDialogue)PlayerLoop.PlaceInScene(typeof(CampaignDialogue), "CampaignDialogue");
+		new GameObject("GEAnimSystem").AddComponent<GEAnimSystem>();
+		dialogue.progressBar.transform.SetParent(new GameObject("progressPanel").transform, false);
+		Assert.True(RunUntil(() => dialogue.dialogueText.text == CampaignDialogue.text));
+		dialogue.OnClick();
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Campaign"));
+	}
+
 	[Test]
 	public void TestQuestBattleStartsAndPaysItsBounty()
 	{
