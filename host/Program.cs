@@ -7,7 +7,8 @@
 //   click [CARDNAME]       the card, once in play or in hand, is clicked (Gameplay.CardClick);
 //                          no name: the table is
 //   type TEXT              the next text field drawn gets this text
-//   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
+//   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object;
+//                          x,y,z: the object is dragged to that place
 //   quit
 // Each frame it prints the labels of the buttons drawn and the uGUI texts shown when they change.
 using System;
@@ -39,7 +40,7 @@ public static class Program
         { "VideoReward", new[] { typeof(VideoReward) } },
         { "Merchant", new[] { typeof(Merchant) } },
         { "DeckBuilder", new[] { typeof(DeckBuilder) } },
-        { "Lobby", new[] { typeof(Lobby) } },
+        { "Lobby", new[] { typeof(Lobby), typeof(InputFieldSE) } },
         { "MeltdownSelect", new[] { typeof(MeltdownPackManager) } },
         { "MessageSystem", new[] { typeof(Message) } },
         { "Tournaments", new[] { typeof(Tournament) } },
@@ -66,6 +67,35 @@ public static class Program
                     choose.portraits[i].transform.SetParent(choose.transform, false);
                     choose.portraits[i].AddComponent<ChoosePortrait>().cardNumber = i;
                 }
+            }
+        },
+        { "Lobby", screen =>
+            {
+                // The list's row prefab (its texts and images), kept out of the scene; the rows go in the content.
+                Lobby lobby = (Lobby)screen;
+                GameObject prefabs = new GameObject("prefabs");
+                prefabs.SetActive(false);
+                prefabs.transform.SetParent(lobby.transform, false);
+                UnityEngine.Object.Destroy(lobby.lobbyListPrefab);
+                lobby.lobbyListPrefab = PlayerLoop.PlaceInScene(typeof(LobbyListItem), "lobbyListPrefab").gameObject;
+                lobby.lobbyListPrefab.transform.SetParent(prefabs.transform, false);
+                lobby.lobbyListContent.SetActive(true);
+            }
+        },
+        { "MeltdownSelect", screen =>
+            {
+                // The scene's camera, which holds the screen, looks down on four packs of each set.
+                Camera camera = screen.gameObject.AddComponent<Camera>();
+                camera.transform.position = new Vector3(0, 60, 0);
+                camera.transform.rotation = Quaternion.Euler(90, 180, 0);
+                foreach (MeltdownPack.PackTypeEnum type in Enum.GetValues(typeof(MeltdownPack.PackTypeEnum)))
+                    for (int i = 1; i <= 4; i++)
+                    {
+                        GameObject pack = new GameObject(type.ToString() + i);
+                        pack.SetActive(false);
+                        pack.AddComponent<MeltdownPack>().packType = type;
+                        pack.SetActive(true);
+                    }
             }
         },
     };
@@ -227,6 +257,12 @@ public static class Program
                     control.GetComponent<UnityEngine.UI.Toggle>().isOn = value == "on" || value == "true";
                 else if (control != null && control.GetComponent<UnityEngine.UI.Slider>() != null)
                     control.GetComponent<UnityEngine.UI.Slider>().value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+                else if (control != null && value.Split(',').Length == 3)
+                {
+                    // x,y,z: the object is dragged there
+                    float[] xyz = value.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                    control.transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
+                }
                 else
                     Console.WriteLine("(no input field, toggle or slider " + field[0] + ")");
                 return null;

@@ -12,6 +12,9 @@ public partial class GameManager
 	private static List<string> movesToSend = new List<string>();
 	private static bool sendingMoves;
 
+	// The player's own deck in the multiplayer match (a meltdown game's is not the active deck).
+	public static List<int> mpDeck = new List<int>();
+
 	#region Lobby
 
 	// Fills mpGames (game=id;;;state;;;player1;;;rating1;;;player2;;;rating2;;;victor;;;
@@ -176,10 +179,15 @@ public partial class GameManager
 				break;
 			}
 		}
-		string opponentDeck = mpName1 == Instance.playerName ? deck2 : deck1;
+		bool first = mpName1 == Instance.playerName;
+		string opponentDeck = first ? deck2 : deck1;
 		if (!string.IsNullOrEmpty(opponentDeck))
 		{
 			SetEnemyDeck(opponentDeck);
+		}
+		if (!string.IsNullOrEmpty(first ? deck1 : deck2))
+		{
+			mpDeck = ToCards(first ? deck1 : deck2);
 		}
 	}
 
@@ -193,6 +201,8 @@ public partial class GameManager
 		mpHistory = string.Empty;
 		mpTurnIndex = 0;
 		opponentDisconnected = false;
+		enemyDeck.Clear();
+		mpDeck.Clear();
 		ParseMatch(reply);
 		qid = 0;
 		mpIsObserving = mpName1 != Instance.playerName && mpName2 != Instance.playerName;

@@ -33,6 +33,8 @@ public class Gameplay : MonoBehaviour
 	private List<QuasaRelCard> shownHighlights = new List<QuasaRelCard>();
 	private GameState.GameStateType lastState;
 	private float stateTime;
+	private bool resultSent;
+	private float shownTime;
 
 	void Awake()
 	{
@@ -44,22 +46,26 @@ public class Gameplay : MonoBehaviour
 		GameModel.model = new GameModel();
 		GameModel.game = null;
 
-		List<int> enemyDeck = GameManager.enemyDeck.Count > 0 ? GameManager.enemyDeck : GameManager.GetAIDeck();
-		int seed = GameManager.mid != 0 ? GameManager.mid : Random.Range(1, int.MaxValue);
-		SetUpSide(0, GameManager.GetPlayerDeck(), seed);
-		SetUpSide(1, enemyDeck, seed + 1);
-
-		controllers[0] = new PlayerController();
+		// one watching a game replays both sides
+		controllers[0] = GameManager.mid != 0 && GameManager.mpIsObserving ? new ReplayController() : new PlayerController();
 		if (GameManager.mid != 0)
 		{
+			// the decks are dealt once both players are known (StartMPGame)
 			controllers[1] = new ReplayController();
 			GameModel.GameStateActivate(GameState.GameStateType.waiting);
 		}
 		else
 		{
+			SetUpSides(GameManager.GetPlayerDeck(), GameManager.enemyDeck.Count > 0 ? GameManager.enemyDeck : GameManager.GetAIDeck(), Random.Range(1, int.MaxValue));
 			controllers[1] = new AIController();
 			GameModel.GameStateActivate(GameState.GameStateType.initializing);
 		}
+	}
+
+	private void SetUpSides(List<int> playerDeck, List<int> enemyDeck, int seed)
+	{
+		SetUpSide(0, playerDeck, seed);
+		SetUpSide(1, enemyDeck, seed + 1);
 	}
 
 	// The deck's first card is the hero; the others are shuffled into the deck.
@@ -93,9 +99,14 @@ public class Gameplay : MonoBehaviour
 	{
 		float deltaTime = Time.deltaTime;
 		blockedInputCountdown = Mathf.Max(0, blockedInputCountdown - deltaTime);
-		GameModel.Update(deltaTime);
-
 		GameState.GameStateType state = GameModel.CurGameState();
+		if (state == GameState.GameStateType.waiting)
+		{
+			WaitForOpponent(deltaTime);
+			return;
+		}
+		GameModel.Update(deltaTime);
+		state = GameModel.CurGameState();
 		if (state != lastState)
 		{
 			// as GameState does for a game on each change
@@ -113,19 +124,25 @@ public class Gameplay : MonoBehaviour
 		}
 		else if (state == GameState.GameStateType.victory && stateTime > 1.0f)
 		{
-			OnVictory();
+			EndMatch(GameManager.Instance.playerName, OnVictory);
 		}
 		else if (state == GameState.GameStateType.defeat && stateTime > 1.0f)
 		{
-			OnDefeat();
+			EndMatch(GameManager.mpName1 == GameManager.Instance.playerName ? GameManager.mpName2 : GameManager.mpName1, OnDefeat);
 		}
 		else if (state == GameState.GameStateType.tie && stateTime > 1.0f)
 		{
-			OnDraw();
+			EndMatch("DRAW", OnDraw);
 		}
 		else if (CurController() != null)
 		{
-			CurController().Update(deltaTime);
+			// a card the replay shows is shown for a moment, then the replay goes on (and plays it)
+			shownTime = waitForInput ? shownTime + deltaTime : 0;
+			waitForInput = waitForInput && shownTime < CONTROLLER_PAUSE;
+			if (!waitForInput)
+			{
+				CurController().Update(deltaTime);
+			}
 		}
 	}
 
@@ -278,10 +295,41 @@ public class Gameplay : MonoBehaviour
 		return !blockedInput && blockedInputCountdown <= 0 && !GameModel.gameData.doingAttackAnimation;
 	}
 
-	// Both players are known: the multiplayer match starts.
+	// The multiplayer match waits for both players (and the opponent's deck), as GameState
+	// does with a game: the match state is polled meanwhile (GameManager pings while playing,
+	// here also while watching); a game over before it started ends as the server says.
+	private void WaitForOpponent(float deltaTime)
+	{
+		stateTime += deltaTime;
+		if (firstPing || stateTime > 1.0f)
+		{
+			firstPing = false;
+			stateTime = 0;
+			GameManager.LobbyPing();
+		}
+		if (GameManager.mpState == "finished" && !GameManager.mpIsObserving)
+		{
+			GameModel.GameStateActivate(GameManager.mpVictor == "DRAW" ? GameState.GameStateType.tie
+				: GameManager.mpVictor == GameManager.Instance.playerName ? GameState.GameStateType.victory : GameState.GameStateType.defeat);
+		}
+		else if (GameManager.mpName1 != string.Empty && GameManager.mpName2 != string.Empty && GameManager.enemyDeck.Count > 0)
+		{
+			StartMPGame();
+		}
+	}
+
+	// Both players are known: the multiplayer match starts. Both sides shuffle each deck with
+	// the same seed (the first player's with the game's id, the second's with the next) and
+	// start with the same player, the one GameState picks from the game's id. One watching sees
+	// the game from the second player's side.
 	public void StartMPGame()
 	{
+		bool second = GameManager.mpName2 == GameManager.Instance.playerName || GameManager.mpIsObserving;
+		SetUpSide(0, GameManager.mpDeck.Count > 0 ? GameManager.mpDeck : GameManager.GetPlayerDeck(), GameManager.mid + (second ? 1 : 0));
+		SetUpSide(1, GameManager.enemyDeck, GameManager.mid + (second ? 0 : 1));
+		Random.seed = GameManager.mid;
 		GameModel.GameStateActivate(GameState.GameStateType.initializing);
+		GameModel.SetCurSide(second ? 1 - GameManager.mid % 2 : GameManager.mid % 2);
 	}
 
 	public void OnVictory()
@@ -297,6 +345,21 @@ public class Gameplay : MonoBehaviour
 	public void OnDraw()
 	{
 		EndMatch("Draw");
+	}
+
+	// In a multiplayer match the server is told the winner first (GameManager.SFSEndGame, which
+	// then shows the end screen), as GameState does with a game.
+	private void EndMatch(string victor, CallbackFunction end)
+	{
+		if (GameManager.mid == 0 || GameManager.mpIsObserving)
+		{
+			end();
+		}
+		else if (!resultSent)
+		{
+			resultSent = true;
+			GameManager.SFSEndGame(victor);
+		}
 	}
 
 	private void EndMatch(string endScene)

@@ -150,7 +150,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!mainCamera) mainCamera = new GameObject("Main Camera").AddComponent<Camera>();
+                if (!mainCamera) mainCamera = Object.FindObjectOfType<Camera>() ?? new GameObject("Main Camera").AddComponent<Camera>();
                 return mainCamera;
             }
         }

@@ -169,7 +169,23 @@ namespace UnityEngine
 
         internal GameObject Clone(Transform parent)
         {
+            Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+            GameObject copy = Clone(parent, copies);
+            // As in Unity, the copies' references to objects of the copied tree point to their copies.
+            foreach (Object o in copies.Values)
+                for (Type t = o.GetType(); o is Component && !(o is Transform) && t != typeof(Component); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (f.GetValue(o) is Object r && copies.TryGetValue(r, out Object rc)) f.SetValue(o, rc);
+            foreach (Object o in copies.Values)
+                if (o is Component cc && !(o is Transform)) PlayerLoop.Added(cc);
+            return copy;
+        }
+
+        GameObject Clone(Transform parent, Dictionary<Object, Object> copies)
+        {
             GameObject copy = new GameObject(name);
+            copies[this] = copy;
+            copies[transform] = copy.transform;
             copy.layer = layer; copy.active = active;
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
@@ -179,11 +195,11 @@ namespace UnityEngine
             {
                 if (c is Transform) continue;
                 Component cc = (Component)c.MemberwiseCopy();
+                copies[c] = cc;
                 cc.gameObject = copy;
                 copy.components.Add(cc);
-                PlayerLoop.Added(cc);
             }
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform);
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform, copies);
             return copy;
         }
     }
@@ -249,6 +265,9 @@ namespace UnityEngine
                     int n = m.GetParameters().Length;
                     if (n > 1 || (n == 1 && !withArg && arg == null && m.GetParameters()[0].ParameterType.IsValueType)) continue;
                     // As in Unity, an exception in a message is logged and the frame goes on.
+                    // A message's text argument (the host's) is read as the number or bool the method takes.
+                    if (n == 1 && arg is string text && m.GetParameters()[0].ParameterType.IsPrimitive)
+                        arg = Convert.ChangeType(text, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
                     try
                     {
                         object result = m.Invoke(c, n == 1 ? new object[] { arg } : null);

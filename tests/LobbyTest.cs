@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using I2.Loc;
+using SharpUnit;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// The lobby and the multiplayer match between two accounts, through GameManager's lobby
+// requests and the match screen, against the server stand-in. The two clients take turns in
+// this one process: each request goes with the login of the client that makes it.
+public class Lobby_Test : ServerTestCase
+{
+	private class Client
+	{
+		public string login;
+		public string password;
+		public string name;
+		public string playerId;
+		public List<int> deck;
+	}
+
+	public override void TearDown()
+	{
+		base.TearDown();
+		GameManager.mid = 0;
+		GameManager.mpIsObserving = false;
+		GameManager.Instance.smartFox.IsConnected = false;
+		GameManager.enemyDeck.Clear();
+	}
+
+	[Test]
+	public void TestCreatedGameIsListedAndJoinedByAnother()
+	{
+		Client ann = NewClient(1);
+		int id = Create(ann, "pw");
+		Client bob = NewClient(3);
+		MPGameInfo info = Listed(id);
+		Assert.AreEqual("waiting", info.state);
+		Assert.AreEqual(ann.name, info.player1);
+		Assert.AreEqual("1", info.needPw);
+
+		Assert.AreEqual("Gameplay", Join(bob, id, "pw"));
+		Assert.AreEqual(id, GameManager.mid);
+		Assert.AreEqual(ann.name, GameManager.mpName1);
+		Assert.AreEqual(bob.name, GameManager.mpName2);
+		Assert.False(GameManager.mpIsObserving);
+		Assert.AreEqual(string.Join(",", ann.deck), string.Join(",", GameManager.enemyDeck));
+		Assert.AreEqual("playing", Listed(id).state);
+	}
+
+	[Test]
+	public void TestRecordedMovesReplayToTheSameBoard()
+	{
+		Client ann = NewClient(1);
+		int id = Create(ann, string.Empty);
+		Client bob = NewClient(5);
+		Join(bob, id, string.Empty);
+		// player 1 starts when the game's id is even (GameState's rule)
+		Client first = id % 2 == 0 ? ann : bob;
+		Client second = first == ann ? bob : ann;
+
+		Play(first, id);
+		Assert.True(RunUntil(() => GameModel.CurSide() == 0 && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
+		QuasaRelCard sacrificed = GameModel.gameData.highlightedCards[0];
+		Gameplay.Instance.CardClick(sacrificed);
+		GUI.pendingPress = ScriptLocalization.SACRIFICE;
+		Assert.True(RunUntil(() => GameModel.CurGameState() == GameState.GameStateType.action));
+		PlayerLoop.Frame(0.1f);
+		QuasaRelCard ally = GameModel.gameData.highlightedCards.Find(c => c.cardType == CardTypeEnum.Ally && GameModel.HandContains(c));
+		if (ally != null)
+		{
+			Gameplay.Instance.CardClick(ally);
+			GUI.pendingPress = ScriptLocalization.Cast;
+			Assert.True(RunUntil(() => GameModel.AlliesCount(0) == 1 && GameModel.CurGameState() == GameState.GameStateType.action));
+		}
+		Gameplay.Instance.CardClick(null);
+		GUI.pendingPress = ScriptLocalization.END_TURN;
+		Assert.True(RunUntil(() => GameModel.CurSide() == 1));
+		int resources = GameModel.ResourcesCount(0);
+		int hand = GameModel.HandCount(0);
+		string allies = Allies(0);
+		Assert.AreEqual(ally != null ? ally.GetCardName() : string.Empty, allies);
+
+		Play(second, id);
+		Assert.True(RunUntil(() => GameModel.CurSide() == 0 && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
+		Assert.AreEqual(resources, GameModel.ResourcesCount(1));
+		Assert.AreEqual(hand, GameModel.HandCount(1));
+		Assert.AreEqual(allies, Allies(1));
+		Assert.AreEqual(sacrificed.GetCardName(), GameModel.GetResource(1, 0).GetCardName());
+	}
+
+	[Test]
+	public void TestLeavingGivesTheGameToTheOther()
+	{
+		Client ann = NewClient(2);
+		int id = Create(ann, string.Empty);
+		Client bob = NewClient(4);
+		Join(bob, id, string.Empty);
+
+		Be(ann);
+		GameManager.mid = id;
+		GameManager.LobbyLeaveGame();
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Lobby"));
+		SceneManager.pendingScene = null;
+
+		Play(bob, id);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Victory"));
+		Assert.AreEqual("finished", Listed(id).state);
+		Assert.AreEqual(bob.name, Listed(id).victor);
+	}
+
+	[Test]
+	public void TestJoinRefusesWrongPasswordAndFullGame()
+	{
+		Client ann = NewClient(6);
+		int id = Create(ann, "pw");
+		Client bob = NewClient(7);
+		Assert.AreEqual("Wrong password.", Join(bob, id, "guess"));
+		Assert.AreEqual("Gameplay", Join(bob, id, "pw"));
+		Client carl = NewClient(8);
+		Assert.AreEqual("This game has two players already.", Join(carl, id, "pw"));
+	}
+
+	[Test]
+	public void TestMeltdownDecksAreMadeOfTheOpenedPacks()
+	{
+		Client ann = NewClient(9);
+		List<List<int>> packs = OpenPacks("1#2#1");
+		Assert.AreEqual(4, packs.Count);
+		Assert.AreEqual(CardSet.Fates, QuasaRelCard.GetCardInfo(packs[0][0]).cardSet);
+		Assert.AreEqual(CardSet.Crystals, QuasaRelCard.GetCardInfo(packs[3][0]).cardSet);
+		foreach (List<int> pack in packs)
+		{
+			Assert.AreEqual(CardTypeEnum.Hero, QuasaRelCard.GetCardInfo(pack[pack.Count - 1]).cardType);
+		}
+		GameManager.mpw = string.Empty;
+		GameManager.LobbyCreateMeltdownGame(ann.deck[1] + "," + packs[0][0]);
+		Assert.True(RunUntil(() => HeaderMenu.Instance.okPanelText.text != string.Empty));
+		Assert.AreEqual("A deck starts with its hero.", HeaderMenu.Instance.okPanelText.text);
+		GameManager.LobbyCreateMeltdownGame(packs[1][packs[1].Count - 1] + "," + ann.deck[1]);
+		Assert.True(RunUntil(() => HeaderMenu.Instance.okPanelText.text == "Your packs do not hold the cards of this deck."));
+		string annDeck = packs[1][packs[1].Count - 1] + "," + string.Join(",", packs[0].GetRange(0, 10));
+		GameManager.LobbyCreateMeltdownGame(annDeck);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Gameplay"));
+		SceneManager.pendingScene = null;
+		int id = GameManager.mid;
+		Assert.AreEqual("meltdown", Listed(id).type);
+
+		// the second player opens packs of their own in the draft screen, then sends the deck
+		Client bob = NewClient(10);
+		Assert.AreEqual("DraftMode", Join(bob, id, string.Empty));
+		Assert.AreEqual(GameManager.DeckBuilderTypeEnum.meltdown, GameManager.deckBuilderType);
+		packs = OpenPacks("000");
+		string bobDeck = packs[2][packs[2].Count - 1] + "," + string.Join(",", packs[3].GetRange(0, 10));
+		GameManager.LobbySendDraftDeck(id, bobDeck);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Gameplay"));
+		Assert.AreEqual(bobDeck, string.Join(",", GameManager.mpDeck));
+		Assert.AreEqual(annDeck, string.Join(",", GameManager.enemyDeck));
+	}
+
+	private static Client NewClient(int portrait)
+	{
+		NewPlayer(portrait);
+		GameManager gm = GameManager.Instance;
+		return new Client { login = gm.login, password = gm.password, name = gm.playerName, playerId = gm.playerId, deck = GameManager.GetPlayerDeck() };
+	}
+
+	private static void Be(Client client)
+	{
+		GameManager gm = GameManager.Instance;
+		gm.login = client.login;
+		gm.password = client.password;
+		gm.playerName = client.name;
+		gm.playerId = client.playerId;
+	}
+
+	private static int Create(Client client, string pw)
+	{
+		Be(client);
+		GameManager.LobbyCreateGame(pw);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Gameplay"));
+		SceneManager.pendingScene = null;
+		return GameManager.mid;
+	}
+
+	private static MPGameInfo Listed(int id)
+	{
+		bool listed = false;
+		GameManager.LobbyList(string.Empty, () => listed = true);
+		Assert.True(RunUntil(() => listed));
+		return GameManager.mpGames.Find(g => g.id == id);
+	}
+
+	// The game's row is clicked in the list: the scene that follows, or the error shown.
+	private static string Join(Client client, int id, string pw)
+	{
+		Be(client);
+		Listed(id);
+		HeaderMenu.Instance.okPanelText.text = string.Empty;
+		GameManager.LobbyJoinGame(GameManager.mpGames.FindIndex(g => g.id == id), pw, GameManager.mpGames.Find(g => g.id == id).type);
+		Assert.True(RunUntil(() => SceneManager.pendingScene != null || HeaderMenu.Instance.okPanelText.text != string.Empty));
+		string result = SceneManager.pendingScene ?? HeaderMenu.Instance.okPanelText.text;
+		SceneManager.pendingScene = null;
+		return result;
+	}
+
+	// The client goes back into its game and the match screen loads.
+	private static void Play(Client client, int id)
+	{
+		PlayerLoop.UnloadScene();
+		Assert.AreEqual("Gameplay", Join(client, id, string.Empty));
+		SceneManager.activeScene = "Gameplay";
+		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
+	}
+
+	private static string Allies(int side)
+	{
+		List<string> names = new List<string>();
+		for (int i = 0; i < GameModel.AlliesCount(side); i++)
+		{
+			names.Add(GameModel.GetAlly(side, i).GetCardName());
+		}
+		return string.Join(",", names.ToArray());
+	}
+
+	// random4packs, as the deck builder posts it: the packs opened, their cards.
+	private static List<List<int>> OpenPacks(string counts)
+	{
+		NetworkingManager.NetworkingResult result = new NetworkingManager.NetworkingResult();
+		CoroutineManager.Start(GameManager.Instance.DoPost("iap.php", "random4packs=" + counts + "\n", true, result));
+		Assert.True(RunUntil(() => result.isDone));
+		List<List<int>> packs = new List<List<int>>();
+		foreach (string pack in result.response.Split('#'))
+		{
+			packs.Add(new List<int>(Array.ConvertAll(pack.Split(','), int.Parse)));
+		}
+		return packs;
+	}
+}
