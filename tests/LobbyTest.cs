@@ -158,6 +158,74 @@ public class Lobby_Test : ServerTestCase
 		Assert.AreEqual(annDeck, string.Join(",", GameManager.enemyDeck));
 	}
 
+	[Test]
+	public void TestDraftedDeckPlaysTheTournamentGame()
+	{
+		List<Client> players = new List<Client>();
+		int tourId = 0;
+		for (int i = 0; i < 4; i++)
+		{
+			players.Add(NewClient(i + 1));
+			tourId = int.Parse(Post("tournament.php", "a=join\ntype=draft\nsize=4\npw=\n").Split('\n')[1].Substring(3));
+		}
+		Client ann = players[0];
+		Be(ann);
+		GameManager.tourNow.setTour(tourId, string.Empty);
+		Assert.AreEqual("draft", Post("tournament.php", "a=game_mode\ntour_id=" + tourId + "\n"));
+		string[] tourInfo = Post("tournament.php", "a=get_tour_info\ntour_id=" + tourId + "\n").Split('\n');
+		List<List<int>> packs = new List<string>(tourInfo[0].Split('#')).ConvertAll(p => new List<int>(Array.ConvertAll(p.Split(','), int.Parse)));
+		Assert.AreEqual(4, tourInfo[1].Split('#').Length);
+
+		// each takes the first pack's hero, then a card of each pack in turn, and sends the deck
+		List<int> annDeck = null;
+		foreach (Client player in players)
+		{
+			Be(player);
+			GameManager.tourNow.setTour(tourId, string.Empty);
+			TournamentDraftMode draft = new TournamentDraftMode(new GameObject("DraftMode"), tourInfo[0], tourInfo[1]);
+			List<List<int>> left = packs.ConvertAll(p => new List<int>(p));
+			List<int> deck = new List<int> { Pick(draft, left[0], left[0][left[0].Count - 1]) };
+			for (int pick = 1; pick <= 30; pick++)
+			{
+				List<int> pack = left[pick % left.Count];
+				deck.Add(Pick(draft, pack, pack.Find(c => QuasaRelCard.GetCardInfo(c).cardType != CardTypeEnum.Hero)));
+			}
+			GUI.pendingPress = "OK";
+			draft.OnGUI();
+			Assert.True(RunUntil(() => SceneManager.pendingScene == "Tournaments"));
+			SceneManager.pendingScene = null;
+			annDeck = annDeck ?? deck;
+		}
+
+		Be(ann);
+		GameManager.tourNow.setTour(tourId, string.Empty);
+		GameManager.TournamentUpdate(true);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Gameplay"));
+		Assert.AreEqual(2, GameManager.tournamentInfo.ListTournamentGame.Count);
+		Assert.AreEqual(1, GameManager.tournamentInfo.round);
+		Assert.AreEqual(string.Join(",", annDeck), string.Join(",", GameManager.mpDeck));
+		GameManager.tourNow.resetTour();
+	}
+
+	// The draft's card is clicked: it goes from the pack to the deck.
+	private static int Pick(TournamentDraftMode draft, List<int> pack, int card)
+	{
+		GameObject obj = new GameObject("Card");
+		obj.SetActive(false);
+		obj.AddComponent<BasicCard>().cardNumberAndSet = card;
+		draft.OnMouseUp(obj);
+		pack.Remove(card);
+		return card;
+	}
+
+	private static string Post(string page, string formData)
+	{
+		NetworkingManager.NetworkingResult result = new NetworkingManager.NetworkingResult();
+		CoroutineManager.Start(GameManager.Instance.DoPost(page, formData, true, result));
+		Assert.True(RunUntil(() => result.isDone));
+		return result.response.Trim();
+	}
+
 	private static Client NewClient(int portrait)
 	{
 		NewPlayer(portrait);
@@ -226,14 +294,6 @@ public class Lobby_Test : ServerTestCase
 	// random4packs, as the deck builder posts it: the packs opened, their cards.
 	private static List<List<int>> OpenPacks(string counts)
 	{
-		NetworkingManager.NetworkingResult result = new NetworkingManager.NetworkingResult();
-		CoroutineManager.Start(GameManager.Instance.DoPost("iap.php", "random4packs=" + counts + "\n", true, result));
-		Assert.True(RunUntil(() => result.isDone));
-		List<List<int>> packs = new List<List<int>>();
-		foreach (string pack in result.response.Split('#'))
-		{
-			packs.Add(new List<int>(Array.ConvertAll(pack.Split(','), int.Parse)));
-		}
-		return packs;
+		return new List<string>(Post("iap.php", "random4packs=" + counts + "\n").Split('#')).ConvertAll(p => new List<int>(Array.ConvertAll(p.Split(','), int.Parse)));
 	}
 }

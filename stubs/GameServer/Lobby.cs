@@ -22,7 +22,7 @@ namespace GameServer
         public string state = "waiting";
         public string victor = string.Empty;
         public string history = string.Empty;
-        public int tour;
+        public int round; // a tournament game's round
         public DateTime created = DateTime.Now;
         public Dictionary<Account, DateTime> seen = new Dictionary<Account, DateTime>();
 
