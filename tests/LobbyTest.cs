@@ -90,6 +90,39 @@ public class Lobby_Test : ServerTestCase
 	}
 
 	[Test]
+	public void TestQuickGameEndReachesBothSides()
+	{
+		Client ann = NewClient(2);
+		GameManager.LobbyQuickGame();
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Gameplay"));
+		SceneManager.pendingScene = null;
+		int id = GameManager.mid;
+		Client bob = NewClient(4);
+		GameManager.LobbyQuickGame();
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Gameplay"));
+		SceneManager.pendingScene = null;
+		Assert.AreEqual(id, GameManager.mid);
+		Assert.AreEqual(ann.name, GameManager.mpName1);
+
+		Play(ann, id);
+		Assert.True(RunUntil(() => GameModel.CurGameState() == GameState.GameStateType.initializing && GameModel.GetHero(1) != null));
+		GameModel.GetHero(1).curHealth = 0;
+		GameModel.GameStateActivate(GameState.GameStateType.victory);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Victory"));
+		SceneManager.pendingScene = null;
+
+		Play(bob, id);
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Defeat"));
+		MPGameInfo info = Listed(id);
+		Assert.AreEqual(ann.name, info.victor);
+		Assert.AreEqual("1", info.rated);
+		Assert.AreEqual("1010", info.rating1);
+		Assert.AreEqual("990", info.rating2);
+		Assert.AreEqual(id, Listed(id, bob.name).id);
+		Assert.Null(Listed(id, "nobody"));
+	}
+
+	[Test]
 	public void TestLeavingGivesTheGameToTheOther()
 	{
 		Client ann = NewClient(2);
@@ -251,10 +284,10 @@ public class Lobby_Test : ServerTestCase
 		return GameManager.mid;
 	}
 
-	private static MPGameInfo Listed(int id)
+	private static MPGameInfo Listed(int id, string search = "")
 	{
 		bool listed = false;
-		GameManager.LobbyList(string.Empty, () => listed = true);
+		GameManager.LobbyList(search, () => listed = true);
 		Assert.True(RunUntil(() => listed));
 		return GameManager.mpGames.Find(g => g.id == id);
 	}
@@ -279,6 +312,7 @@ public class Lobby_Test : ServerTestCase
 		Assert.AreEqual("Gameplay", Join(client, id, string.Empty));
 		SceneManager.activeScene = "Gameplay";
 		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
+		PlayerLoop.Frame(0.1f);
 	}
 
 	private static string Allies(int side)
