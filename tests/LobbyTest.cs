@@ -66,7 +66,7 @@ public class Lobby_Test : ServerTestCase
 		GUI.pendingPress = ScriptLocalization.SACRIFICE;
 		Assert.True(RunUntil(() => GameModel.CurGameState() == GameState.GameStateType.action));
 		PlayerLoop.Frame(0.1f);
-		QuasaRelCard ally = GameModel.gameData.highlightedCards.Find(c => c.cardType == CardTypeEnum.Ally && GameModel.HandContains(c));
+		QuasaRelCard ally = GameModel.gameData.highlightedCards.Find(c => c.cardType == CardTypeEnum.Ally && GameModel.HandContains(c) && c.NumberOfTargets() == 0);
 		if (ally != null)
 		{
 			Gameplay.Instance.CardClick(ally);

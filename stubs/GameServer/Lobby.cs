@@ -276,8 +276,10 @@ namespace GameServer
         List<int> OpenPack(CardSet set)
         {
             List<Card> ofSet = Cards.all.Where(c => c.set == set).ToList();
-            List<Card> heroes = ofSet.Where(c => c.type == CardTypeEnum.Hero).ToList();
-            if (heroes.Count == 0) heroes = Cards.all.Where(c => c.type == CardTypeEnum.Hero).ToList();
+            // a hero to the client's card info too, which the deck builder and the draft read
+            Func<Card, bool> hero = c => c.type == CardTypeEnum.Hero && QuasaRelCard.GetCardInfo(c.number).cardType == CardTypeEnum.Hero;
+            List<Card> heroes = ofSet.Where(hero).ToList();
+            if (heroes.Count == 0) heroes = Cards.all.Where(hero).ToList();
             List<Card> others = ofSet.Where(c => c.type != CardTypeEnum.Hero).ToList();
             List<int> pack = Enumerable.Range(0, PACK_SIZE - 1).Select(i => others[random.Next(others.Count)].number).ToList();
             pack.Add(heroes[random.Next(heroes.Count)].number);
