@@ -56,16 +56,12 @@ public class Gameplay : MonoBehaviour
 		}
 		else
 		{
-			SetUpSides(GameManager.GetPlayerDeck(), GameManager.enemyDeck.Count > 0 ? GameManager.enemyDeck : GameManager.GetAIDeck(), Random.Range(1, int.MaxValue));
+			int seed = Random.Range(1, int.MaxValue);
+			SetUpSide(0, GameManager.GetPlayerDeck(), seed);
+			SetUpSide(1, GameManager.enemyDeck.Count > 0 ? GameManager.enemyDeck : GameManager.GetAIDeck(), seed + 1);
 			controllers[1] = new AIController();
 			GameModel.GameStateActivate(GameState.GameStateType.initializing);
 		}
-	}
-
-	private void SetUpSides(List<int> playerDeck, List<int> enemyDeck, int seed)
-	{
-		SetUpSide(0, playerDeck, seed);
-		SetUpSide(1, enemyDeck, seed + 1);
 	}
 
 	// The deck's first card is the hero; the others are shuffled into the deck.
