@@ -196,10 +196,10 @@ namespace UnityEngine
             {
                 if (c is Transform) continue;
                 Component cc = (Component)c.MemberwiseCopy();
+                copies[c] = cc;
                 cc.gameObject = copy;
                 if (cc is MonoBehaviour mb) mb.started = mb.awoken = false; // a new object: it wakes and starts
                 copy.components.Add(cc);
-                copies[c] = cc;
             }
             foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(copy.transform, copies);
             return copy;
@@ -270,7 +270,7 @@ namespace UnityEngine
                     try
                     {
                         Type p = n == 1 ? m.GetParameters()[0].ParameterType : null;
-                        // an argument given as text (a uGUI button's, the host's send) is read as the number the method takes
+                        // an argument given as text (a uGUI button's, the host's send) is read as the number or bool the method takes
                         object result = m.Invoke(c, n == 1 ? new object[] { arg is string s && p.IsPrimitive ? Convert.ChangeType(s, p, System.Globalization.CultureInfo.InvariantCulture) : arg } : null);
                         if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
                     }
