@@ -14,7 +14,7 @@ namespace UnityEngine
         {
             if (recent.Contains(message)) return;
             recent.Enqueue(message);
-            if (recent.Count > 3) recent.Dequeue();
+            if (recent.Count > 8) recent.Dequeue();
             Console.WriteLine(message);
         }
         public static void Log(object message) { Write("" + message); }
