@@ -37,7 +37,7 @@ public static class Program
         { "WorldMap", new[] { typeof(WorldMap) } },
         { "DailyReward", new[] { typeof(DailyReward) } },
         { "VideoReward", new[] { typeof(VideoReward) } },
-        { "Merchant", new[] { typeof(Merchant) } },
+        { "Merchant", new[] { typeof(Merchant), typeof(Bid), typeof(BasicCardObjectFactory), typeof(UnibillManager) } },
         { "DeckBuilder", new[] { typeof(DeckBuilder) } },
         { "Lobby", new[] { typeof(Lobby) } },
         { "MeltdownSelect", new[] { typeof(MeltdownPackManager) } },
@@ -68,7 +68,32 @@ public static class Program
                 }
             }
         },
+        { "Merchant", screen => BasicCardPrefab() },
     };
+
+    // The card prefab the merchant's pages show cards with (Resources "BasicCard"): a blank card
+    // with its front, back, foil and numbers, kept through scenes.
+    static void BasicCardPrefab()
+    {
+        if (Resources.prefabs.ContainsKey("BasicCard"))
+            return;
+        GameObject prefab = new GameObject("BasicCard");
+        prefab.SetActive(false);
+        BasicCard card = prefab.AddComponent<BasicCard>();
+        foreach (string part in new[] { "cardFront", "cardBack", "foil", "attack", "health", "numOnes", "numTens", "numHundreds", "numThousands" })
+            new GameObject(part).AddComponent<Renderer>().transform.SetParent(prefab.transform, false);
+        card.cardFront = prefab.transform.Find("cardFront");
+        card.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
+        card.cardBack = prefab.transform.Find("cardBack");
+        card.foil = prefab.transform.Find("foil");
+        card.numOnes = prefab.transform.Find("numOnes").gameObject;
+        card.numTens = prefab.transform.Find("numTens").gameObject;
+        card.numHundreds = prefab.transform.Find("numHundreds").gameObject;
+        card.numThousands = prefab.transform.Find("numThousands").gameObject;
+        prefab.SetActive(true);
+        UnityEngine.Object.DontDestroyOnLoad(prefab);
+        Resources.prefabs["BasicCard"] = prefab;
+    }
 
     static void Animated(Component screen)
     {
@@ -137,6 +162,7 @@ public static class Program
                 Console.WriteLine("[buttons] " + buttons);
             shownButtons = buttons;
             ShowTexts();
+            ShowCards();
 
             if (preloading && frame == 10 && SceneManager.pendingScene == null)
                 SceneManager.LoadScene("Login");
@@ -188,6 +214,18 @@ public static class Program
         }
     }
 
+    static string shownCards = "";
+
+    // The cards laid out on a page (the merchant's), by the names a send reaches them with.
+    static void ShowCards()
+    {
+        BasicCard[] shown = UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => c.name.StartsWith("Card ")).ToArray();
+        string cards = string.Join(", ", shown.Select(c => c.name));
+        if (cards != shownCards && cards.Length > 0)
+            Console.WriteLine("[cards] " + string.Join(", ", shown.Select(c => c.name + " " + new QuasaRelCard(c.cardNumberAndSet, 0).GetCardName())));
+        shownCards = cards;
+    }
+
     // Carries out one command; returns what it waits for, or null.
     static string Do(string command)
     {
@@ -204,6 +242,9 @@ public static class Program
             case "send":
                 string[] parts = rest.Split(new[] { ' ' }, 3);
                 GameObject target = GameObject.Find(parts[0]);
+                if (target == null && parts.Length > 2 && GameObject.Find(parts[0] + " " + parts[1]) != null)
+                    parts = new[] { parts[0] + " " + parts[1] }.Concat(parts[2].Split(new[] { ' ' }, 2)).ToArray(); // a card: "Card 45"
+                target = GameObject.Find(parts[0]);
                 if (target == null || parts.Length < 2)
                     Console.WriteLine("(no object " + parts[0] + ")");
                 else

@@ -172,6 +172,7 @@ namespace GameServer
                 "deckid=" + a.deckSlot,
                 "library=" + Csv(a.library),
                 "saveddecks=" + string.Join("#", a.savedDecks.Values.SelectMany(s => s)),
+                "unopened=" + Csv(a.unopened),
                 "dailyreward=" + (a.library.Count > 0 && a.dailyOpened.Date != DateTime.Today ? "1" : "0"),
                 "apikey=" + a.apiKey);
         }

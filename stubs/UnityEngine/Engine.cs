@@ -62,8 +62,9 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // There are no prefabs or art here.
-        public static Object Load(string path) { return null; }
+        // There is no art here; the prefabs are the blank objects the start gives (prefabs).
+        public static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
+        public static Object Load(string path) { Object prefab; return prefabs.TryGetValue(path, out prefab) ? prefab : null; }
         public static Object Load(string path, Type type) { return null; }
         public static T Load<T>(string path) where T : Object { return null; }
         public static void UnloadUnusedAssets() { }

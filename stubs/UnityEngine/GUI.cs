@@ -55,7 +55,9 @@ namespace UnityEngine
 
     public class GUI
     {
-        public static GUISkin skin = new GUISkin();
+        static readonly GUISkin builtinSkin = new GUISkin();
+        static GUISkin currentSkin = builtinSkin;
+        public static GUISkin skin { get { return currentSkin; } set { currentSkin = value ?? builtinSkin; } } // null: the built-in skin
         public static Color color = Color.white, contentColor = Color.white;
         public static int depth;
 
