@@ -6,7 +6,7 @@
 //   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
 //   click [CARDNAME]       the card, once in play or in hand, is clicked (Gameplay.CardClick);
 //                          no name: the table is
-//   type TEXT              the next text field drawn gets this text
+//   type [#N] TEXT         the next text field drawn (the Nth drawn together) gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object
 //   quit
 // Each frame it prints the labels of the buttons drawn and the uGUI texts shown when they change.
@@ -68,32 +68,7 @@ public static class Program
                 }
             }
         },
-        { "Merchant", screen => BasicCardPrefab() },
     };
-
-    // The card prefab the merchant's pages show cards with (Resources "BasicCard"): a blank card
-    // with its front, back, foil and numbers, kept through scenes.
-    static void BasicCardPrefab()
-    {
-        if (Resources.prefabs.ContainsKey("BasicCard"))
-            return;
-        GameObject prefab = new GameObject("BasicCard");
-        prefab.SetActive(false);
-        BasicCard card = prefab.AddComponent<BasicCard>();
-        foreach (string part in new[] { "cardFront", "cardBack", "foil", "attack", "health", "numOnes", "numTens", "numHundreds", "numThousands" })
-            new GameObject(part).AddComponent<Renderer>().transform.SetParent(prefab.transform, false);
-        card.cardFront = prefab.transform.Find("cardFront");
-        card.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
-        card.cardBack = prefab.transform.Find("cardBack");
-        card.foil = prefab.transform.Find("foil");
-        card.numOnes = prefab.transform.Find("numOnes").gameObject;
-        card.numTens = prefab.transform.Find("numTens").gameObject;
-        card.numHundreds = prefab.transform.Find("numHundreds").gameObject;
-        card.numThousands = prefab.transform.Find("numThousands").gameObject;
-        prefab.SetActive(true);
-        UnityEngine.Object.DontDestroyOnLoad(prefab);
-        Resources.prefabs["BasicCard"] = prefab;
-    }
 
     static void Animated(Component screen)
     {
@@ -109,6 +84,7 @@ public static class Program
         BuildConfig.url = server.TrimEnd('/');
         BuildConfig.cardsBaseUrl = BuildConfig.url + "/cards/";
         SceneManager.buildScenes = scenes.Keys.ToList();
+        Prefabs.Register();
 
         ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
         bool inputClosed = false;
@@ -237,7 +213,10 @@ public static class Program
                 GUI.pendingPress = rest;
                 return "press " + rest;
             case "type":
-                GUI.pendingText = rest;
+                string[] numbered = rest.Split(new[] { ' ' }, 2);
+                int fieldNumber;
+                GUI.pendingTextField = numbered.Length > 1 && numbered[0].StartsWith("#") && int.TryParse(numbered[0].Substring(1), out fieldNumber) ? fieldNumber - 1 : 0;
+                GUI.pendingText = GUI.pendingTextField > 0 ? numbered[1] : rest;
                 return "type " + rest;
             case "send":
                 string[] parts = rest.Split(new[] { ' ' }, 3);

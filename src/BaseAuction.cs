@@ -184,6 +184,7 @@ class BaseAuction
             inv.SetCommand(cmd);
             inv.Execute();
             blockedInput = false;
+            AfterOrder();
         }
 
         area.x = ((Screen.width - 200 * guiScale) * 2f / 3f - 75f) + m_Position.x;

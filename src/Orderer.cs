@@ -110,6 +110,7 @@ public class Orderer
         Debug.Log(message);
         if (message.StartsWith("OK")) {
             HeaderMenu.ShowMessageOK("Your order has been submitted.");
+            CoroutineManager.Start(Bid.Instance.GetOrderCommand());
         } else {
             HeaderMenu.ShowMessageOK(message);
         }
@@ -129,6 +130,7 @@ public class Orderer
         Debug.Log(message);
         if (message.StartsWith("OK")) {
             HeaderMenu.ShowMessageOK("Your order has been edited.");
+            CoroutineManager.Start(Bid.Instance.GetOrderCommand());
         } else {
             HeaderMenu.ShowMessageOK(message);
         }

@@ -56,6 +56,13 @@ public class CoroutineManager : MonoBehaviour
 		while (info.routines.Count > 0)
 		{
 			IEnumerator top = info.routines.Peek();
+			// The coroutine of a component that is gone ends, as the engine's does.
+			System.Reflection.FieldInfo owner = top.GetType().GetField("<>4__this");
+			if (owner != null && owner.GetValue(top) is Object && !(Object)owner.GetValue(top))
+			{
+				info.routines.Clear();
+				break;
+			}
 			if (!top.MoveNext())
 			{
 				info.routines.Pop();

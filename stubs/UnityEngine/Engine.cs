@@ -65,7 +65,7 @@ namespace UnityEngine
         // There is no art here; the prefabs are the blank objects the start gives (prefabs).
         public static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
         public static Object Load(string path) { Object prefab; return prefabs.TryGetValue(path, out prefab) ? prefab : null; }
-        public static Object Load(string path, Type type) { return null; }
+        public static Object Load(string path, Type type) { return type == typeof(Material) ? new Material() : Load(path); } // a blank material
         public static T Load<T>(string path) where T : Object { return null; }
         public static void UnloadUnusedAssets() { }
     }

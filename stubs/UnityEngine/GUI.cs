@@ -64,8 +64,10 @@ namespace UnityEngine
         // The host's part: labels drawn this frame, the press and the text it waits to give.
         public static List<string> drawnLabels = new List<string>();
         public static string pendingPress, pendingText;
+        public static int pendingTextField; // the text field drawn in a frame that gets it, from 0
+        static int textFieldsDrawn;
 
-        internal static void BeginFrame() { drawnLabels.Clear(); }
+        internal static void BeginFrame() { drawnLabels.Clear(); textFieldsDrawn = 0; }
 
         internal static bool Pressed(string label)
         {
@@ -77,7 +79,7 @@ namespace UnityEngine
         }
         internal static string Typed(string text)
         {
-            if (pendingText == null) return text;
+            if (pendingText == null || textFieldsDrawn++ != pendingTextField) return text;
             string t = pendingText;
             pendingText = null;
             return t;

@@ -30,7 +30,7 @@ public class Bid : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		
+		CoroutineManager.Start(GetOrderCommand());
 	}
 	
 	// Update is called once per frame
