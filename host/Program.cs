@@ -43,7 +43,7 @@ public static class Program
         { "WorldMap", new[] { typeof(WorldMap), typeof(Bird) } },
         { "DailyReward", new[] { typeof(DailyReward) } },
         { "VideoReward", new[] { typeof(VideoReward) } },
-        { "Merchant", new[] { typeof(Merchant) } },
+        { "Merchant", new[] { typeof(Merchant), typeof(Bid), typeof(UnibillManager) } },
         { "DeckBuilder", new[] { typeof(DeckBuilder) } },
         { "Lobby", new[] { typeof(Lobby), typeof(InputFieldSE) } },
         { "MeltdownSelect", new[] { typeof(MeltdownPackManager) } },
@@ -210,6 +210,7 @@ public static class Program
         // A build with the campaign (BuildConfig.enableCampaigns) has it in place of the world map.
         BuildConfig.enableCampaigns = System.Environment.GetEnvironmentVariable("QUASAREL_CAMPAIGNS") == "1";
         SceneManager.buildScenes = scenes.Keys.ToList();
+        Prefabs.Register();
 
         ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
         bool inputClosed = false;
@@ -228,7 +229,6 @@ public static class Program
         UnityEngine.Object.DontDestroyOnLoad(header);
         Animated(header);
         // So does the pool of card objects (BasicCardObjectFactory keeps itself too), of the prefab.
-        Prefabs.BasicCard();
         UnityEngine.Object.DontDestroyOnLoad(PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory"));
         // The chat lives beside it, joining the channel it shows; its panel slides, a chat line is a text.
         HeaderMenu menu = (HeaderMenu)header;
@@ -281,6 +281,7 @@ public static class Program
             shownButtons = buttons;
             ShowTexts();
             ShowDeckBuilderCards();
+            ShowCards();
 
             if (preloading && frame == 10 && SceneManager.pendingScene == null)
                 SceneManager.LoadScene("Login");
@@ -376,6 +377,16 @@ public static class Program
             .OrderBy(c => c.transform.parent == row).Select(c => c.gameObject).FirstOrDefault();
     }
 
+    // The cards laid out on a page (the merchant's), by the names a send reaches them with.
+    static void ShowCards()
+    {
+        BasicCard[] shown = UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => c.name.StartsWith("Card ")).ToArray();
+        string cards = string.Join(", ", shown.Select(c => c.name));
+        if (cards != shownCards && cards.Length > 0)
+            Console.WriteLine("[cards] " + string.Join(", ", shown.Select(c => c.name + " " + new QuasaRelCard(c.cardNumberAndSet, 0).GetCardName())));
+        shownCards = cards;
+    }
+
     // Carries out one command; returns what it waits for, or null.
     static string Do(string command)
     {
@@ -395,6 +406,9 @@ public static class Program
             case "send":
                 string[] parts = rest.Split(new[] { ' ' }, 3);
                 GameObject target = GameObject.Find(parts[0]);
+                if (target == null && parts.Length > 2 && GameObject.Find(parts[0] + " " + parts[1]) != null)
+                    parts = new[] { parts[0] + " " + parts[1] }.Concat(parts[2].Split(new[] { ' ' }, 2)).ToArray(); // a card: "Card 45"
+                target = GameObject.Find(parts[0]);
                 if (target == null || parts.Length < 2)
                     Console.WriteLine("(no object " + parts[0] + ")");
                 else

@@ -14,10 +14,7 @@ public class DeckBuilder_Test : ServerTestCase
 	public override void SetUp()
 	{
 		base.SetUp();
-		if (Resources.Load("BasicCard") == null)
-		{
-			Prefabs.BasicCard();
-		}
+		Prefabs.Register();
 	}
 
 	private object Call(string method, params object[] args)
