@@ -377,14 +377,19 @@ public static class Program
             .OrderBy(c => c.transform.parent == row).Select(c => c.gameObject).FirstOrDefault();
     }
 
-    // The cards laid out on a page (the merchant's), by the names a send reaches them with.
+    static string shownPage = "";
+
+    // The cards laid out on a page (the merchant's, the draft's), by the names a send reaches them
+    // with; the deck builder's are shown as its deck and library.
     static void ShowCards()
     {
+        if (UnityEngine.Object.FindObjectOfType<DeckBuilder>() != null)
+            return;
         BasicCard[] shown = UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => c.name.StartsWith("Card ")).ToArray();
         string cards = string.Join(", ", shown.Select(c => c.name));
-        if (cards != shownCards && cards.Length > 0)
-            Console.WriteLine("[cards] " + string.Join(", ", shown.Select(c => c.name + " " + new QuasaRelCard(c.cardNumberAndSet, 0).GetCardName())));
-        shownCards = cards;
+        if (cards != shownPage && cards.Length > 0)
+            Console.WriteLine("[cards] " + string.Join(", ", shown.Select(c => c.name + " " + CardName(c.cardNumberAndSet))));
+        shownPage = cards;
     }
 
     // Carries out one command; returns what it waits for, or null.
