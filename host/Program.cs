@@ -243,17 +243,19 @@ public static class Program
         string shownButtons = "";
         while (!Application.quitRequested)
         {
-            if (pendingClick != null && Gameplay.Instance != null && FindCard(pendingClick) != null)
+            QuasaRelCard clicked = pendingClick != null && Gameplay.Instance != null ? FindCard(pendingClick) : null;
+            GameObject shownCard = pendingClick != null && clicked == null ? FindShownCard(pendingClick) : null;
+            if (clicked != null)
             {
-                if (FindCard(pendingClick).cardObjectScript != null)
-                    Click(FindCard(pendingClick).cardObjectScript.gameObject);
+                if (clicked.cardObjectScript != null)
+                    Click(clicked.cardObjectScript.gameObject);
                 else
                     Console.WriteLine("(" + pendingClick + " has no object to click)");
                 pendingClick = null;
             }
-            else if (pendingClick != null && FindShownCard(pendingClick) != null)
+            else if (shownCard != null)
             {
-                Click(FindShownCard(pendingClick));
+                Click(shownCard);
                 pendingClick = null;
             }
             if (waitingFor != null && GUI.pendingPress == null && GUI.pendingText == null && pendingClick == null)
@@ -280,7 +282,6 @@ public static class Program
                 Console.WriteLine("[buttons] " + buttons);
             shownButtons = buttons;
             ShowTexts();
-            ShowDeckBuilderCards();
             ShowCards();
 
             if (preloading && frame == 10 && SceneManager.pendingScene == null)
@@ -344,12 +345,9 @@ public static class Program
         return name;
     }
 
-    // The deck builder's cards on screen, with their quantities, when they change.
-    static void ShowDeckBuilderCards()
+    // The deck builder's cards on screen, with their quantities.
+    static string DeckBuilderCards(DeckBuilder builder)
     {
-        DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
-        if (builder == null)
-            return;
         string cards = "";
         foreach (string row in new[] { "deckCards", "libraryCards" })
         {
@@ -357,9 +355,7 @@ public static class Program
             cards += "[" + row.Replace("Cards", "") + "] " + string.Join(", ", data.cardObjs.Where(o => o.gameObject != null)
                 .Select(o => CardName(o.gameObject.GetComponent<BasicCard>().cardNumberAndSet) + (o.quantity > 1 ? " x" + o.quantity : ""))) + "\n";
         }
-        if (cards != shownCards)
-            Console.Write(cards);
-        shownCards = cards;
+        return cards;
     }
 
     // The deck builder's card of that name on screen: the one shown, else the library's, or with
@@ -377,19 +373,23 @@ public static class Program
             .OrderBy(c => c.transform.parent == row).Select(c => c.gameObject).FirstOrDefault();
     }
 
-    static string shownPage = "";
-
-    // The cards laid out on a page (the merchant's, the draft's), by the names a send reaches them
-    // with; the deck builder's are shown as its deck and library.
+    // The cards on screen when they change: the deck builder's deck and library, else those laid
+    // out on a page (the merchant's, the draft's) by the names a send reaches them with.
     static void ShowCards()
     {
-        if (UnityEngine.Object.FindObjectOfType<DeckBuilder>() != null)
-            return;
-        BasicCard[] shown = UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => c.name.StartsWith("Card ")).ToArray();
-        string cards = string.Join(", ", shown.Select(c => c.name));
-        if (cards != shownPage && cards.Length > 0)
-            Console.WriteLine("[cards] " + string.Join(", ", shown.Select(c => c.name + " " + CardName(c.cardNumberAndSet))));
-        shownPage = cards;
+        DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
+        BasicCard[] page = new BasicCard[0];
+        string cards;
+        if (builder != null)
+            cards = DeckBuilderCards(builder);
+        else
+        {
+            page = UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => c.name.StartsWith("Card ")).ToArray();
+            cards = string.Join(", ", page.Select(c => c.name));
+        }
+        if (cards != shownCards && cards.Length > 0)
+            Console.Write(builder != null ? cards : "[cards] " + string.Join(", ", page.Select(c => c.name + " " + CardName(c.cardNumberAndSet))) + "\n");
+        shownCards = cards;
     }
 
     // Carries out one command; returns what it waits for, or null.

@@ -181,13 +181,14 @@ public partial class GameManager
 		}
 		bool first = mpName1 == Instance.playerName;
 		string opponentDeck = first ? deck2 : deck1;
+		string ownDeck = first ? deck1 : deck2;
 		if (!string.IsNullOrEmpty(opponentDeck))
 		{
 			SetEnemyDeck(opponentDeck);
 		}
-		if (!string.IsNullOrEmpty(first ? deck1 : deck2))
+		if (!string.IsNullOrEmpty(ownDeck))
 		{
-			mpDeck = ToCards(first ? deck1 : deck2);
+			mpDeck = ToCards(ownDeck);
 		}
 	}
 

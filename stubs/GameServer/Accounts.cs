@@ -134,11 +134,7 @@ namespace GameServer
         // active deck; load: a saved deck is made active again.
         string SaveDeck(Account a, List<int> deck, int slot, bool load)
         {
-            if (deck.Count == 0 || Cards.Find(deck[0]) == null || Cards.Find(deck[0]).type != CardTypeEnum.Hero) throw new Refused("A deck starts with its hero.");
-            foreach (int card in deck.Distinct())
-            {
-                if (deck.Count(c => c == card) > a.library.Count(c => c == card)) throw new Refused("Your library does not hold the cards of this deck.");
-            }
+            CheckDeck(deck, a.library, "Your library does not hold the cards of this deck.");
             int hero = QuasaRelCard.GetNormalizedHero(deck, false);
             List<string> slots;
             if (!a.savedDecks.TryGetValue(hero, out slots))
@@ -187,9 +183,13 @@ namespace GameServer
         string ApiKey(Request r)
         {
             Account a;
-            if (!accounts.TryGetValue(r["login"], out a) || a.passwordHash != r["md"])
+            try
             {
-                return "{\"ResultCode\": 0, \"Message\": \"Please log in again.\"}";
+                a = Player(r);
+            }
+            catch (Refused e)
+            {
+                return "{\"ResultCode\": 0, \"Message\": \"" + e.Message + "\"}";
             }
             a.apiKey = Guid.NewGuid().ToString("N");
             return "{\"ResultCode\": 1, \"Message\": \"" + a.apiKey + "\"}";

@@ -241,11 +241,7 @@ namespace GameServer
         string SealedDeck(Account a, string deck)
         {
             List<int> cards = ToCards(deck);
-            if (cards.Count == 0 || Cards.Find(cards[0]) == null || Cards.Find(cards[0]).type != CardTypeEnum.Hero) throw new Refused("A deck starts with its hero.");
-            foreach (int card in cards.Distinct())
-            {
-                if (cards.Count(c => c == card) > a.meltdownCards.Count(c => c == card)) throw new Refused("Your packs do not hold the cards of this deck.");
-            }
+            CheckDeck(cards, a.meltdownCards, "Your packs do not hold the cards of this deck.");
             return Csv(cards);
         }
 

@@ -3,6 +3,7 @@
 // the accounts and everything sent to it in memory. One request is handled at a time.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -182,6 +183,17 @@ namespace GameServer
         static string Csv(IEnumerable<int> cards)
         {
             return string.Join(",", cards);
+        }
+
+        // A deck starts with its hero, and holds a card no more often than the pool it is built
+        // from; otherwise it is refused with the message.
+        static void CheckDeck(List<int> deck, List<int> pool, string notInPool)
+        {
+            if (deck.Count == 0 || Cards.Find(deck[0]) == null || Cards.Find(deck[0]).type != CardTypeEnum.Hero) throw new Refused("A deck starts with its hero.");
+            foreach (int card in deck.Distinct())
+            {
+                if (deck.Count(c => c == card) > pool.Count(c => c == card)) throw new Refused(notInPool);
+            }
         }
 
         static List<int> ToCards(string csv)

@@ -128,11 +128,7 @@ namespace GameServer
         string TourDeck(Tour t, Account a, List<int> deck)
         {
             List<int> pool = t.type == "draft" ? t.draftPacks.SelectMany(p => p).ToList() : t.type == "meltdown" ? t.packs[a].SelectMany(p => p).ToList() : a.library;
-            if (deck.Count == 0 || Cards.Find(deck[0]) == null || Cards.Find(deck[0]).type != CardTypeEnum.Hero) throw new Refused("A deck starts with its hero.");
-            foreach (int card in deck.Distinct())
-            {
-                if (deck.Count(c => c == card) > pool.Count(c => c == card)) throw new Refused("This deck holds cards that are not yours to play here.");
-            }
+            CheckDeck(deck, pool, "This deck holds cards that are not yours to play here.");
             return Csv(deck);
         }
 
