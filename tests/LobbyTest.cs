@@ -170,7 +170,7 @@ public class Lobby_Test : ServerTestCase
 		GameManager.LobbyCreateMeltdownGame(ann.deck[1] + "," + packs[0][0]);
 		Assert.True(RunUntil(() => HeaderMenu.Instance.okPanelText.text != string.Empty));
 		Assert.AreEqual("A deck starts with its hero.", HeaderMenu.Instance.okPanelText.text);
-		GameManager.LobbyCreateMeltdownGame(packs[1][packs[1].Count - 1] + "," + ann.deck[1]);
+		GameManager.LobbyCreateMeltdownGame(packs[1][packs[1].Count - 1] + "," + ann.deck.Find(c => !packs.Exists(p => p.Contains(c))));
 		Assert.True(RunUntil(() => HeaderMenu.Instance.okPanelText.text == "Your packs do not hold the cards of this deck."));
 		string annDeck = packs[1][packs[1].Count - 1] + "," + string.Join(",", packs[0].GetRange(0, 10));
 		GameManager.LobbyCreateMeltdownGame(annDeck);

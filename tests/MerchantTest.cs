@@ -12,6 +12,7 @@ public class Merchant_Test : ServerTestCase
 	private void OpenMerchant(int portrait)
 	{
 		NewPlayer(portrait);
+		HeaderMenu.Instance.helpViewed.Add(HeaderMenu.HelpID.merchant);
 		Prefabs.Register();
 		if (Object.FindObjectOfType<BasicCardObjectFactory>() == null)
 		{

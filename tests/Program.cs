@@ -23,6 +23,9 @@ public static class Program
             known[space < 0 ? entry : entry.Substring(0, space)] = space < 0 ? "" : entry.Substring(space).Trim();
         }
 
+        // The game's prefs and caches go to a folder of this run's own, not the player's.
+        string folder = Directory.CreateTempSubdirectory("QuasaRelTests").FullName;
+        System.Environment.SetEnvironmentVariable("TMPDIR", folder);
         string filter = args.Length > 0 ? args[0] : null;
         int passed = 0, failed = 0, skipped = 0;
         Assembly[] assemblies = { typeof(QuasaRelCard).Assembly, typeof(Program).Assembly };
@@ -45,6 +48,7 @@ public static class Program
             }
         }
         Console.WriteLine(passed + " passed, " + failed + " failed, " + skipped + " skipped");
+        Directory.Delete(folder, true);
         return failed > 0 ? 1 : 0;
     }
 

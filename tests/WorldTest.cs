@@ -63,6 +63,7 @@ public class World_Test : ServerTestCase
 	public void TestQuestBattleStartsAndPaysItsBounty()
 	{
 		NewPlayer(6);
+		HeaderMenu.Instance.helpViewed.Add(HeaderMenu.HelpID.world);
 		WorldMap map = (WorldMap)PlayerLoop.PlaceInScene(typeof(WorldMap), "WorldMap");
 		map.locAvatars = new Image[8];
 		for (int i = 0; i < 8; i++)

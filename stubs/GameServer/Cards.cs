@@ -31,6 +31,8 @@ namespace GameServer
                 {
                     int n = int.Parse(name.Substring(2));
                     int number = name.StartsWith("ex") ? 10000 + n : name.StartsWith("sf") ? 20000 + n : name.StartsWith("ll") ? 30000 + n : n;
+                    // se300 is a dummy hero (cost 99, shown as the card back) that no one is dealt
+                    if (number == 300) continue;
                     QuasaRelCard card = new QuasaRelCard(number, 0);
                     all.Add(new Card { number = number, type = card.cardType, rarity = card.rarity, set = card.cardSet, usableBy = card.usableBy });
                 }
