@@ -122,6 +122,75 @@ public class Lobby_Test : ServerTestCase
 		Assert.Null(Listed(id, "nobody"));
 	}
 
+	// Ann plays her turns at her match screen, sacrificing, casting allies and attacking Bob's
+	// hero; Bob passes his (his moves go to the server as his match screen sends them). Carl opens
+	// the finished game: it is replayed to its end; Ann opens it again and is paid nothing.
+	[Test]
+	public void TestFinishedGameIsWatchedToItsEnd()
+	{
+		Client ann = NewClient(1);
+		int id = Create(ann, string.Empty);
+		Client bob = NewClient(5);
+		Join(bob, id, string.Empty);
+		Play(ann, id);
+		int turn = 0, waited = 0, posted = -1;
+		List<QuasaRelCard> tried = new List<QuasaRelCard>();
+		for (int frame = 0; frame < 30000 && SceneManager.pendingScene == null; frame++)
+		{
+			PlayerLoop.Frame(0.1f);
+			GameState.GameStateType state = GameModel.CurGameState();
+			if (GUI.pendingPress != null && ++waited > 20)
+			{
+				// a click made as the state changed is undone by the change: it is made again
+				tried.Remove(Gameplay.Instance.clickedCard);
+				GUI.pendingPress = null;
+			}
+			if (GUI.pendingPress != null || !Gameplay.Instance.IsAnimationsDone())
+			{
+				continue;
+			}
+			waited = 0;
+			if (GameModel.CurSide() == 1 && state == GameState.GameStateType.sacrifice && GameManager.mpTurnIndex == GameManager.mpHistory.Length && posted != GameManager.mpHistory.Length)
+			{
+				// once Ann's moves are all in
+				posted = PostAs(bob, "a=move\ngame_id=" + id + "\ncmd=S-\nat=" + GameManager.mpHistory.Length + "\n").StartsWith("OK") ? GameManager.mpHistory.Length : -1;
+				PostAs(bob, "a=move\ngame_id=" + id + "\ncmd=ET\nat=" + (GameManager.mpHistory.Length + 2) + "\n");
+			}
+			else if (GameModel.CurSide() == 0 && state == GameState.GameStateType.sacrifice)
+			{
+				tried.Clear();
+				Gameplay.Instance.CardClick(++turn < 6 ? GameModel.gameData.highlightedCards[0] : null);
+				GUI.pendingPress = turn < 6 ? ScriptLocalization.SACRIFICE : ScriptLocalization.SKIP;
+			}
+			else if (GameModel.CurSide() == 0 && state == GameState.GameStateType.target)
+			{
+				Gameplay.Instance.CardClick(GameModel.GetHero(1));
+				GUI.pendingPress = ScriptLocalization.TARGET;
+			}
+			else if (GameModel.CurSide() == 0 && state == GameState.GameStateType.action)
+			{
+				QuasaRelCard card = GameModel.gameData.highlightedCards.Find(c => !tried.Contains(c) && c.cardType == CardTypeEnum.Ally && (GameModel.AlliesContains(c) || c.NumberOfTargets() == 0));
+				tried.Add(card);
+				Gameplay.Instance.CardClick(card);
+				GUI.pendingPress = card == null ? ScriptLocalization.END_TURN : GameModel.AlliesContains(card) ? ScriptLocalization.Attack : ScriptLocalization.Cast;
+			}
+		}
+		Assert.AreEqual("Victory", SceneManager.pendingScene);
+		int gold = EndScreen().playerMoney;
+
+		Client carl = NewClient(7);
+		Play(carl, id);
+		Assert.True(GameManager.mpIsObserving);
+		Replay();
+		Assert.AreEqual("Victory", SceneManager.pendingScene);
+		Assert.True(GameModel.GetHero(1).curHealth <= 0);
+
+		Play(ann, id);
+		Replay();
+		Assert.AreEqual("Victory", SceneManager.pendingScene);
+		Assert.AreEqual(gold, EndScreen().playerMoney);
+	}
+
 	[Test]
 	public void TestLeavingGivesTheGameToTheOther()
 	{
@@ -257,6 +326,37 @@ public class Lobby_Test : ServerTestCase
 		CoroutineManager.Start(GameManager.Instance.DoPost(page, formData, true, result));
 		Assert.True(RunUntil(() => result.isDone));
 		return result.response.Trim();
+	}
+
+	// A request of the other client, sent at once, as its own process would send it.
+	private static string PostAs(Client client, string formData)
+	{
+		string query = "?login=" + Uri.EscapeDataString(client.login) + "&md=" + client.password;
+		foreach (string line in formData.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			query += "&" + line.Substring(0, line.IndexOf('=')) + "=" + Uri.EscapeDataString(line.Substring(line.IndexOf('=') + 1));
+		}
+		return new System.Net.Http.HttpClient().GetStringAsync(BuildConfig.url + "/lobby.php" + query).Result;
+	}
+
+	// The match screen replays the game (its history came with the game) to the end screen.
+	private static void Replay()
+	{
+		for (int frame = 0; frame < 30000 && SceneManager.pendingScene == null; frame++)
+		{
+			PlayerLoop.Frame(0.1f);
+		}
+	}
+
+	// The end screen the match went to, until it shows the rewards; the player's state then.
+	private static GameManager EndScreen()
+	{
+		MatchStats.Instance.Reset();
+		EndGame end = (EndGame)PlayerLoop.PlaceInScene(typeof(EndGame), "EndGame", typeof(StatsAnimator));
+		end.endType = SceneManager.pendingScene.ToLower();
+		SceneManager.pendingScene = null;
+		Assert.True(RunUntil(() => MatchStats.Instance.IsReady));
+		return GameManager.Instance;
 	}
 
 	private static Client NewClient(int portrait)

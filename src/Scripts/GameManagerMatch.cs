@@ -179,7 +179,8 @@ public partial class GameManager
 				break;
 			}
 		}
-		bool first = mpName1 == Instance.playerName;
+		// one watching sees the game from the first player's side, as GameState and ReplayController do
+		bool first = mpName2 != Instance.playerName;
 		string opponentDeck = first ? deck2 : deck1;
 		string ownDeck = first ? deck1 : deck2;
 		if (!string.IsNullOrEmpty(opponentDeck))
@@ -206,7 +207,8 @@ public partial class GameManager
 		mpDeck.Clear();
 		ParseMatch(reply);
 		qid = 0;
-		mpIsObserving = mpName1 != Instance.playerName && mpName2 != Instance.playerName;
+		// a finished game is watched, by its own players too
+		mpIsObserving = mpState == "finished" || mpName1 != Instance.playerName && mpName2 != Instance.playerName;
 		Instance.smartFox.IsConnected = !mpIsObserving;
 		if (mpIsObserving)
 		{
@@ -365,6 +367,10 @@ public partial class GameManager
 		GameManager gm = Instance;
 		gm.playerMoneyPrev = gm.playerMoney;
 		gm.playerExpPrev = gm.playerExp;
+		if (mpIsObserving)
+		{
+			return; // watching a game pays nothing
+		}
 		string formData = "a=result\nresult=" + result + "\nqid=" + qid + "\nmid=" + mid + "\ntid=" + tid + "\n";
 		CoroutineManager.Start(Request("match.php", formData, ParsePlayer, ShowError));
 	}

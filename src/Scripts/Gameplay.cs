@@ -317,10 +317,10 @@ public class Gameplay : MonoBehaviour
 	// Both players are known: the multiplayer match starts. Both sides shuffle each deck with
 	// the same seed (the first player's with the game's id, the second's with the next) and
 	// start with the same player, the one GameState picks from the game's id. One watching sees
-	// the game from the second player's side.
+	// the game from the first player's side.
 	public void StartMPGame()
 	{
-		bool second = GameManager.mpName2 == GameManager.Instance.playerName || GameManager.mpIsObserving;
+		bool second = GameManager.mpName2 == GameManager.Instance.playerName;
 		SetUpSide(0, GameManager.mpDeck.Count > 0 ? GameManager.mpDeck : GameManager.GetPlayerDeck(), GameManager.mid + (second ? 1 : 0));
 		SetUpSide(1, GameManager.enemyDeck, GameManager.mid + (second ? 0 : 1));
 		Random.seed = GameManager.mid;

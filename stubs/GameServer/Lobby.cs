@@ -25,6 +25,7 @@ namespace GameServer
         public int round; // a tournament game's round
         public DateTime created = DateTime.Now;
         public Dictionary<Account, DateTime> seen = new Dictionary<Account, DateTime>();
+        public List<Account> paid = new List<Account>(); // the players whose result match.php counted
 
         public bool Has(Account a)
         {

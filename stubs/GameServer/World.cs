@@ -146,8 +146,9 @@ namespace GameServer
         }
 
         // match.php a=result: the match's gold and experience (a level is passed at
-        // GameManager.ExpForNextLevel); a quest won pays its bounty and goes, a mission won pays
-        // its reward and earns its star. The player's state comes back.
+        // GameManager.ExpForNextLevel), once a lobby game for each of its players; a quest won
+        // pays its bounty and goes, a mission won pays its reward and earns its star. The
+        // player's state comes back.
         string MatchResult(Request r)
         {
             Account a = Player(r);
@@ -156,6 +157,13 @@ namespace GameServer
             int gold = reward[0], xp = reward[1];
             int qid = r.Int("qid");
             bool won = r["result"] == "victory";
+            if (r.Int("mid") != 0)
+            {
+                Game g = games.FirstOrDefault(x => x.id == r.Int("mid"));
+                if (g == null || (g.player1 != a && g.player2 != a)) throw new Refused("You did not play this game.");
+                if (g.paid.Contains(a)) throw new Refused("This game's result has been counted already.");
+                g.paid.Add(a);
+            }
             if (r.Int("mid") == 0 && qid != 0 && qid != AI_MATCH)
             {
                 Quest quest = a.quests.FirstOrDefault(q => q.id == qid);
