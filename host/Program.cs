@@ -13,7 +13,8 @@
 //                          x,y,z: the object is dragged to that place
 //   quit
 // Each frame it prints the labels of the buttons drawn (a button drawn without text is #1, #2, ...
-// in the order drawn), the uGUI texts shown and the deck builder's cards when they change.
+// in the order drawn), the texts of the labels, boxes and windows drawn, the uGUI texts shown and
+// the deck builder's cards when they change.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -236,11 +237,13 @@ public static class Program
         menu.chatPanel.AddComponent<RectTransform>();
         menu.chatLinePrefab.AddComponent<UnityEngine.UI.Text>();
         menu.chatLinePrefab.SetActive(true);
+        // The login panel's remember-me toggle starts on, as the scene holds it.
+        menu.loginLoginRememberMe.isOn = true;
         Load(preloading ? "Preloader" : args[0]);
 
         string waitingFor = null;
         int waitFrames = 0, frame = 0;
-        string shownButtons = "";
+        string shownButtons = "", shownLabels = "";
         while (!Application.quitRequested)
         {
             QuasaRelCard clicked = pendingClick != null && Gameplay.Instance != null ? FindCard(pendingClick) : null;
@@ -277,10 +280,8 @@ public static class Program
 
             PlayerLoop.Frame(FRAME_TIME);
             frame++;
-            string buttons = string.Join(" | ", GUI.drawnLabels.Distinct());
-            if (buttons != shownButtons && buttons.Length > 0)
-                Console.WriteLine("[buttons] " + buttons);
-            shownButtons = buttons;
+            shownButtons = Show("[buttons] ", string.Join(" | ", GUI.drawnLabels.Distinct()), shownButtons);
+            shownLabels = Show("[labels] ", string.Join(" | ", GUI.drawnTexts), shownLabels);
             ShowTexts();
             ShowCards();
 
@@ -318,6 +319,14 @@ public static class Program
         if (screen is EndGame)
             ((EndGame)screen).endType = scene.ToLowerInvariant();
         PlayerLoop.SceneLoaded(SceneManager.buildScenes.IndexOf(scene));
+    }
+
+    // What is drawn this frame (its buttons, its labels), printed when it changed.
+    static string Show(string kind, string drawn, string shown)
+    {
+        if (drawn != shown && drawn.Length > 0)
+            Console.WriteLine(kind + drawn);
+        return drawn;
     }
 
     static readonly Dictionary<UnityEngine.UI.Text, string> shownTexts = new Dictionary<UnityEngine.UI.Text, string>();

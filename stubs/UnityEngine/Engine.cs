@@ -5,16 +5,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // The console: a message that repeats one of the last few is not shown again, as Unity's
-    // console collapses repeated messages.
+    // The console shows every message, as Unity's does, but for two: a notice that an asset or a
+    // sound is missing (there are none here) shows once, and what the engine logs while it
+    // simulates the AI's look-ahead (GameModel.isSimulating) did not happen.
     public static class Debug
     {
-        static readonly Queue<string> recent = new Queue<string>();
+        static readonly HashSet<string> missing = new HashSet<string>();
         static void Write(string message)
         {
-            if (recent.Contains(message)) return;
-            recent.Enqueue(message);
-            if (recent.Count > 8) recent.Dequeue();
+            if (GameModel.liveModel != null && GameModel.isSimulating) return;
+            if ((message.StartsWith("warning: Unknown asset ") || message.EndsWith(" wasn't loaded yet...")) && !missing.Add(message)) return;
             Console.WriteLine(message);
         }
         public static void Log(object message) { Write("" + message); }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): immediate-mode GUI. Nothing is drawn; the
-// labels of the buttons drawn each frame are kept, so the host can show them, and the host
+// labels of the buttons and the texts of the labels, boxes and windows drawn each frame are
+// kept, so the host can show them, and the host
 // can press one (the next Button or Toggle drawn with that text returns true) or type into
 // the next text field drawn.
 using System;
@@ -62,13 +63,13 @@ namespace UnityEngine
         public static int depth;
 
         // The host's part: labels drawn this frame, the press and the text it waits to give.
-        public static List<string> drawnLabels = new List<string>();
+        public static List<string> drawnLabels = new List<string>(), drawnTexts = new List<string>();
         public static string pendingPress, pendingText;
         static int blankButtons;
         public static int pendingTextField; // 0: the next text field drawn, N: the Nth of a frame
         static int textFields;
 
-        internal static void BeginFrame() { drawnLabels.Clear(); blankButtons = 0; textFields = 0; }
+        internal static void BeginFrame() { drawnLabels.Clear(); drawnTexts.Clear(); blankButtons = 0; textFields = 0; }
 
         // A button drawn without text (a picture) is labelled #1, #2, ... in the order drawn.
         internal static bool Pressed(string label)
@@ -79,6 +80,7 @@ namespace UnityEngine
             pendingPress = null;
             return true;
         }
+        internal static void Shown(string text) { if (!string.IsNullOrEmpty(text)) drawnTexts.Add(text); }
         internal static string Typed(string text)
         {
             textFields++;
@@ -90,16 +92,16 @@ namespace UnityEngine
 
         public static bool Button(Rect r, string text, GUIStyle style = null) { return Pressed(text); }
         public static bool Button(Rect r, GUIContent content) { return Pressed(content.text); }
-        public static void Label(Rect r, string text, GUIStyle style = null) { }
+        public static void Label(Rect r, string text, GUIStyle style = null) { Shown(text); }
         public static void Label(Rect r, Texture image, GUIStyle style = null) { }
-        public static void Box(Rect r, string text, GUIStyle style = null) { }
+        public static void Box(Rect r, string text, GUIStyle style = null) { Shown(text); }
         public static void DrawTexture(Rect r, Texture image) { }
         public static string TextField(Rect r, string text) { return Typed(text); }
         public static string TextField(Rect r, string text, int maxLength) { return Typed(text); }
         public static void FocusControl(string name) { }
         public static void SetNextControlName(string name) { }
         public delegate void WindowFunction(int id);
-        public static Rect Window(int id, Rect r, WindowFunction func, string text) { func(id); return r; }
+        public static Rect Window(int id, Rect r, WindowFunction func, string text) { Shown(text); func(id); return r; }
     }
 
     public class GUILayout
@@ -109,12 +111,12 @@ namespace UnityEngine
         public static bool Button(Texture image, params GUILayoutOption[] options) { return false; }
         public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return false; }
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Pressed(text) ? !value : value; }
-        public static void Label(string text, params GUILayoutOption[] options) { }
-        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
+        public static void Label(string text, params GUILayoutOption[] options) { GUI.Shown(text); }
+        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Shown(text); }
         public static void Label(Texture image, params GUILayoutOption[] options) { }
         public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { }
-        public static void Box(string text, params GUILayoutOption[] options) { }
-        public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { }
+        public static void Box(string text, params GUILayoutOption[] options) { GUI.Shown(text); }
+        public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Shown(text); }
         public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return GUI.Typed(text); }
         public static string TextArea(string text, params GUILayoutOption[] options) { return GUI.Typed(text); }
         public static void Space(float pixels) { }
