@@ -32,6 +32,8 @@ public class Chat_Test : ServerTestCase
 		header.OnButtonChatSend();
 		Assert.True(RunUntil(() => other.Service() && other.messages.Contains(name + ": Well met, " + otherName)));
 
+		header.optionsToggleFilter.isOn = true; // the player turns the filter on (it starts off)
+		header.OnToggleOptionsEnableFilterChange();
 		other.client.PublishMessage("Global", "Damn, you again");
 		Assert.True(RunUntil(() => other.Service() && ChatLines(header).Contains("<color=grey>" + otherName + ":</color> ****, you again")));
 	}

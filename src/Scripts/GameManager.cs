@@ -120,8 +120,8 @@ public partial class GameManager : MonoBehaviour
 	public int playerDailyRewardCard;
 	public bool playerDailyRewardAvailable;
 	public bool showGUI = true;
-	public int chatEnabled = 1;
-	public int chatFilterEnabled = 1;
+	public int chatEnabled = GamePrefs.GetInt("chat", 1);
+	public int chatFilterEnabled = GamePrefs.GetInt("chatFilter", 0);
 	public float gameSpeed = 1;
 	public float loadSceneCountdown;
 	public MatchConnection smartFox = new MatchConnection();
