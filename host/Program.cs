@@ -7,7 +7,8 @@
 //   click [CARDNAME]       the card, once in play or in hand, is clicked: its object hears
 //                          OnMouseDown and OnMouseUp; no name: the table's object (Environment) does.
 //                          In the deck builder: the card of the library (or the one shown),
-//                          "deck CARDNAME" the deck's, is clicked with the mouse
+//                          "deck CARDNAME" the deck's, is clicked with the mouse; elsewhere a card
+//                          object on screen ("Card 47", or "#2 Card 47": the second of that name)
 //   type [#N] TEXT         the next text field drawn (#N: the Nth drawn in a frame) gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object;
 //                          x,y,z: the object is dragged to that place
@@ -368,12 +369,19 @@ public static class Program
     }
 
     // The deck builder's card of that name on screen: the one shown, else the library's, or with
-    // "deck " before the name, the deck's.
+    // "deck " before the name, the deck's. Elsewhere a card object on screen by its object's name
+    // or its card's ("#N NAME": the Nth of that name).
     static GameObject FindShownCard(string name)
     {
         DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
         if (builder == null)
-            return null;
+        {
+            int n = 1, space = name.IndexOf(' ');
+            if (name.StartsWith("#") && space > 0 && int.TryParse(name.Substring(1, space - 1), out n))
+                name = name.Substring(space + 1);
+            return UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(CardName(c.cardNumberAndSet), name, StringComparison.OrdinalIgnoreCase)).Select(c => c.gameObject).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+        }
         bool inDeck = name.StartsWith("deck ", StringComparison.OrdinalIgnoreCase);
         Transform row = inDeck ? builder.DeckTransform : builder.LibraryTransform;
         name = inDeck ? name.Substring(5) : name;
