@@ -7,13 +7,15 @@
 //   click [CARDNAME]       the card, once in play or in hand, is clicked: its object hears
 //                          OnMouseDown and OnMouseUp; no name: the table's object (Environment) does.
 //                          In the deck builder: the card of the library (or the one shown),
-//                          "deck CARDNAME" the deck's, is clicked with the mouse
+//                          "deck CARDNAME" the deck's, is clicked with the mouse; elsewhere a card
+//                          object on screen ("Card 47", or "#2 Card 47": the second of that name)
 //   type [#N] TEXT         the next text field drawn (#N: the Nth drawn in a frame) gets this text
 //   set OBJECT VALUE       the uGUI InputField (its text), Toggle (on/off) or Slider on that object;
 //                          x,y,z: the object is dragged to that place
 //   quit
 // Each frame it prints the labels of the buttons drawn (a button drawn without text is #1, #2, ...
-// in the order drawn), the uGUI texts shown and the deck builder's cards when they change.
+// in the order drawn), the texts of the labels, boxes and windows drawn, the uGUI texts shown and
+// the deck builder's cards when they change.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -236,11 +238,13 @@ public static class Program
         menu.chatPanel.AddComponent<RectTransform>();
         menu.chatLinePrefab.AddComponent<UnityEngine.UI.Text>();
         menu.chatLinePrefab.SetActive(true);
+        // The login panel's remember-me toggle starts on, as the scene holds it.
+        menu.loginLoginRememberMe.isOn = true;
         Load(preloading ? "Preloader" : args[0]);
 
         string waitingFor = null;
         int waitFrames = 0, frame = 0;
-        string shownButtons = "";
+        string shownButtons = "", shownLabels = "";
         while (!Application.quitRequested)
         {
             QuasaRelCard clicked = pendingClick != null && Gameplay.Instance != null ? FindCard(pendingClick) : null;
@@ -277,10 +281,8 @@ public static class Program
 
             PlayerLoop.Frame(FRAME_TIME);
             frame++;
-            string buttons = string.Join(" | ", GUI.drawnLabels.Distinct());
-            if (buttons != shownButtons && buttons.Length > 0)
-                Console.WriteLine("[buttons] " + buttons);
-            shownButtons = buttons;
+            shownButtons = Show("[buttons] ", string.Join(" | ", GUI.drawnLabels.Distinct()), shownButtons);
+            shownLabels = Show("[labels] ", string.Join(" | ", GUI.drawnTexts), shownLabels);
             ShowTexts();
             ShowCards();
 
@@ -318,6 +320,14 @@ public static class Program
         if (screen is EndGame)
             ((EndGame)screen).endType = scene.ToLowerInvariant();
         PlayerLoop.SceneLoaded(SceneManager.buildScenes.IndexOf(scene));
+    }
+
+    // What is drawn this frame (its buttons, its labels), printed when it changed.
+    static string Show(string kind, string drawn, string shown)
+    {
+        if (drawn != shown && drawn.Length > 0)
+            Console.WriteLine(kind + drawn);
+        return drawn;
     }
 
     static readonly Dictionary<UnityEngine.UI.Text, string> shownTexts = new Dictionary<UnityEngine.UI.Text, string>();
@@ -359,12 +369,19 @@ public static class Program
     }
 
     // The deck builder's card of that name on screen: the one shown, else the library's, or with
-    // "deck " before the name, the deck's.
+    // "deck " before the name, the deck's. Elsewhere a card object on screen by its object's name
+    // or its card's ("#N NAME": the Nth of that name).
     static GameObject FindShownCard(string name)
     {
         DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
         if (builder == null)
-            return null;
+        {
+            int n = 1, space = name.IndexOf(' ');
+            if (name.StartsWith("#") && space > 0 && int.TryParse(name.Substring(1, space - 1), out n))
+                name = name.Substring(space + 1);
+            return UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(CardName(c.cardNumberAndSet), name, StringComparison.OrdinalIgnoreCase)).Select(c => c.gameObject).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+        }
         bool inDeck = name.StartsWith("deck ", StringComparison.OrdinalIgnoreCase);
         Transform row = inDeck ? builder.DeckTransform : builder.LibraryTransform;
         name = inDeck ? name.Substring(5) : name;
