@@ -11,12 +11,6 @@ public class DeckBuilder_Test : ServerTestCase
 {
 	private DeckBuilder builder;
 
-	public override void SetUp()
-	{
-		base.SetUp();
-		Prefabs.Register();
-	}
-
 	private object Call(string method, params object[] args)
 	{
 		return typeof(DeckBuilder).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(builder, args);

@@ -310,6 +310,7 @@ public class Lobby_Test : ServerTestCase
 	{
 		PlayerLoop.UnloadScene();
 		Assert.AreEqual("Gameplay", Join(client, id, string.Empty));
+		HeaderMenu.Instance.helpViewed.AddRange((HeaderMenu.HelpID[])Enum.GetValues(typeof(HeaderMenu.HelpID)));
 		SceneManager.activeScene = "Gameplay";
 		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
 		PlayerLoop.Frame(0.1f);

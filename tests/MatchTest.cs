@@ -15,6 +15,8 @@ public class Match_Test : TestCase
 		SceneManager.activeScene = "Gameplay";
 		SceneManager.pendingScene = null;
 		PlayerLoop.PlaceInScene(typeof(HeaderMenu), "HeaderMenu");
+		PlayerLoop.Frame(0.1f);
+		HeaderMenu.Instance.helpViewed.AddRange((HeaderMenu.HelpID[])System.Enum.GetValues(typeof(HeaderMenu.HelpID)));
 		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
 	}
 

@@ -13,7 +13,6 @@ public class Merchant_Test : ServerTestCase
 	{
 		NewPlayer(portrait);
 		HeaderMenu.Instance.helpViewed.Add(HeaderMenu.HelpID.merchant);
-		Prefabs.Register();
 		if (Object.FindObjectOfType<BasicCardObjectFactory>() == null)
 		{
 			PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory");

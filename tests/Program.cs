@@ -26,6 +26,8 @@ public static class Program
         // The game's prefs and caches go to a folder of this run's own, not the player's.
         string folder = Directory.CreateTempSubdirectory("QuasaRelTests").FullName;
         System.Environment.SetEnvironmentVariable("TMPDIR", folder);
+        // The blank prefabs, as the start registers them.
+        Prefabs.Register();
         string filter = args.Length > 0 ? args[0] : null;
         int passed = 0, failed = 0, skipped = 0;
         Assembly[] assemblies = { typeof(QuasaRelCard).Assembly, typeof(Program).Assembly };

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Runs coroutines for code that is not a MonoBehaviour: each started coroutine steps once
-// a frame (nested IEnumerators run in place, WaitForSeconds waits); RunAllUntilComplete
+// a frame (nested IEnumerators run in place, WaitForSeconds and a number of seconds wait); RunAllUntilComplete
 // runs them all to their end at once, as the tests need.
 public class CoroutineManager : MonoBehaviour
 {
@@ -75,6 +75,8 @@ public class CoroutineManager : MonoBehaviour
 			}
 			if (top.Current is WaitForSeconds)
 				info.waitUntil = Time.time + ((WaitForSeconds)top.Current).seconds;
+			else if (top.Current is int || top.Current is float)
+				info.waitUntil = Time.time + System.Convert.ToSingle(top.Current);
 			if (!toEnd)
 				return;
 		}

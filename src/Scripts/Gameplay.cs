@@ -5,10 +5,8 @@ using UnityEngine;
 // engine (GameModel) and the controller of the side to move each frame, and goes to the end
 // screen when the match is over. Side 0 is the player (PlayerController); side 1 is the AI,
 // or in a multiplayer match the opponent, whose moves are replayed from GameManager.mpHistory.
-// Cards have no shown objects here, so the engine runs without a game (GameModel.game stays null)
-// and resolves attacks and effects at once; what GameState leaves to the game then (ending
-// the turn after the discard state, the end of the match) is done here, and what the match
-// shows goes to the log.
+// The engine runs with this screen as its game (GameModel.game): GameState moves the match on
+// through it; the cards' objects stay hidden, and what the match shows goes to the log.
 public class Gameplay : MonoBehaviour
 {
 	public delegate void CallbackFunction();
@@ -31,9 +29,7 @@ public class Gameplay : MonoBehaviour
 	public List<QuasaRelCard>[] drawQueue = { new List<QuasaRelCard>(), new List<QuasaRelCard>() };
 
 	private List<QuasaRelCard> shownHighlights = new List<QuasaRelCard>();
-	private GameState.GameStateType lastState;
-	private float stateTime;
-	private bool resultSent;
+	private bool ended;
 	private float shownTime;
 
 	void Awake()
@@ -44,13 +40,13 @@ public class Gameplay : MonoBehaviour
 	void Start()
 	{
 		GameModel.model = new GameModel();
-		GameModel.game = null;
+		GameModel.game = this;
 
 		// one watching a game replays both sides
 		controllers[0] = GameManager.mid != 0 && GameManager.mpIsObserving ? new ReplayController() : new PlayerController();
 		if (GameManager.mid != 0)
 		{
-			// the decks are dealt once both players are known (StartMPGame)
+			// the decks are dealt once both players are known (GameState calls StartMPGame)
 			controllers[1] = new ReplayController();
 			GameModel.GameStateActivate(GameState.GameStateType.waiting);
 		}
@@ -80,57 +76,22 @@ public class Gameplay : MonoBehaviour
 		GameModel.ShuffleDeck(side, seed);
 	}
 
-	// The card's object script, which the controllers use for its targeting; the object stays
-	// hidden, as there is nothing of the card to show, so the card itself has no object.
+	// The card's object, of the card prefab; it stays hidden, as there is nothing of the card
+	// to show, and its script (CardObject) takes the card's clicks and targeting.
 	private QuasaRelCard WithCardObject(QuasaRelCard card)
 	{
-		GameObject obj = new GameObject(card.GetCardName());
+		GameObject obj = (GameObject)Instantiate(Resources.Load("Card"));
 		obj.SetActive(false);
-		card.cardObjectScript = obj.AddComponent<CardObject>();
-		card.cardObjectScript.cardScript = card;
+		card.SetObject(obj);
 		return card;
 	}
 
 	void Update()
 	{
 		float deltaTime = Time.deltaTime;
-		blockedInputCountdown = Mathf.Max(0, blockedInputCountdown - deltaTime);
-		GameState.GameStateType state = GameModel.CurGameState();
-		if (state == GameState.GameStateType.waiting)
-		{
-			WaitForOpponent(deltaTime);
-			return;
-		}
 		GameModel.Update(deltaTime);
-		state = GameModel.CurGameState();
-		if (state != lastState)
-		{
-			// as GameState does for a game on each change
-			lastState = state;
-			stateTime = 0;
-			HideCard();
-			PauseControllers();
-		}
-		stateTime += deltaTime;
 		DrawHighlightedCards();
-
-		if (state == GameState.GameStateType.discard && stateTime > 1.0f && blockedInputCountdown <= 0)
-		{
-			GameModel.EndTurn();
-		}
-		else if (state == GameState.GameStateType.victory && stateTime > 1.0f)
-		{
-			EndMatch(GameManager.Instance.playerName, OnVictory);
-		}
-		else if (state == GameState.GameStateType.defeat && stateTime > 1.0f)
-		{
-			EndMatch(GameManager.mpName1 == GameManager.Instance.playerName ? GameManager.mpName2 : GameManager.mpName1, OnDefeat);
-		}
-		else if (state == GameState.GameStateType.tie && stateTime > 1.0f)
-		{
-			EndMatch("DRAW", OnDraw);
-		}
-		else if (CurController() != null)
+		if (CurController() != null && GameModel.CurGameState() < GameState.GameStateType.victory)
 		{
 			// a card the replay shows is shown for a moment, then the replay goes on (and plays it)
 			shownTime = waitForInput ? shownTime + deltaTime : 0;
@@ -164,9 +125,11 @@ public class Gameplay : MonoBehaviour
 		}
 	}
 
+	// Input waits while a card's effect is shown: the controllers pause; the match's state may
+	// change meanwhile.
 	public void BlockInput(float seconds)
 	{
-		blockedInputCountdown = Mathf.Max(blockedInputCountdown, seconds);
+		PauseControllers(seconds);
 	}
 
 	// Blocks input while an attack is shown.
@@ -185,11 +148,13 @@ public class Gameplay : MonoBehaviour
 		PauseControllers(CONTROLLER_PAUSE);
 	}
 
+	// The cards of a move the AI plays out on a copy of the match (GameModel.isSimulating) pause
+	// nothing here.
 	public void PauseControllers(float seconds)
 	{
 		for (int i = 0; i < controllers.Length; i++)
 		{
-			if (controllers[i] != null)
+			if (controllers[i] != null && !GameModel.isSimulating)
 			{
 				controllers[i].Pause(seconds);
 			}
@@ -291,35 +256,22 @@ public class Gameplay : MonoBehaviour
 		return !blockedInput && blockedInputCountdown <= 0 && !GameModel.gameData.doingAttackAnimation;
 	}
 
-	// The multiplayer match waits for both players (and the opponent's deck), as GameState
-	// does with a game: the match state is polled meanwhile (GameManager pings while playing,
-	// here also while watching); a game over before it started ends as the server says.
-	private void WaitForOpponent(float deltaTime)
+	// Both players are known: the multiplayer match starts. Both sides shuffle each deck with
+	// the same seed (the first player's with the game's id, the second's with the next) and
+	// start with the same player, the one GameState picks from the game's id. One watching sees
+	// the game from the second player's side. It waits for the opponent's deck; a game over
+	// before it started ends as the server says.
+	public void StartMPGame()
 	{
-		stateTime += deltaTime;
-		if (firstPing || stateTime > 1.0f)
-		{
-			firstPing = false;
-			stateTime = 0;
-			GameManager.LobbyPing();
-		}
 		if (GameManager.mpState == "finished" && !GameManager.mpIsObserving)
 		{
 			GameModel.GameStateActivate(GameManager.mpVictor == "DRAW" ? GameState.GameStateType.tie
 				: GameManager.mpVictor == GameManager.Instance.playerName ? GameState.GameStateType.victory : GameState.GameStateType.defeat);
 		}
-		else if (GameManager.mpName1 != string.Empty && GameManager.mpName2 != string.Empty && GameManager.enemyDeck.Count > 0)
+		if (GameManager.enemyDeck.Count == 0 || GameModel.CurGameState() != GameState.GameStateType.waiting)
 		{
-			StartMPGame();
+			return;
 		}
-	}
-
-	// Both players are known: the multiplayer match starts. Both sides shuffle each deck with
-	// the same seed (the first player's with the game's id, the second's with the next) and
-	// start with the same player, the one GameState picks from the game's id. One watching sees
-	// the game from the second player's side.
-	public void StartMPGame()
-	{
 		bool second = GameManager.mpName2 == GameManager.Instance.playerName || GameManager.mpIsObserving;
 		SetUpSide(0, GameManager.mpDeck.Count > 0 ? GameManager.mpDeck : GameManager.GetPlayerDeck(), GameManager.mid + (second ? 1 : 0));
 		SetUpSide(1, GameManager.enemyDeck, GameManager.mid + (second ? 0 : 1));
@@ -343,26 +295,13 @@ public class Gameplay : MonoBehaviour
 		EndMatch("Draw");
 	}
 
-	// In a multiplayer match the server is told the winner first (GameManager.SFSEndGame, which
-	// then shows the end screen), as GameState does with a game.
-	private void EndMatch(string victor, CallbackFunction end)
-	{
-		if (GameManager.mid == 0 || GameManager.mpIsObserving)
-		{
-			end();
-		}
-		else if (!resultSent)
-		{
-			resultSent = true;
-			GameManager.SFSEndGame(victor);
-		}
-	}
-
+	// The end screen, once (GameState calls on it each frame; in a multiplayer match the server
+	// is told the winner first, and GameManager.SFSEndGame calls on it).
 	private void EndMatch(string endScene)
 	{
-		if (!exiting)
+		if (!ended)
 		{
-			exiting = true;
+			ended = true;
 			GameManager.LoadScene(endScene);
 		}
 	}

@@ -17,13 +17,8 @@ public static class Prefabs
 		Object.DontDestroyOnLoad(prefabs);
 		// The card the deck builder, the card popup, the merchant's pages and the drafts lay out:
 		// its faces, foil, stats and quantity digits.
-		GameObject prefab = new GameObject("BasicCard");
-		prefab.transform.SetParent(prefabs.transform, false);
+		GameObject prefab = Blank(prefabs, "BasicCard", "cardFront", "cardBack", "foil", "attack", "health", "numOnes", "numTens", "numHundreds", "numThousands");
 		BasicCard card = prefab.AddComponent<BasicCard>();
-		foreach (string part in new string[] { "cardFront", "cardBack", "foil", "attack", "health", "numOnes", "numTens", "numHundreds", "numThousands" })
-		{
-			new GameObject(part).AddComponent<Renderer>().transform.SetParent(prefab.transform, false);
-		}
 		card.cardFront = prefab.transform.Find("cardFront");
 		card.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
 		card.cardBack = prefab.transform.Find("cardBack");
@@ -32,7 +27,42 @@ public static class Prefabs
 		card.numTens = prefab.transform.Find("numTens").gameObject;
 		card.numHundreds = prefab.transform.Find("numHundreds").gameObject;
 		card.numThousands = prefab.transform.Find("numThousands").gameObject;
-		Resources.prefabs["BasicCard"] = prefab;
+		// The match's card (Gameplay makes each card's object of it): its faces, foil and the
+		// particles its highlight lights.
+		prefab = Blank(prefabs, "Card", "cardFront", "cardBack", "foil", "particles");
+		CardObject cardObject = prefab.AddComponent<CardObject>();
+		cardObject.cardFront = prefab.transform.Find("cardFront");
+		cardObject.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
+		cardObject.cardBack = prefab.transform.Find("cardBack");
+		cardObject.foil = prefab.transform.Find("foil");
+		// The targeting line, from its origin to its target.
+		prefab = Blank(prefabs, "Targeting", "origin", "target");
+		prefab.AddComponent<LineRenderer>();
+		RayCastMouseDrag line = prefab.AddComponent<RayCastMouseDrag>();
+		line.Origin = prefab.transform.Find("origin");
+		line.Target = prefab.transform.Find("target");
+		line.Origin.gameObject.AddComponent<ParticleSystem>();
+		line.Target.gameObject.AddComponent<ParticleSystem>();
+		// A digit of the damage or healing shown on a card (and of the draft's card counts), and
+		// the effects shown on a card that is cast or attacks.
+		Blank(prefabs, "HealNumber").AddComponent<Renderer>();
+		foreach (string effect in new string[] { "Activated", "attacks/AttackSword", "attacks/AttackClaw", "attacks/AttackBow", "attacks/RetaliateBow" })
+		{
+			Blank(prefabs, effect);
+		}
+	}
+
+	// A blank prefab, registered, with its parts: blank quads.
+	private static GameObject Blank(GameObject prefabs, string name, params string[] parts)
+	{
+		GameObject prefab = new GameObject(name);
+		prefab.transform.SetParent(prefabs.transform, false);
+		foreach (string part in parts)
+		{
+			new GameObject(part).AddComponent<Renderer>().transform.SetParent(prefab.transform, false);
+		}
+		Resources.prefabs[name] = prefab;
+		return prefab;
 	}
 
 	// The deck builder's hero pictures, one for each hero slot (1..32), and their alternates.
