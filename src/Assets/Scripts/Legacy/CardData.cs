@@ -157,7 +157,7 @@ public class CardData
 				case CardTypeEnum.Location: score += 500000000; break;
 				default: break;
 			}
-			if (card.cardType != CardTypeEnum.Hero) score += card.castCost * 10000000;
+			if (card.cardType != default(CardTypeEnum)) score += card.castCost * 10000000;
 		}
 		return score;
 	}

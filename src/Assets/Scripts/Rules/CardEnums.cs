@@ -30,10 +30,10 @@ public enum CardFlag
 	Alt = 2
 }
 
-// default(CardTypeEnum), 0, is no type.
+// The hero is 0, default(CardTypeEnum), as BasicCard and CardData take it.
 public enum CardTypeEnum
 {
-	Hero = 1,
+	Hero,
 	Ally,
 	Ability,
 	Item,
