@@ -40,6 +40,8 @@ public class Match_Test : TestCase
 		Assert.AreEqual("Defeat", SceneManager.pendingScene);
 		Assert.True(GameModel.GetHero(0).curHealth <= 0);
 		Assert.True(GameModel.GetHero(1).curHealth > 0);
+		// the end screen's damage: the AI's brought the hero down
+		Assert.True(MatchStats.Instance.GetTotalDmg(1) >= GameModel.GetHero(0).maxHealth);
 	}
 
 	// A click reaches the card's object, whose mouse handler selects the card; a click on the
