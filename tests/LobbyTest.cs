@@ -184,11 +184,14 @@ public class Lobby_Test : ServerTestCase
 		Replay();
 		Assert.AreEqual("Victory", SceneManager.pendingScene);
 		Assert.True(GameModel.GetHero(1).curHealth <= 0);
+		SceneManager.pendingScene = null;
 
+		Assert.AreEqual("OK", Login(ann.login));
 		Play(ann, id);
 		Replay();
 		Assert.AreEqual("Victory", SceneManager.pendingScene);
 		Assert.AreEqual(gold, EndScreen().playerMoney);
+		Assert.AreEqual(string.Empty, HeaderMenu.Instance.okPanelText.text);
 	}
 
 	[Test]

@@ -132,10 +132,12 @@ public class Gameplay : MonoBehaviour
 		PauseControllers(seconds);
 	}
 
-	// Blocks input while an attack is shown.
+	// Blocks input while an attack is shown: a replay waits for it (ReplayController reads
+	// blockedInputCountdown), as does the next state.
 	public void BlockInput(bool block)
 	{
 		blockedInput = block;
+		blockedInputCountdown = block ? float.MaxValue : 0;
 	}
 
 	public void BlockPopups(float seconds)

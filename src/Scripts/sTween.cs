@@ -119,9 +119,10 @@ public class sTween : MonoBehaviour
 			Destroy(t);
 	}
 
+	// A hidden object's tweens do not run (its components do not update), so none waits for them.
 	public static bool IsMoving(GameObject obj)
 	{
-		return obj != null && obj.GetComponents<sTween>().Length > 0;
+		return obj != null && obj.activeInHierarchy && obj.GetComponents<sTween>().Length > 0;
 	}
 
 	// Runs the object's tweens forward by the given time, as frames would.
