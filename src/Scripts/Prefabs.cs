@@ -44,9 +44,10 @@ public static class Prefabs
 		line.Origin.gameObject.AddComponent<ParticleSystem>();
 		line.Target.gameObject.AddComponent<ParticleSystem>();
 		// A digit of the damage or healing shown on a card (and of the draft's card counts), and
-		// the effects shown on a card that is cast or attacks.
+		// the effects shown on a card that is cast, attacks or is struck by a card (StartEffect).
 		Blank(prefabs, "HealNumber").AddComponent<Renderer>();
-		foreach (string effect in new string[] { "Activated", "attacks/AttackSword", "attacks/AttackClaw", "attacks/AttackBow", "attacks/RetaliateBow" })
+		foreach (string effect in new string[] { "Activated", "attacks/AttackSword", "attacks/AttackClaw", "attacks/AttackBow", "attacks/RetaliateBow",
+			"Disabled", "Distracted", "Flames", "Ice", "Poison", "Stealth", "Stoned", "Webs", "sfx/CursePriest" })
 		{
 			Blank(prefabs, effect);
 		}

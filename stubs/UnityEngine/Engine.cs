@@ -63,7 +63,7 @@ namespace UnityEngine
     public static class Resources
     {
         // There is no art here; the only prefabs are the blank ones the start (or a test) registers.
-        public static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
+        public static Dictionary<string, Object> prefabs = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase); // Unity's paths ignore case
         public static Object Load(string path) { Object o; return prefabs.TryGetValue(path, out o) ? o : null; }
         public static Object Load(string path, Type type) { return type == typeof(Material) ? new Material() : Load(path); } // a blank material
         public static T Load<T>(string path) where T : Object { return null; }
