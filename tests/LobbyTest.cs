@@ -19,8 +19,14 @@ public class Lobby_Test : ServerTestCase
 		public List<int> deck;
 	}
 
+	private System.IO.TextWriter console;
+
 	public override void TearDown()
 	{
+		if (console != null)
+		{
+			Console.SetOut(console);
+		}
 		base.TearDown();
 		GameManager.mid = 0;
 		GameManager.mpIsObserving = false;
@@ -133,6 +139,10 @@ public class Lobby_Test : ServerTestCase
 		Client bob = NewClient(5);
 		Join(bob, id, string.Empty);
 		Play(ann, id);
+		// what the match logs, read for exceptions (a target chosen and one replayed throw none)
+		console = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Console.SetOut(log);
 		int turn = 0, waited = 0, posted = -1;
 		List<QuasaRelCard> tried = new List<QuasaRelCard>();
 		for (int frame = 0; frame < 30000 && SceneManager.pendingScene == null; frame++)
@@ -185,6 +195,8 @@ public class Lobby_Test : ServerTestCase
 		Assert.AreEqual("Victory", SceneManager.pendingScene);
 		Assert.True(GameModel.GetHero(1).curHealth <= 0);
 		SceneManager.pendingScene = null;
+		Console.SetOut(console);
+		Assert.False(log.ToString().Contains("exception:"));
 
 		Assert.AreEqual("OK", Login(ann.login));
 		Play(ann, id);
