@@ -267,6 +267,17 @@ public class Lobby_Test : ServerTestCase
 		Client bob = NewClient(10);
 		Assert.AreEqual("DraftMode", Join(bob, id, string.Empty));
 		Assert.AreEqual(GameManager.DeckBuilderTypeEnum.meltdown, GameManager.deckBuilderType);
+		// the draft screen lays out the packs it opens, a card held twice with its count
+		console = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory");
+		PlayerLoop.PlaceInScene(typeof(DraftMode), "DraftMode");
+		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<BasicCard>().Length >= 10));
+		PlayerLoop.Frame(0.1f);
+		Console.SetOut(console);
+		Assert.False(log.ToString().Contains("exception:"));
+		PlayerLoop.UnloadScene();
 		packs = OpenPacks("000");
 		string bobDeck = packs[2][packs[2].Count - 1] + "," + string.Join(",", packs[3].GetRange(0, 10));
 		GameManager.LobbySendDraftDeck(id, bobDeck);
