@@ -29,7 +29,7 @@ public static class Prefabs
 		card.numThousands = prefab.transform.Find("numThousands").gameObject;
 		// The match's card (Gameplay makes each card's object of it): its faces, foil and the
 		// particles its highlight lights.
-		prefab = Blank(prefabs, "Card", "cardFront", "cardBack", "foil", "particles");
+		prefab = Blank(prefabs, "Card", "cardFront", "cardBack", "foil", "particles", "attack", "health", "attack_bg_zoom", "health_bg_zoom");
 		CardObject cardObject = prefab.AddComponent<CardObject>();
 		cardObject.cardFront = prefab.transform.Find("cardFront");
 		cardObject.cardFront.gameObject.AddComponent<DelayedLoadTexture>();
