@@ -44,6 +44,81 @@ public class Match_Test : TestCase
 		Assert.True(MatchStats.Instance.GetTotalDmg(1) >= GameModel.GetHero(0).maxHealth);
 	}
 
+	// Lightning Strike, paid for, strikes the enemy hero and an enemy ally it targets in turn;
+	// the match logs no exception meanwhile.
+	[Test]
+	public void TestTwoTargetSpellStrikesBoth()
+	{
+		for (int frame = 0; frame < 1000 && (GameModel.CurSide() != 0 || GameModel.CurGameState() != GameState.GameStateType.action); frame++)
+		{
+			GUI.pendingPress = GameModel.CurSide() == 0 ? ScriptLocalization.SKIP : null;
+			PlayerLoop.Frame(0.1f);
+		}
+		GUI.pendingPress = null;
+		QuasaRelCard spell = null, ally = null;
+		for (int i = 0; i < GameModel.DeckCount(1) && ally == null; i++)
+		{
+			ally = GameModel.GetDeck(1, i).cardType == CardTypeEnum.Ally ? GameModel.GetDeck(1, i) : null;
+		}
+		GameModel.RemoveDeck(ally);
+		GameModel.AddAllyWithoutSummoning(ally);
+		for (int i = 0; i < GameModel.DeckCount(0) && spell == null; i++)
+		{
+			spell = GameModel.GetDeck(0, i).cardNumber == 74 ? GameModel.GetDeck(0, i) : null;
+		}
+		if (spell == null)
+		{
+			// the deck the server gave holds none: one is made as the match makes its cards
+			spell = new QuasaRelCard(74, 0);
+			spell.SetObject((GameObject)Object.Instantiate(Resources.Load("Card")));
+			spell.gameObject.SetActive(false);
+		}
+		// it takes the place of the hand's first card, as the hand is full
+		GameModel.RemoveDeck(spell);
+		GameModel.RemoveHand(GameModel.GetHand(0, 0));
+		GameModel.AddHand(spell);
+		for (int i = 0; i < 4; i++)
+		{
+			GameModel.CreateResource(0);
+		}
+		GameModel.RenewResources(4);
+		GameModel.GameStateActivate(GameState.GameStateType.action);
+		QuasaRelCard hero = GameModel.GetHero(1);
+		int heroHealth = hero.curHealth, allyHealth = ally.curHealth;
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		try
+		{
+			Press(spell, ScriptLocalization.Cast);
+			Press(hero, ScriptLocalization.TARGET);
+			Press(ally, ScriptLocalization.TARGET);
+			for (int frame = 0; frame < 100 && hero.curHealth == heroHealth; frame++)
+			{
+				PlayerLoop.Frame(0.1f);
+			}
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+		Assert.AreEqual(heroHealth - 3, hero.curHealth);
+		Assert.AreEqual(System.Math.Max(0, allyHealth - 3), ally.curHealth);
+		Assert.False(log.ToString().Contains("exception:"));
+	}
+
+	// The card is clicked and the button pressed once it shows.
+	private static void Press(QuasaRelCard card, string label)
+	{
+		Gameplay.Instance.CardClick(card);
+		GUI.pendingPress = label;
+		for (int frame = 0; frame < 100 && GUI.pendingPress != null; frame++)
+		{
+			PlayerLoop.Frame(0.1f);
+		}
+		Assert.Null(GUI.pendingPress);
+	}
+
 	// A click reaches the card's object, whose mouse handler selects the card; a click on the
 	// table (Environment's handler) deselects it.
 	[Test]
