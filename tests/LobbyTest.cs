@@ -280,6 +280,27 @@ public class Lobby_Test : ServerTestCase
 		Assert.AreEqual(annDeck, string.Join(",", GameManager.enemyDeck));
 	}
 
+	// The draft screen's five minutes run out: its player leaves, and the game goes to the other.
+	[Test]
+	public void TestDraftTimeOutGivesTheGameToTheOther()
+	{
+		Client ann = NewClient(3);
+		List<List<int>> packs = OpenPacks("000");
+		GameManager.mpw = string.Empty;
+		GameManager.LobbyCreateMeltdownGame(packs[1][packs[1].Count - 1] + "," + string.Join(",", packs[0].GetRange(0, 10)));
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Gameplay"));
+		SceneManager.pendingScene = null;
+		int id = GameManager.mid;
+		Assert.AreEqual("DraftMode", Join(NewClient(5), id, string.Empty));
+		PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory");
+		DraftMode draft = (DraftMode)PlayerLoop.PlaceInScene(typeof(DraftMode), "DraftMode");
+		System.Reflection.FieldInfo started = typeof(DraftMode).GetField("started", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Assert.True(RunUntil(() => (bool)started.GetValue(draft)));
+		typeof(DraftMode).GetField("startTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(draft, DateTime.Now.AddSeconds(-301));
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Lobby"));
+		Assert.AreEqual(ann.name, Listed(id).victor);
+	}
+
 	[Test]
 	public void TestDraftedDeckPlaysTheTournamentGame()
 	{

@@ -44,8 +44,8 @@ public class Match_Test : TestCase
 		Assert.True(MatchStats.Instance.GetTotalDmg(1) >= GameModel.GetHero(0).maxHealth);
 	}
 
-	// Lightning Strike, paid for, strikes the enemy hero and an enemy ally it targets in turn;
-	// the match logs no exception meanwhile.
+	// Lightning Strike, paid for, strikes the enemy hero and an enemy ally it targets in turn,
+	// and the damage is counted for the end screen; the match logs no exception meanwhile.
 	[Test]
 	public void TestTwoTargetSpellStrikesBoth()
 	{
@@ -84,7 +84,7 @@ public class Match_Test : TestCase
 		GameModel.RenewResources(4);
 		GameModel.GameStateActivate(GameState.GameStateType.action);
 		QuasaRelCard hero = GameModel.GetHero(1);
-		int heroHealth = hero.curHealth, allyHealth = ally.curHealth;
+		int heroHealth = hero.curHealth, allyHealth = ally.curHealth, dealt = MatchStats.Instance.GetTotalDmg(0);
 		System.IO.TextWriter console = System.Console.Out;
 		System.IO.StringWriter log = new System.IO.StringWriter();
 		System.Console.SetOut(log);
@@ -104,6 +104,8 @@ public class Match_Test : TestCase
 		}
 		Assert.AreEqual(heroHealth - 3, hero.curHealth);
 		Assert.AreEqual(System.Math.Max(0, allyHealth - 3), ally.curHealth);
+		// the end screen's count: the health the strike took
+		Assert.AreEqual(dealt + heroHealth - hero.curHealth + allyHealth - ally.curHealth, MatchStats.Instance.GetTotalDmg(0));
 		Assert.False(log.ToString().Contains("exception:"));
 	}
 

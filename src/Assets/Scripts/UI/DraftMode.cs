@@ -1291,7 +1291,8 @@ public class DraftMode : MonoBehaviour
                     }
                     else
                     {
-                        Gameplay.Instance.OnDefeat();
+                        // no match screen is up yet to lose on: the game is left, and goes to the other
+                        GameManager.LobbyLeaveGame();
                     }
                 }
             }
