@@ -44,10 +44,11 @@ public static class Prefabs
 		line.Origin.gameObject.AddComponent<ParticleSystem>();
 		line.Target.gameObject.AddComponent<ParticleSystem>();
 		// A digit of the damage or healing shown on a card (and of the draft's card counts), and
-		// the effects shown on a card that is cast, attacks or is struck by a card (StartEffect).
+		// the effects shown on a card that is cast, attacks or is struck by a card (StartEffect),
+		// and the rain Rain Delay brings.
 		Blank(prefabs, "HealNumber").AddComponent<Renderer>();
 		foreach (string effect in new string[] { "Activated", "attacks/AttackSword", "attacks/AttackClaw", "attacks/AttackBow", "attacks/RetaliateBow",
-			"Disabled", "Distracted", "Flames", "Ice", "Poison", "Stealth", "Stoned", "Webs", "sfx/CursePriest" })
+			"Disabled", "Distracted", "Flames", "Ice", "Poison", "Stealth", "Stoned", "Webs", "sfx/CursePriest", "sfx/RainDelay" })
 		{
 			Blank(prefabs, effect);
 		}
