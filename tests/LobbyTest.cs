@@ -19,14 +19,9 @@ public class Lobby_Test : ServerTestCase
 		public List<int> deck;
 	}
 
-	private System.IO.TextWriter console;
-
 	public override void TearDown()
 	{
-		if (console != null)
-		{
-			Console.SetOut(console);
-		}
+		TestLog.Restore();
 		base.TearDown();
 		GameManager.mid = 0;
 		GameManager.mpIsObserving = false;
@@ -140,7 +135,7 @@ public class Lobby_Test : ServerTestCase
 		Join(bob, id, string.Empty);
 		Play(ann, id);
 		// what the match logs, read for exceptions (a target chosen and one replayed throw none)
-		System.IO.StringWriter log = CaptureLog();
+		System.IO.StringWriter log = TestLog.Capture();
 		int turn = 0, waited = 0, posted = -1;
 		List<QuasaRelCard> tried = new List<QuasaRelCard>();
 		for (int frame = 0; frame < 30000 && SceneManager.pendingScene == null; frame++)
@@ -193,7 +188,7 @@ public class Lobby_Test : ServerTestCase
 		Assert.AreEqual("Victory", SceneManager.pendingScene);
 		Assert.True(GameModel.GetHero(1).curHealth <= 0);
 		SceneManager.pendingScene = null;
-		AssertNoException(log);
+		TestLog.AssertNoException(log);
 
 		Assert.AreEqual("OK", Login(ann.login));
 		Play(ann, id);
@@ -265,12 +260,12 @@ public class Lobby_Test : ServerTestCase
 		Assert.AreEqual("DraftMode", Join(bob, id, string.Empty));
 		Assert.AreEqual(GameManager.DeckBuilderTypeEnum.meltdown, GameManager.deckBuilderType);
 		// the draft screen lays out the packs it opens, a card held twice with its count
-		System.IO.StringWriter log = CaptureLog();
+		System.IO.StringWriter log = TestLog.Capture();
 		PlayerLoop.PlaceInScene(typeof(BasicCardObjectFactory), "BasicCardObjectFactory");
 		PlayerLoop.PlaceInScene(typeof(DraftMode), "DraftMode");
 		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<BasicCard>().Length >= 10));
 		PlayerLoop.Frame(0.1f);
-		AssertNoException(log);
+		TestLog.AssertNoException(log);
 		PlayerLoop.UnloadScene();
 		packs = OpenPacks("000");
 		string bobDeck = packs[2][packs[2].Count - 1] + "," + string.Join(",", packs[3].GetRange(0, 10));
@@ -387,22 +382,6 @@ public class Lobby_Test : ServerTestCase
 		{
 			PlayerLoop.Frame(0.1f);
 		}
-	}
-
-	// What the game logs from now on, kept to be read (TearDown gives the console back).
-	private System.IO.StringWriter CaptureLog()
-	{
-		console = Console.Out;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		Console.SetOut(log);
-		return log;
-	}
-
-	// The console is given back; what was logged meanwhile holds no exception.
-	private void AssertNoException(System.IO.StringWriter log)
-	{
-		Console.SetOut(console);
-		Assert.False(log.ToString().Contains("exception:"));
 	}
 
 	// The end screen the match went to, until it shows the rewards; the player's state then.

@@ -22,6 +22,7 @@ public class Match_Test : TestCase
 
 	public override void TearDown()
 	{
+		TestLog.Restore();
 		PlayerLoop.UnloadScene();
 		SceneManager.pendingScene = null;
 	}
@@ -85,28 +86,19 @@ public class Match_Test : TestCase
 		GameModel.GameStateActivate(GameState.GameStateType.action);
 		QuasaRelCard hero = GameModel.GetHero(1);
 		int heroHealth = hero.curHealth, allyHealth = ally.curHealth, dealt = MatchStats.Instance.GetTotalDmg(0);
-		System.IO.TextWriter console = System.Console.Out;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.Console.SetOut(log);
-		try
+		System.IO.StringWriter log = TestLog.Capture();
+		Press(spell, ScriptLocalization.Cast);
+		Press(hero, ScriptLocalization.TARGET);
+		Press(ally, ScriptLocalization.TARGET);
+		for (int frame = 0; frame < 100 && hero.curHealth == heroHealth; frame++)
 		{
-			Press(spell, ScriptLocalization.Cast);
-			Press(hero, ScriptLocalization.TARGET);
-			Press(ally, ScriptLocalization.TARGET);
-			for (int frame = 0; frame < 100 && hero.curHealth == heroHealth; frame++)
-			{
-				PlayerLoop.Frame(0.1f);
-			}
+			PlayerLoop.Frame(0.1f);
 		}
-		finally
-		{
-			System.Console.SetOut(console);
-		}
+		TestLog.AssertNoException(log);
 		Assert.AreEqual(heroHealth - 3, hero.curHealth);
 		Assert.AreEqual(System.Math.Max(0, allyHealth - 3), ally.curHealth);
 		// the end screen's count: the health the strike took
 		Assert.AreEqual(dealt + heroHealth - hero.curHealth + allyHealth - ally.curHealth, MatchStats.Instance.GetTotalDmg(0));
-		Assert.False(log.ToString().Contains("exception:"));
 	}
 
 	// The card is clicked and the button pressed once it shows.
