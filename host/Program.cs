@@ -5,7 +5,8 @@
 //   press LABEL            the next GUI button or toggle drawn with that text is pressed
 //   send OBJECT MESSAGE [ARG]  SendMessage to a named GameObject, as a click or a uGUI button would
 //   click [CARDNAME]       the card, once in play or in hand, is clicked: its object hears
-//                          OnMouseDown and OnMouseUp; no name: the table's object (Environment) does.
+//                          OnMouseDown and OnMouseUp ("#2 CARDNAME": the second of that name);
+//                          no name: the table's object (Environment) does.
 //                          In the deck builder: the card of the library (or the one shown),
 //                          "deck CARDNAME" the deck's, is clicked with the mouse; elsewhere a card
 //                          object on screen ("Card 47", or "#2 Card 47": the second of that name)
@@ -376,11 +377,9 @@ public static class Program
         DeckBuilder builder = UnityEngine.Object.FindObjectOfType<DeckBuilder>();
         if (builder == null)
         {
-            int n = 1, space = name.IndexOf(' ');
-            if (name.StartsWith("#") && space > 0 && int.TryParse(name.Substring(1, space - 1), out n))
-                name = name.Substring(space + 1);
+            int n = Nth(ref name);
             return UnityEngine.Object.FindObjectsOfType<BasicCard>().Where(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(CardName(c.cardNumberAndSet), name, StringComparison.OrdinalIgnoreCase)).Select(c => c.gameObject).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+                || string.Equals(CardName(c.cardNumberAndSet), name, StringComparison.OrdinalIgnoreCase)).Select(c => c.gameObject).Skip(n - 1).FirstOrDefault();
         }
         bool inDeck = name.StartsWith("deck ", StringComparison.OrdinalIgnoreCase);
         Transform row = inDeck ? builder.DeckTransform : builder.LibraryTransform;
@@ -479,7 +478,8 @@ public static class Program
         target.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
     }
 
-    // The card of that name that can be played or targeted, else one of the player's, else the opponent's.
+    // The card of that name that can be played or targeted, else one of the player's, else the
+    // opponent's ("#N NAME": the Nth of that name, in that order).
     static QuasaRelCard FindCard(string name)
     {
         List<QuasaRelCard> cards = new List<QuasaRelCard>(GameModel.gameData.highlightedCards);
@@ -490,6 +490,17 @@ public static class Program
             for (int i = 0; i < GameModel.ItemsCount(side); i++) cards.Add(GameModel.GetItem(side, i));
             cards.Add(GameModel.GetHero(side));
         }
-        return cards.FirstOrDefault(c => c != null && string.Equals(c.GetCardName(), name, StringComparison.OrdinalIgnoreCase));
+        int n = Nth(ref name);
+        return cards.Distinct().Where(c => c != null && string.Equals(c.GetCardName(), name, StringComparison.OrdinalIgnoreCase)).Skip(n - 1).FirstOrDefault();
+    }
+
+    // "#N NAME": N, and the name without it; a name alone: 1.
+    static int Nth(ref string name)
+    {
+        int n, space = name.IndexOf(' ');
+        if (!name.StartsWith("#") || space < 0 || !int.TryParse(name.Substring(1, space - 1), out n))
+            return 1;
+        name = name.Substring(space + 1);
+        return Math.Max(n, 1);
     }
 }

@@ -52,20 +52,10 @@ public class Lobby_Test : ServerTestCase
 	[Test]
 	public void TestRecordedMovesReplayToTheSameBoard()
 	{
-		Client ann = NewClient(1);
-		int id = Create(ann, string.Empty);
-		Client bob = NewClient(5);
-		Join(bob, id, string.Empty);
-		// player 1 starts when the game's id is even (GameState's rule)
-		Client first = id % 2 == 0 ? ann : bob;
-		Client second = first == ann ? bob : ann;
-
+		Client first, second;
+		int id = NewGame(out first, out second);
 		Play(first, id);
-		Assert.True(RunUntil(() => GameModel.CurSide() == 0 && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
-		QuasaRelCard sacrificed = GameModel.gameData.highlightedCards[0];
-		Gameplay.Instance.CardClick(sacrificed);
-		GUI.pendingPress = ScriptLocalization.SACRIFICE;
-		Assert.True(RunUntil(() => GameModel.CurGameState() == GameState.GameStateType.action));
+		QuasaRelCard sacrificed = Sacrifice();
 		PlayerLoop.Frame(0.1f);
 		QuasaRelCard ally = GameModel.gameData.highlightedCards.Find(c => c.cardType == CardTypeEnum.Ally && GameModel.HandContains(c) && c.NumberOfTargets() == 0);
 		if (ally != null)
@@ -74,9 +64,7 @@ public class Lobby_Test : ServerTestCase
 			GUI.pendingPress = ScriptLocalization.Cast;
 			Assert.True(RunUntil(() => GameModel.AlliesCount(0) == 1 && GameModel.CurGameState() == GameState.GameStateType.action));
 		}
-		Gameplay.Instance.CardClick(null);
-		GUI.pendingPress = ScriptLocalization.END_TURN;
-		Assert.True(RunUntil(() => GameModel.CurSide() == 1));
+		EndTurn();
 		int resources = GameModel.ResourcesCount(0);
 		int hand = GameModel.HandCount(0);
 		string allies = Allies(0);
@@ -88,6 +76,38 @@ public class Lobby_Test : ServerTestCase
 		Assert.AreEqual(hand, GameModel.HandCount(1));
 		Assert.AreEqual(allies, Allies(1));
 		Assert.AreEqual(sacrificed.GetCardName(), GameModel.GetResource(1, 0).GetCardName());
+	}
+
+	// The first player plays a turn and the other his; the first comes back to the game: the
+	// moves so far are replayed on both sides, and the first plays on from there.
+	[Test]
+	public void TestComingBackReplaysTheMovesSoFar()
+	{
+		Client first, second;
+		int id = NewGame(out first, out second);
+		Play(first, id);
+		SacrificeAndEndTurn(second, id);
+
+		System.IO.StringWriter log = TestLog.Capture();
+		Play(first, id);
+		Assert.True(RunUntil(() => Gameplay.Instance.controllers[0] is PlayerController && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
+		Assert.AreEqual(1, GameModel.ResourcesCount(0));
+		Assert.AreEqual(1, GameModel.ResourcesCount(1));
+		SacrificeAndEndTurn(second, id);
+		Assert.True(RunUntil(() => GameModel.CurSide() == 0 && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
+		Assert.AreEqual(2, GameModel.ResourcesCount(1));
+		TestLog.AssertNoException(log);
+		Assert.False(log.ToString().Contains("sync error"));
+	}
+
+	// The player sacrifices their first card and ends the turn; the other sacrifices his first
+	// card and ends his, as his own process would send it.
+	private static void SacrificeAndEndTurn(Client other, int id)
+	{
+		Sacrifice();
+		EndTurn();
+		Assert.True(RunUntil(() => PostAs(other, "a=move\ngame_id=" + id + "\ncmd=S0\nat=" + GameManager.mpHistory.Length + "\n").StartsWith("OK")));
+		PostAs(other, "a=move\ngame_id=" + id + "\ncmd=ET\nat=" + (GameManager.mpHistory.Length + 2) + "\n");
 	}
 
 	[Test]
@@ -450,6 +470,37 @@ public class Lobby_Test : ServerTestCase
 		SceneManager.activeScene = "Gameplay";
 		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
 		PlayerLoop.Frame(0.1f);
+	}
+
+	// Ann opens a game and Bob joins it; the one who starts, and the other.
+	private static int NewGame(out Client first, out Client second)
+	{
+		Client ann = NewClient(1);
+		int id = Create(ann, string.Empty);
+		Client bob = NewClient(5);
+		Join(bob, id, string.Empty);
+		// player 1 starts when the game's id is even (GameState's rule)
+		first = id % 2 == 0 ? ann : bob;
+		second = first == ann ? bob : ann;
+		return id;
+	}
+
+	// At the player's turn, the first card that can be is sacrificed.
+	private static QuasaRelCard Sacrifice()
+	{
+		Assert.True(RunUntil(() => GameModel.CurSide() == 0 && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
+		QuasaRelCard sacrificed = GameModel.gameData.highlightedCards[0];
+		Gameplay.Instance.CardClick(sacrificed);
+		GUI.pendingPress = ScriptLocalization.SACRIFICE;
+		Assert.True(RunUntil(() => GameModel.CurGameState() == GameState.GameStateType.action));
+		return sacrificed;
+	}
+
+	private static void EndTurn()
+	{
+		Gameplay.Instance.CardClick(null);
+		GUI.pendingPress = ScriptLocalization.END_TURN;
+		Assert.True(RunUntil(() => GameModel.CurSide() == 1));
 	}
 
 	private static string Allies(int side)

@@ -126,7 +126,15 @@ public partial class GameManager
 	private static IEnumerator _LobbyPing()
 	{
 		pinging = true;
-		yield return Request("lobby.php", "a=ping\ngame_id=" + mid + "\n", ParseMatch, null);
+		int gameId = mid;
+		yield return Request("lobby.php", "a=ping\ngame_id=" + gameId + "\n", delegate(List<string[]> reply)
+		{
+			// a reply for a game that was left meanwhile does not bring it back
+			if (mid == gameId)
+			{
+				ParseMatch(reply);
+			}
+		}, null);
 		pinging = false;
 	}
 
@@ -193,7 +201,8 @@ public partial class GameManager
 		}
 	}
 
-	// A game was joined or opened: play (or watch) it from its first move.
+	// A game was joined or opened: play (or watch) it from its first move; a player back in
+	// their game has its moves so far replayed, then plays on (Gameplay).
 	private static void EnterMatch(List<string[]> reply, string scene)
 	{
 		mpName1 = string.Empty;

@@ -42,8 +42,9 @@ public class Gameplay : MonoBehaviour
 		GameModel.model = new GameModel();
 		GameModel.game = this;
 
-		// one watching a game replays both sides
-		controllers[0] = GameManager.mid != 0 && GameManager.mpIsObserving ? new ReplayController() : new PlayerController();
+		// one watching a game replays both sides, as does a player back in a game with moves
+		// (until its moves so far are replayed: see Update)
+		controllers[0] = GameManager.mid != 0 && (GameManager.mpIsObserving || GameManager.mpHistory.Length > 0) ? new ReplayController() : new PlayerController();
 		if (GameManager.mid != 0)
 		{
 			// the decks are dealt once both players are known (GameState calls StartMPGame)
@@ -96,6 +97,12 @@ public class Gameplay : MonoBehaviour
 			// a card the replay shows is shown for a moment, then the replay goes on (and plays it)
 			shownTime = waitForInput ? shownTime + deltaTime : 0;
 			waitForInput = waitForInput && shownTime < CONTROLLER_PAUSE;
+			ReplayController replay = controllers[0] as ReplayController;
+			if (replay != null && !GameManager.mpIsObserving && GameModel.CurSide() == 0 && GameManager.mpTurnIndex == GameManager.mpHistory.Length && replay.showingCard == null && !waitForInput)
+			{
+				// the player's own moves so far are replayed: the player plays on
+				controllers[0] = new PlayerController();
+			}
 			if (!waitForInput)
 			{
 				CurController().Update(deltaTime);

@@ -201,13 +201,13 @@ namespace GameServer
 
         partial void TournamentGameOver(Game g);
 
-        // The game's state as the player sees it.
+        // The game's state as the player sees it; while it is played, the opponent's time away.
         string Match(Game g, Account a)
         {
             g.seen[a] = DateTime.Now;
             Account opponent = a == g.player1 ? g.player2 : g.player1;
             DateTime last;
-            int away = opponent != null && g.Has(a) && g.seen.TryGetValue(opponent, out last) ? (int)(DateTime.Now - last).TotalSeconds : 0;
+            int away = opponent != null && g.Has(a) && g.state == "playing" && g.seen.TryGetValue(opponent, out last) ? (int)(DateTime.Now - last).TotalSeconds : 0;
             return OK("mid=" + g.id, "name1=" + Name(g.player1), "name2=" + Name(g.player2), "state=" + g.state, "victor=" + g.victor,
                 "history=" + g.history, "deck1=" + g.deck1, "deck2=" + g.deck2, "disconnected=" + (away > DISCONNECTED_SECONDS ? away : 0));
         }
