@@ -97,14 +97,14 @@ public class Gameplay : MonoBehaviour
 			// a card the replay shows is shown for a moment, then the replay goes on (and plays it)
 			shownTime = waitForInput ? shownTime + deltaTime : 0;
 			waitForInput = waitForInput && shownTime < CONTROLLER_PAUSE;
-			ReplayController replay = controllers[0] as ReplayController;
-			if (replay != null && !GameManager.mpIsObserving && GameModel.CurSide() == 0 && GameManager.mpTurnIndex == GameManager.mpHistory.Length && replay.showingCard == null && !waitForInput)
-			{
-				// the player's own moves so far are replayed: the player plays on
-				controllers[0] = new PlayerController();
-			}
 			if (!waitForInput)
 			{
+				ReplayController replay = controllers[0] as ReplayController;
+				if (replay != null && !GameManager.mpIsObserving && GameModel.CurSide() == 0 && GameManager.mpTurnIndex == GameManager.mpHistory.Length && replay.showingCard == null)
+				{
+					// the player's own moves so far are replayed: the player plays on
+					controllers[0] = new PlayerController();
+				}
 				CurController().Update(deltaTime);
 			}
 		}
