@@ -100,6 +100,70 @@ public class Lobby_Test : ServerTestCase
 		Assert.False(log.ToString().Contains("sync error"));
 	}
 
+	// Flaming Arrow's damage lands once its effect has been shown; its player attacks right after
+	// with his ally, the arrow's target dead. One who watches the finished game sees the same.
+	[Test]
+	public void TestReplayWaitsForACardsDelayedEffect()
+	{
+		// both play Banebow with the arrow, Dirk Saber (2/2), two Kristoffer Wyld (1/1) and Birgitte Skullborn
+		Client first, second;
+		int id = NewGame(out first, out second, "13,83,22,25,25,27");
+		Turn(first, id, "Birgitte Skullborn", null);
+		Turn(second, id, "Birgitte Skullborn", "Kristoffer Wyld");
+		Turn(first, id, "Kristoffer Wyld", "Dirk Saber");
+		Turn(second, id, "Flaming Arrow", "Kristoffer Wyld");
+		Play(first, id);
+		Take("Kristoffer Wyld", ScriptLocalization.SACRIFICE);
+		Take("Flaming Arrow", ScriptLocalization.Cast);
+		Take(GameModel.GetAlly(1, 0), ScriptLocalization.TARGET);
+		Assert.True(RunUntil(() => GameModel.AlliesCount(1) == 1 && GameModel.CurGameState() == GameState.GameStateType.action));
+		Take(GameModel.GetAlly(0, 0), ScriptLocalization.Attack);
+		Take(GameModel.GetAlly(1, 0), ScriptLocalization.TARGET);
+		Assert.True(RunUntil(() => GameModel.AlliesCount(1) == 0 && GameModel.CurGameState() == GameState.GameStateType.action && Gameplay.Instance.IsAnimationsDone()));
+		string board = Allies(0) + "/" + Allies(1);
+		Assert.AreEqual("Dirk Saber/", board);
+		GameManager.LobbyLeaveGame();
+		Assert.True(RunUntil(() => SceneManager.pendingScene == "Lobby"));
+
+		System.IO.StringWriter log = TestLog.Capture();
+		Play(NewClient(7), id);
+		Replay();
+		// seen from the first player's side, Ann's, who opened the game
+		Assert.AreEqual(board, first.name == GameManager.mpName1 ? Allies(0) + "/" + Allies(1) : Allies(1) + "/" + Allies(0));
+		Assert.False(log.ToString().Contains("sync error") || log.ToString().Contains("BLUURRGGH"));
+	}
+
+	// The client comes back to the game: at its turn it sacrifices the card named, casts the other
+	// (if one is named) and ends the turn.
+	private static void Turn(Client client, int id, string sacrifice, string cast)
+	{
+		Play(client, id);
+		Take(sacrifice, ScriptLocalization.SACRIFICE);
+		if (cast != null)
+		{
+			Take(cast, ScriptLocalization.Cast);
+		}
+		EndTurn();
+	}
+
+	// At the player's turn (their moves so far replayed), the card named (or given) is clicked and
+	// the button pressed once it shows (a click that a change of state undid is made again).
+	private static void Take(string name, string press)
+	{
+		Assert.True(RunUntil(() => Gameplay.Instance.controllers[0] is PlayerController && GameModel.CurSide() == 0 && GameModel.gameData.highlightedCards.Exists(c => c.GetCardName() == name)));
+		Take(GameModel.gameData.highlightedCards.Find(c => c.GetCardName() == name), press);
+	}
+
+	private static void Take(QuasaRelCard card, string press)
+	{
+		GUI.pendingPress = press;
+		Assert.True(RunUntil(() =>
+		{
+			Gameplay.Instance.CardClick(card);
+			return GUI.pendingPress == null;
+		}));
+	}
+
 	// The player sacrifices their first card and ends the turn; the other sacrifices his first
 	// card and ends his, as his own process would send it.
 	private static void SacrificeAndEndTurn(Client other, int id)
@@ -472,12 +536,15 @@ public class Lobby_Test : ServerTestCase
 		PlayerLoop.Frame(0.1f);
 	}
 
-	// Ann opens a game and Bob joins it; the one who starts, and the other.
-	private static int NewGame(out Client first, out Client second)
+	// Ann opens a game and Bob joins it, each with the deck given when one is (of Banebow's
+	// cards, which are in a hunter's library); the one who starts, and the other.
+	private static int NewGame(out Client first, out Client second, string deck = null)
 	{
-		Client ann = NewClient(1);
+		Client ann = NewClient(deck == null ? 1 : 3);
+		SaveDeck(deck);
 		int id = Create(ann, string.Empty);
-		Client bob = NewClient(5);
+		Client bob = NewClient(deck == null ? 5 : 3);
+		SaveDeck(deck);
 		Join(bob, id, string.Empty);
 		// player 1 starts when the game's id is even (GameState's rule)
 		first = id % 2 == 0 ? ann : bob;
@@ -494,6 +561,14 @@ public class Lobby_Test : ServerTestCase
 		GUI.pendingPress = ScriptLocalization.SACRIFICE;
 		Assert.True(RunUntil(() => GameModel.CurGameState() == GameState.GameStateType.action));
 		return sacrificed;
+	}
+
+	private static void SaveDeck(string deck)
+	{
+		if (deck != null)
+		{
+			Assert.True(Post("account.php", "a=save_deck\ndeck=" + deck + "\nslot=1\nload=0\n").StartsWith("OK"));
+		}
 	}
 
 	private static void EndTurn()

@@ -31,6 +31,8 @@ public class Gameplay : MonoBehaviour
 	private List<QuasaRelCard> shownHighlights = new List<QuasaRelCard>();
 	private bool ended;
 	private float shownTime;
+	// the effects shown whose callback is still to run (see DoEffect)
+	private int effectsShown;
 
 	void Awake()
 	{
@@ -97,10 +99,10 @@ public class Gameplay : MonoBehaviour
 			// a card the replay shows is shown for a moment, then the replay goes on (and plays it)
 			shownTime = waitForInput ? shownTime + deltaTime : 0;
 			waitForInput = waitForInput && shownTime < CONTROLLER_PAUSE;
-			if (!waitForInput)
+			if (!waitForInput && effectsShown == 0)
 			{
 				ReplayController replay = controllers[0] as ReplayController;
-				if (replay != null && !GameManager.mpIsObserving && GameModel.CurSide() == 0 && GameManager.mpTurnIndex == GameManager.mpHistory.Length && replay.showingCard == null)
+				if (replay != null && !GameManager.mpIsObserving && GameModel.CurSide() == 0 && GameManager.mpTurnIndex == GameManager.mpHistory.Length && replay.showingCard == null && !replay.drawingTargetingLines)
 				{
 					// the player's own moves so far are replayed: the player plays on
 					controllers[0] = new PlayerController();
@@ -110,10 +112,11 @@ public class Gameplay : MonoBehaviour
 		}
 	}
 
-	// Only the controller of the side whose turn it is acts and draws its buttons.
+	// Only the controller of the side whose turn it is acts and draws its buttons (none while an
+	// effect is shown).
 	void OnGUI()
 	{
-		if (CurController() != null)
+		if (CurController() != null && effectsShown == 0)
 		{
 			CurController().OnGUI();
 		}
@@ -323,7 +326,8 @@ public class Gameplay : MonoBehaviour
 	{
 	}
 
-	// The effect is shown for its time; then the callback runs.
+	// The effect is shown for its time; then the callback runs. The controllers wait for the
+	// callback (a card's damage, say), so that a replay plays the next move on the same board.
 	public void DoEffect(string sfx, QuasaRelCard target, float time)
 	{
 		DoEffect(sfx, target, time, null, false);
@@ -333,6 +337,7 @@ public class Gameplay : MonoBehaviour
 	{
 		if (callback != null)
 		{
+			effectsShown++;
 			StartCoroutine(CallAfter(callback, time));
 		}
 	}
@@ -340,6 +345,7 @@ public class Gameplay : MonoBehaviour
 	private System.Collections.IEnumerator CallAfter(CallbackFunction callback, float time)
 	{
 		yield return new WaitForSeconds(time);
+		effectsShown--;
 		callback();
 	}
 }
