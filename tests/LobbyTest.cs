@@ -557,8 +557,7 @@ public class Lobby_Test : ServerTestCase
 	{
 		Assert.True(RunUntil(() => GameModel.CurSide() == 0 && GameModel.CurGameState() == GameState.GameStateType.sacrifice));
 		QuasaRelCard sacrificed = GameModel.gameData.highlightedCards[0];
-		Gameplay.Instance.CardClick(sacrificed);
-		GUI.pendingPress = ScriptLocalization.SACRIFICE;
+		Take(sacrificed, ScriptLocalization.SACRIFICE);
 		Assert.True(RunUntil(() => GameModel.CurGameState() == GameState.GameStateType.action));
 		return sacrificed;
 	}
@@ -573,8 +572,7 @@ public class Lobby_Test : ServerTestCase
 
 	private static void EndTurn()
 	{
-		Gameplay.Instance.CardClick(null);
-		GUI.pendingPress = ScriptLocalization.END_TURN;
+		Take((QuasaRelCard)null, ScriptLocalization.END_TURN);
 		Assert.True(RunUntil(() => GameModel.CurSide() == 1));
 	}
 
