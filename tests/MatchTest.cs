@@ -18,6 +18,8 @@ public class Match_Test : TestCase
 		PlayerLoop.Frame(0.1f);
 		HeaderMenu.Instance.helpViewed.AddRange((HeaderMenu.HelpID[])System.Enum.GetValues(typeof(HeaderMenu.HelpID)));
 		PlayerLoop.PlaceInScene(typeof(Gameplay), "Gameplay");
+		// it starts its match (the last test's match is over)
+		PlayerLoop.Frame(0.1f);
 	}
 
 	public override void TearDown()
@@ -50,19 +52,8 @@ public class Match_Test : TestCase
 	[Test]
 	public void TestTwoTargetSpellStrikesBoth()
 	{
-		for (int frame = 0; frame < 1000 && (GameModel.CurSide() != 0 || GameModel.CurGameState() != GameState.GameStateType.action); frame++)
-		{
-			GUI.pendingPress = GameModel.CurSide() == 0 ? ScriptLocalization.SKIP : null;
-			PlayerLoop.Frame(0.1f);
-		}
-		GUI.pendingPress = null;
-		QuasaRelCard spell = null, ally = null;
-		for (int i = 0; i < GameModel.DeckCount(1) && ally == null; i++)
-		{
-			ally = GameModel.GetDeck(1, i).cardType == CardTypeEnum.Ally ? GameModel.GetDeck(1, i) : null;
-		}
-		GameModel.RemoveDeck(ally);
-		GameModel.AddAllyWithoutSummoning(ally);
+		SkipToAction();
+		QuasaRelCard spell = null, ally = AllyFromDeck(1);
 		for (int i = 0; i < GameModel.DeckCount(0) && spell == null; i++)
 		{
 			spell = GameModel.GetDeck(0, i).cardNumber == 74 ? GameModel.GetDeck(0, i) : null;
@@ -102,6 +93,55 @@ public class Match_Test : TestCase
 		Assert.AreEqual(dealt + heroHealth - hero.curHealth + allyHealth - ally.curHealth, MatchStats.Instance.GetTotalDmg(0));
 	}
 
+	// An ally attacks, and its player clicks it once more (as a player does to see its targeting
+	// lines) before picking its first target: the attack lands, with no exception.
+	[Test]
+	public void TestClickingTheAttackerAgainKeepsItsAttack()
+	{
+		SkipToAction();
+		QuasaRelCard ally = AllyFromDeck(0);
+		ally.SetNeverBeenReadied(false);
+		GameModel.GameStateActivate(GameState.GameStateType.action);
+		System.IO.StringWriter log = TestLog.Capture();
+		Click(ally);
+		Press(ally, ScriptLocalization.Attack);
+		Click(ally);
+		// (the enemy hero, or a protector the AI has cast)
+		QuasaRelCard target = GameModel.gameData.highlightedCards[0];
+		int health = target.curHealth;
+		Press(target, ScriptLocalization.TARGET);
+		for (int frame = 0; frame < 100 && target.curHealth == health; frame++)
+		{
+			PlayerLoop.Frame(0.1f);
+		}
+		TestLog.AssertNoException(log);
+		Assert.True(target.curHealth < health);
+	}
+
+	// The player skips the sacrifice until their first action.
+	private static void SkipToAction()
+	{
+		for (int frame = 0; frame < 1000 && (GameModel.CurSide() != 0 || GameModel.CurGameState() != GameState.GameStateType.action); frame++)
+		{
+			GUI.pendingPress = GameModel.CurSide() == 0 ? ScriptLocalization.SKIP : null;
+			PlayerLoop.Frame(0.1f);
+		}
+		GUI.pendingPress = null;
+	}
+
+	// The side's first ally in its deck with an attack (Birgitte Skullborn has none) is put in play.
+	private static QuasaRelCard AllyFromDeck(int side)
+	{
+		QuasaRelCard ally = null;
+		for (int i = 0; i < GameModel.DeckCount(side) && ally == null; i++)
+		{
+			ally = GameModel.GetDeck(side, i).cardType == CardTypeEnum.Ally && GameModel.GetDeck(side, i).attack > 0 ? GameModel.GetDeck(side, i) : null;
+		}
+		GameModel.RemoveDeck(ally);
+		GameModel.AddAllyWithoutSummoning(ally);
+		return ally;
+	}
+
 	// The card is clicked and the button pressed once it shows (a click that a change of state
 	// undid meanwhile is made again).
 	private static void Press(QuasaRelCard card, string label)
@@ -128,10 +168,16 @@ public class Match_Test : TestCase
 			PlayerLoop.Frame(0.1f);
 		}
 		QuasaRelCard card = GameModel.GetHand(0, 0);
-		card.cardObjectScript.SendMessage("OnMouseDown");
-		card.cardObjectScript.SendMessage("OnMouseUp");
+		Click(card);
 		Assert.AreEqual(card, Gameplay.Instance.clickedCard);
 		table.SendMessage("OnMouseUp");
 		Assert.Null(Gameplay.Instance.clickedCard);
+	}
+
+	// The mouse goes down and up on the card's object.
+	private static void Click(QuasaRelCard card)
+	{
+		card.cardObjectScript.SendMessage("OnMouseDown");
+		card.cardObjectScript.SendMessage("OnMouseUp");
 	}
 }

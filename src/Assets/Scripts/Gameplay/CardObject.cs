@@ -316,7 +316,10 @@ public class CardObject : MonoBehaviour
     public void StartTargetingLines()
     {
         Gameplay.Instance.BlockPopups(0.5f);
-        dragScript.enabled = false;
+        if (dragScript != null)
+        {
+            dragScript.enabled = false;
+        }
 
         GameObject targeting = Instantiate(Resources.Load("Targeting"),
 												cardTran.position,
