@@ -81,10 +81,7 @@ public class Match_Test : TestCase
 		Press(spell, ScriptLocalization.Cast);
 		Press(hero, ScriptLocalization.TARGET);
 		Press(ally, ScriptLocalization.TARGET);
-		for (int frame = 0; frame < 100 && hero.curHealth == heroHealth; frame++)
-		{
-			PlayerLoop.Frame(0.1f);
-		}
+		RunUntilStruck(hero, heroHealth);
 		TestLog.AssertNoException(log);
 		Assert.AreEqual(heroHealth - 3, hero.curHealth);
 		// (an ally may take less, as Kurt Whitehelm does)
@@ -110,12 +107,18 @@ public class Match_Test : TestCase
 		QuasaRelCard target = GameModel.gameData.highlightedCards[0];
 		int health = target.curHealth;
 		Press(target, ScriptLocalization.TARGET);
-		for (int frame = 0; frame < 100 && target.curHealth == health; frame++)
+		RunUntilStruck(target, health);
+		TestLog.AssertNoException(log);
+		Assert.True(target.curHealth < health);
+	}
+
+	// Frames run until the card's health is no longer the one given (the strike has landed).
+	private static void RunUntilStruck(QuasaRelCard card, int health)
+	{
+		for (int frame = 0; frame < 100 && card.curHealth == health; frame++)
 		{
 			PlayerLoop.Frame(0.1f);
 		}
-		TestLog.AssertNoException(log);
-		Assert.True(target.curHealth < health);
 	}
 
 	// The player skips the sacrifice until their first action.
