@@ -86,7 +86,7 @@ public class EnergyDischargeCard : SpecificCard
 
 			int testValue = allyCard.attack + allyCard.curHealth;
 
-			if ( testValue < metric )
+			if ( testValue < metric && allyCard.CanBeTargetedBy( parent ) && allyCard.CanBeDamaged() )
 			{
 				card = allyCard;
 				metric = testValue;
