@@ -198,7 +198,7 @@ public class AudioManager : MonoBehaviour
 				stopDelay += deltaTime;
 				if (stopDelay >= 2f)
 				{
-					Debug.Log("AudioManager: " + source.clip.name + " finished playing");
+					Debug.Log("AudioManager: " + (source.clip != null ? source.clip.name : playing) + " finished playing");
 					curState = PlayState.stopped;
 					playing = "";
 					source.clip = null;
@@ -214,7 +214,7 @@ public class AudioManager : MonoBehaviour
 		{
 			if (stateTime >= fadeTime + 0.2f)
 			{
-				Debug.Log("AudioManager: Fading out " + source.clip.name);
+				Debug.Log("AudioManager: Fading out " + (source.clip != null ? source.clip.name : playing));
 				source.Stop();
 				curState = PlayState.stopped;
 				playing = "";
