@@ -44,17 +44,20 @@ public class World_Test : ServerTestCase
 		Assert.False(Mission(1, 2).playerCompleted);
 	}
 
-	// The mission's dialogue loads its avatar and background from the server, types its text and
-	// goes back to the campaign.
+	// The mission's dialogue loads its avatar and background from the server, types its lines one
+	// at a time, a click going on to the next, and goes back to the campaign.
 	[Test]
 	public void TestMissionDialoguePlaysAndReturnsToCampaign()
 	{
 		BuildConfig.campaignsUrl = BuildConfig.cardsBaseUrl + "campaigns/";
-		CampaignDialogue.text = "Zhanna Mist: Turn back.";
+		CampaignDialogue.text = "Zhanna Mist: Turn back.\nZhanna Mist: Now.";
 		CampaignDialogue dialogue = (CampaignDialogue)PlayerLoop.PlaceInScene(typeof(CampaignDialogue), "CampaignDialogue");
 		new GameObject("GEAnimSystem").AddComponent<GEAnimSystem>();
 		dialogue.progressBar.transform.SetParent(new GameObject("progressPanel").transform, false);
-		Assert.True(RunUntil(() => dialogue.dialogueText.text == CampaignDialogue.text));
+		Assert.True(RunUntil(() => dialogue.dialogueText.text == "Zhanna Mist: Turn back."));
+		dialogue.OnClick();
+		Assert.True(RunUntil(() => dialogue.dialogueText.text == "Zhanna Mist: Now."));
+		Assert.AreEqual(null, SceneManager.pendingScene);
 		dialogue.OnClick();
 		Assert.True(RunUntil(() => SceneManager.pendingScene == "Campaign"));
 	}

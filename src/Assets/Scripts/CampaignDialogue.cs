@@ -77,12 +77,12 @@ public class CampaignDialogue : MonoBehaviour {
       }
     } else if (state == CutsceneStateEnum.TYPING) {
       int numChars = (int)(CPM * timeElapsed / 60);
-      if (numChars >= text.Length) {
-        numChars = text.Length;
+      if (numChars >= lines[curLine].Length) {
+        numChars = lines[curLine].Length;
         state = CutsceneStateEnum.WAITING;
         timeElapsed = 0;
       }
-      dialogueText.text = text.Substring( 0, numChars );
+      dialogueText.text = lines[curLine].Substring( 0, numChars );
     } else if (state == CutsceneStateEnum.HIDING) {
       if (timeElapsed >= secondsToAnimate ) {
         state = CutsceneStateEnum.FADING_OUT;
@@ -180,9 +180,24 @@ public class CampaignDialogue : MonoBehaviour {
     if (state == CutsceneStateEnum.TYPING) {
       timeElapsed = 999;
     } else if (state == CutsceneStateEnum.WAITING) {
+      curLine++;
+      if (curLine < lines.Length) {
+        state = CutsceneStateEnum.TYPING;
+        timeElapsed = 0;
+        Texture t = null;
+        avatars.TryGetValue(lines[curLine].Split( new char[]{ ':' })[0], out t );
+        avatarLeft.texture = t;
+        return;
+      }
       state = CutsceneStateEnum.HIDING;
       timeElapsed = 0;
       GEAnimSystem.Instance.MoveOut( dialoguePanel.transform, true );
+    }
+  }
+  void OnDestroy () {
+    if (backgroundBundle != null) {
+      backgroundBundle.Unload( false );
+      backgroundBundle = null;
     }
   }
 }
