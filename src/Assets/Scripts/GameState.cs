@@ -323,7 +323,7 @@ public class GameState
 		{
 		case GameStateType.waiting:
 				GameManager.mpLastMoveTime = Time.realtimeSinceStartup;
-			if (GameModel.game.firstPing || stateTime > 5.0f)
+			if (GameModel.game.firstPing || (stateTime > 5.0f && GameManager.mpState != "finished"))
             {
                 GameModel.game.firstPing = false;
 				if (GameManager.mpIsObserving)
