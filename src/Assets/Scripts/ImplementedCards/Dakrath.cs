@@ -53,7 +53,7 @@ public class Dakrath : SpecificCard
 
     public override int GetDealtDamageReduction(int damage, bool isCombatDamage)
     {
-        if (damage <= 0)
+        if (damage <= 0 || !GameModel.CheckCanUsePassiveAbilities(parent))
         {
             return 0;
         }
