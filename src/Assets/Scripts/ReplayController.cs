@@ -539,6 +539,7 @@ public class ReplayController : GameController
 
             if(targ == null || targ.gameObject == null)
             {
+                drawingTargetingLines = false;
                 yield break;
             }
 
@@ -555,6 +556,7 @@ public class ReplayController : GameController
 
             if(targ == null || targ.gameObject == null)
             {
+                drawingTargetingLines = false;
                 yield break;
             }
 
