@@ -89,6 +89,11 @@ public class CardNumberInfo
 		{
 			cardNumberAndSet = cardNumber;
 			
+			if (cardFlag == CardFlag.Alt)
+				cardNumberAndSet += 2000;
+			else if (cardFlag == CardFlag.Foil)
+				cardNumberAndSet += 1000;
+			
 			if (cardSet == CardSet.Prophecies)
 				cardNumberAndSet += 10000;
 			else if (cardSet == CardSet.Fates)
