@@ -1173,14 +1173,25 @@ public class DraftMode : MonoBehaviour
                     deckString = string.Empty + heroesNumber[heroIndex];
                     for (int i = 0; i < heroesNumber.Count; i++)
                     {
-                        library.Remove(heroesNumber[i]);
+                        int heroLibIndex = library.IndexOf(heroesNumber[i]);
+                        if (heroLibIndex >= 0)
+                        {
+                            library.RemoveAt(heroLibIndex);
+                            numCards.RemoveAt(heroLibIndex);
+                        }
                     }
                 }
+                type = TypeSearch.all;
                 while (deck.Count < 30)
                 {
-                    int randomIndex = UnityEngine.Random.Range(0, library.Count);
-                    deckString += ("," + library[randomIndex]);
-                    AddCardToDeck(library[randomIndex]);
+                    List<int> legalCards = library.FindAll(delegate(int obj) { return obj < 510000 && CheckCard(obj); });
+                    if (legalCards.Count == 0)
+                    {
+                        break;
+                    }
+                    int randomIndex = UnityEngine.Random.Range(0, legalCards.Count);
+                    deckString += ("," + legalCards[randomIndex]);
+                    AddCardToDeck(legalCards[randomIndex]);
                 }
                 yield return GetTourInfo();
                 string[] tourInfo = serverResult.Split('\n');
