@@ -28,7 +28,8 @@ public class AvatarOfTwilight : SpecificCard {
 			return;
 		}
 		List<QuasaRelCard> used = new List<QuasaRelCard>();
-		while(used.Count < 2) {
+		int summoned = 0;
+		while(summoned < 2) {
 			bool valid = false;
 			for(int a = GameModel.GraveyardCount()-1; a >= 0; a--) {
 				QuasaRelCard card = GameModel.GetGraveyard(a);
@@ -42,6 +43,7 @@ public class AvatarOfTwilight : SpecificCard {
 				used.Add (card);
 				if(card.CanCast ()) {
 					GameModel.RemoveGraveyard (card, true);
+					summoned++;
 					card.summonedAlready = true;
 					card.maxHealth = 1;
 					card.baseHealth = 1;
