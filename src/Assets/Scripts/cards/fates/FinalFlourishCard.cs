@@ -51,7 +51,7 @@ public class FinalFlourishCard : SpecificCard {
         }
 
         MoveCameraToEnemy();
-        return GetTargets_EnemyAllies();
+        return GetTargets_AllEnemies();
     }
 	
 
