@@ -67,6 +67,10 @@ public class TersWayCard : SpecificCard
         QuasaRelCard myHero = GameModel.GetHero(parent);
         myHero.SetShadowEnergy(myHero.shadowEnergy + 1);
         GameModel.Draw(parent.ownerSide);
+
+		lastTargetedItemOrAbility = null;
+		lastTargeter = null;
+		Detatch(false, false);
 	}
 	
     public override bool CanCast()
