@@ -105,11 +105,11 @@ public class PoorQualityCard : SpecificCard {
       attachedTo.defense += 1;
 
       if (attachedTo.gameObject != null) {
-        Transform value = attachedTo.gameObject.transform.Find("weaponDurability");
+        Transform value = attachedTo.gameObject.transform.Find("health");
 
         if (value) {
           value.gameObject.SetActive(true);
-          string file = "cards/attack/" + attachedTo.defense;
+          string file = "cards/numbers/" + attachedTo.defense;
           
           Texture howManyTexture = Resources.Load(file) as Texture;
           
