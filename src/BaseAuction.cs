@@ -124,7 +124,7 @@ class BaseAuction
             if (strQty.Trim() == string.Empty) {
                 HeaderMenu.ShowMessageOK("The quantity field can not be empty.");
                 return;
-            } else if (!int.TryParse(strQty, out n)) {
+            } else if (!int.TryParse(strQty, out n) || n < 0) {
                 HeaderMenu.ShowMessageOK("Please enter a valid quantity.");
                 return;
             }
@@ -150,7 +150,7 @@ class BaseAuction
             if (strPrice.Trim() == string.Empty) {
                 HeaderMenu.ShowMessageOK("The price field can not be empty.");
                 return;
-            } else if (!int.TryParse(strPrice, out n)) {
+            } else if (!int.TryParse(strPrice, out n) || n < 0) {
                 HeaderMenu.ShowMessageOK("Please enter a valid price.");
                 return;
             }
@@ -328,6 +328,7 @@ class BaseAuction
             strQty = currentPlayer.qty.ToString();
             strPrice = currentPlayer.price.ToString();
             strExpTime = currentPlayer.expire.ToString();
+            isBuy = Bid.Instance.listBuyer.Contains(currentPlayer);
             stt = State.EditCommand;
         }
     }

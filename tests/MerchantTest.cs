@@ -139,6 +139,51 @@ public class Merchant_Test : ServerTestCase
 		Assert.AreEqual(string.Join(",", library), string.Join(",", GameManager.GetPlayerLibrary()));
 	}
 
+	// A buy order of the auction page, edited after a sell order's form was opened and cancelled,
+	// stays a buy order.
+	[Test]
+	public void TestBuyOrderIsEditedAsABuyOrder()
+	{
+		OpenMerchant(5);
+		PlayerLoop.PlaceInScene(typeof(Bid), "Bid");
+		Press("auction");
+		Assert.True(RunUntil(() => System.Array.Exists(Object.FindObjectsOfType<BasicCard>(), c => c.name.StartsWith("Card "))));
+		List<int> shown = new List<BasicCard>(Object.FindObjectsOfType<BasicCard>()).FindAll(c => c.name.StartsWith("Card ")).ConvertAll(c => c.cardNumberAndSet);
+		int card = shown[0], other = shown.Find(c => c != card);
+		Click(card);
+		Press("Order");
+		Order("Your order has been submitted.");
+		Click(card); // back to the page
+		Click(other);
+		Press("Sell Order");
+		Press("Cancel");
+		Click(other);
+		Click(card);
+		Press("Order");
+		Assert.True(RunUntil(() => header.okCancelPanel.activeSelf));
+		header.OnButtonOkCancelPanelOk();
+		Assert.True(RunUntil(() => GUI.drawnTexts.Contains("BUY")));
+		Order("Your order has been edited.");
+	}
+
+	// The order form's quantity, price and hours are typed and submitted; the answer shown.
+	private void Order(string answer)
+	{
+		string[] fields = { "1", "5", "1" };
+		for (int i = 0; i < fields.Length; i++)
+		{
+			GUI.pendingTextField = i + 1;
+			GUI.pendingText = fields[i];
+			Assert.True(RunUntil(() => GUI.pendingText == null));
+		}
+		GUI.pendingTextField = 0;
+		header.okPanelText.text = string.Empty;
+		Press("Submit");
+		Assert.True(RunUntil(() => header.okPanelText.text != string.Empty));
+		Assert.AreEqual(answer, header.okPanelText.text);
+		header.OnButtonOkPanelOk();
+	}
+
 	[Test]
 	public void TestMerchantRefusesWhatThePlayerCannotPay()
 	{
