@@ -37,6 +37,7 @@ public class CallOfThePackCard : SpecificCard {
 
 		public override void OnTurnStart() {
 				turnCount++;
+				usingAbility = false;
 				if (turnCount == 3) {
 						parent.Damage(99);
 				}
@@ -82,9 +83,9 @@ public class CallOfThePackCard : SpecificCard {
 						} else {
 								GameModel.RemoveHand (targets [0]);
 								GameModel.AddAlly (targets [0]);
+								usingAbility = false;
 						}
 				}
-				usingAbility = false;
 		}
 
 
