@@ -21,7 +21,7 @@ public class FlareCard : SpecificCard {
 		}
 
 		public override void OnDestroyed (QuasaRelCard card) {
-				if (card.ownerSide != parent.ownerSide)
+				if (card.usableBy != UsableBy.Elemental)
 						return;
 				parent.UpdateAttack ();
 		}
