@@ -53,7 +53,7 @@ public class ToweringBrute : SpecificCard {
 		if(GameModel.gameData.attacker.cardType != CardTypeEnum.Ally){
 			return 0;
 		}
-		if(GameModel.gameData.target.castCost > 3){
+		if(GameModel.gameData.attacker.castCost > 3){
 			return 0;
 		}
 		return 2;
