@@ -95,6 +95,21 @@ public class GlimmerOfHope : SpecificCard
 			MoveCastCardToGraveyard();
 			return true; //done with targeting
 		}
+		else if(picked == 1)
+		{
+			QuasaRelCard delCard = GetTargets()[0];
+
+			GameModel.RemoveHand(delCard);
+			GameModel.AddGraveyard(delCard);
+			GameModel.OnDiscardFromHand(parent.ownerSide, delCard);
+			GameModel.OnCardCast(GameModel.gameData.attacker);
+
+			partOneDone = false;
+			picked = 0;
+			targCards = null;
+			MoveCastCardToGraveyard();
+			return true; //done with targeting
+		}
 		return false; //not done
 	}
 
