@@ -18,7 +18,7 @@ public class TheHarderTheyFall : SpecificCard
 
 	public override bool CanCast ()
 	{
-		return GameModel.AlliesCount(null) > 0;
+		return GameModel.AlliesCount(null) > 0 || GameModel.EnemyAlliesCount(null) > 0;
 	}
 
 	public override void OnCast ()
