@@ -27,7 +27,7 @@ public override int GetDamageReduction(QuasaRelCard check, int damage, QuasaRelC
 	    check.ownerSide == parent.ownerSide &&
 	    !isCombatDamage )
 	{
-		return 2;
+		return Mathf.Max(0, damage - 2);
 	}
 
 	return 0;
