@@ -83,6 +83,10 @@ public class DeckListDisplay : MonoBehaviour
             deckCard.Clear();
             cardSide = side;
             Deck = GameObject.Find("GraveyardDisplay");
+            for (int i = 0; i < GameModel.DeckCount(); i++)
+            {
+                deckCard.Add(GameModel.GetDeck(i));
+            }
             firstDisplayCard = deckCard.Count - 1;
             DeckToDisplay(firstDisplayCard);
             game.UpdateHand();
