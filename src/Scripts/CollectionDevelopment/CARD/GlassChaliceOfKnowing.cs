@@ -51,17 +51,20 @@ public class GlassChaliceOfKnowing : SpecificCard {
     }
 
     public override bool CleanUpWhenNoSecondsLeft() {
-        if (picked == 0)
+        if (picked < 2)
         {
             QuasaRelCard one = GetAbilityTargets()[0];
-            QuasaRelCard two = GetAbilityTargets()[1];
+            QuasaRelCard two = picked == 0 ? GetAbilityTargets()[1] : null;
 
             GameModel.RemoveHand(one);
             GameModel.AddDeck(one);
 
 
-            GameModel.RemoveHand(two);
-            GameModel.AddDeck(two);
+            if (two != null)
+            {
+                GameModel.RemoveHand(two);
+                GameModel.AddDeck(two);
+            }
 
 
             int shuffleVal = GameModel.DeckCount() + GameModel.EnemyDeckCount() + GameModel.GetHero().curHealth + GameModel.GetEnemyHero().curHealth;
