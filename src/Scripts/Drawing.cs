@@ -125,6 +125,10 @@ public class Drawing
         int WIDTH = Math.Abs(x0 - x1);
         int HEIGHT = Math.Abs(y0 - y1);
 
+        // Save the current GUI Color
+        var savedColor = GUI.color;
+        GUI.color = color;
+
         int x0Sign = 1;
         int y0Sign = 1;
 
@@ -141,7 +145,7 @@ public class Drawing
         if (!lineTex)
         {
             lineTex = new Texture2D(1, 1);
-            lineTex.SetPixel(lineTex.width, lineTex.height, color); // Set the color of our texture
+            lineTex.SetPixel(0, 0, Color.white); // Set the color of our texture
             lineTex.Apply();
         }
 
@@ -162,5 +166,7 @@ public class Drawing
             GUI.DrawTexture(new Rect(x0, y0, width, width), lineTex);
             x0 += x0Sign;
         }
+
+        GUI.color = savedColor;
     }
 }
