@@ -77,13 +77,13 @@ public class EncryptedData
 
     public float SetFloat(int id, float val)
     {
-        hashFloats[id] = (val + this.weakEncryption);
+        hashFloats[id] = unchecked(BitConverter.ToInt32(BitConverter.GetBytes(val), 0) + this.weakEncryption);
 
         return val;
     }
     public float GetFloat(int id)
     {
-        return hashFloats[id] == null ? 0f : (float)hashFloats[id] - this.weakEncryption;
+        return hashFloats[id] == null ? 0f : BitConverter.ToSingle(BitConverter.GetBytes(unchecked((int)hashFloats[id] - this.weakEncryption)), 0);
     }
 
     public int SetInt(int id, int val)
