@@ -74,7 +74,7 @@ public class GameData
             this.opposingTwilightAllyWasKilledThisTurn = copy.opposingTwilightAllyWasKilledThisTurn;
             this.cardsExiledThisTurn = copy.cardsExiledThisTurn;
             this.abilitiesOrLocationsDiscardedFromMyHandThisTurn = copy.abilitiesOrLocationsDiscardedFromMyHandThisTurn;
-            this.alliesSummonedThisTurn = copy.alliesSummonedThisTurn;
+            this.alliesSummonedThisTurn = new List<QuasaRelCard>(copy.alliesSummonedThisTurn);
             this.lastAllySummonedThisTurn = copy.lastAllySummonedThisTurn;
             this.arcaneDamageWasDealtToEnemyThisTurn = copy.arcaneDamageWasDealtToEnemyThisTurn;
             this.fireDamageWasDealtToEnemyThisTurn = copy.fireDamageWasDealtToEnemyThisTurn;
