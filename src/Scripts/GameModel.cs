@@ -52,6 +52,7 @@ public class GameModel
         }
 
         curSide = copy.curSide;
+        _turnCounter = copy._turnCounter;
         _game = null;
         _availableMana = copy._availableMana;
         gameState = new GameState(copy.gameState);
@@ -399,8 +400,10 @@ public class GameModel
 
     public static void RemoveAlly(QuasaRelCard card)
     {
-        model.players[card.ownerSide].allies.Remove(card);
-        OnAllyLeftTheBoard(card.ownerSide);
+        if (model.players[card.ownerSide].allies.Remove(card))
+        {
+            OnAllyLeftTheBoard(card.ownerSide);
+        }
     }
 
     public static void SwitchSidesAlly(QuasaRelCard card, bool isDyingNow)
