@@ -123,7 +123,7 @@ public class Retreat : SpecificCard
 		
 		var target = AI_PickBestTarget ();
 		
-		if (target.castCost <= 2)
+		if (target == null || target.castCost <= 2)
 		{
 			return -100;
 		}
