@@ -117,8 +117,13 @@ public class TournamentDraftMode
 		if (IsHero(cardNumber))
 		{
 			if (deck.Count > 0 && IsHero(deck[0]))
-				return;
-			deck.Insert(0, cardNumber);
+			{
+				// A second hero is only let go when the pack holds nothing else.
+				if (pack.Exists(c => !IsHero(c)))
+					return;
+			}
+			else
+				deck.Insert(0, cardNumber);
 		}
 		else
 		{
