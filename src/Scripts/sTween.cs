@@ -102,6 +102,8 @@ public class sTween : MonoBehaviour
 		t.callbackTarget = callbackTarget;
 		t.callback = callback;
 		t.callbackParam = callbackParam;
+		if (time <= 0 && delay <= 0)
+			t.Simulate(0);
 	}
 
 	public static void audioTo(GameObject obj, float time, float delay, float volume, GameObject callbackTarget)
