@@ -70,13 +70,18 @@ public class DestroyItemAbility : SpecificCard {
 				continue;
 			}
 			
+			if (best.ownerSide == parent.ownerSide) {
+				best = card;
+				continue;
+			}
+			
 			if (card.cardSubType == CardSubTypeEnum.Weapon) {
 				best = card;
 			}
 			else if (card.cardSubType == CardSubTypeEnum.Armor && best.cardSubType != CardSubTypeEnum.Weapon) {
 				best = card;
 			}
-			else if (card.castCost > best.castCost) {
+			else if (best.cardSubType != CardSubTypeEnum.Weapon && best.cardSubType != CardSubTypeEnum.Armor && card.castCost > best.castCost) {
 				best = card;
 			}
 		}
