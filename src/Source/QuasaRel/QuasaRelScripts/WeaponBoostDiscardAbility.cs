@@ -53,9 +53,13 @@ public class WeaponBoostDiscardAbility : SpecificCard {
 	}
 
 	public override void OnSpecialCase() {
-		if (usedAbility && GameModel.EnemyHandCount() > 0) {
+		if (usedAbility) {
 			int oldSide = GameModel.CurSide();
 			GameModel.SetCurSide(parent.ownerSide);
+			if (GameModel.EnemyHandCount() <= 0) {
+				GameModel.SetCurSide(oldSide);
+				return;
+			}
 			
 			int target = 0;
 			if (GameManager.mid != 0) {
