@@ -299,7 +299,7 @@ public class Lobby : MonoBehaviour
 
 		GameManager.PressedGUIButton();
 
-		GameManager.LobbyJoinGame(showPWIndex, passwordField.text, "normal");
+		GameManager.LobbyJoinGame(showPWIndex, passwordField.text, type);
 	}
 
 	public void OnButtonCreateCancel() {
