@@ -15,6 +15,7 @@ Specialization/Sway: Target friendly ally. Attach Bloodthirsty to that ally at t
 public class Bloodthirsty : SpecificCard
 {
     List<QuasaRelCard> alliesKilledByThisAlly = new List<QuasaRelCard>(); 
+    int killBonusThisTurn = 0;
     public override void Init()
     {
         parent.cardName = "Bloodthirsty";
@@ -57,7 +58,7 @@ public class Bloodthirsty : SpecificCard
     {
         if (card != parent.attachedTo)
             return 0;
-        return 1;
+        return 1 + killBonusThisTurn;
     }
 
     public override void OnDamage(QuasaRelCard damagedCard, DamageInfo di)
@@ -84,7 +85,8 @@ public class Bloodthirsty : SpecificCard
         if (alliesKilledByThisAlly.Contains(card))
         {
             GameModel.Draw(parent.ownerSide);
-            parent.attachedTo.GainBaseAttack(1);
+            killBonusThisTurn++;
+            parent.attachedTo.UpdateAttack();
             alliesKilledByThisAlly.Remove(card);
         }
     }
@@ -97,5 +99,8 @@ public class Bloodthirsty : SpecificCard
     public override void OnTurnEnd()
     {
         alliesKilledByThisAlly.Clear();
+        killBonusThisTurn = 0;
+        if (parent.attachedTo != null)
+            parent.attachedTo.UpdateAttack();
     }
 }

@@ -50,8 +50,11 @@ public class ex114_Test : TestCase
         GameModel.Attack(ally, enemyAlly);  // Kill the enemy ally.
         GameModel.Update(5);
 
-        Assert.AreEqual(baseAttack + 1, ally.baseAttack);
+        Assert.AreEqual(baseAttack + 2, ally.attack);
         Assert.AreEqual(1, GameModel.HandCount());    // Card drawn from deck on killing.
+
+        GameModel.EndTurn();    // The kill's bonus lasts until the end of the turn.
+        Assert.AreEqual(baseAttack + 1, ally.attack);
     }
 
     [SharpUnit.Test] public void TestAbilityWithKrygon()
@@ -78,7 +81,7 @@ public class ex114_Test : TestCase
 
         GameModel.Update(5);    // Boost attack & allow draw of new card since card was killed.
         Assert.True(GameModel.GraveyardContains(enemyAlly2));   // Card is dead, ability works.
-        Assert.AreEqual(3, ally.baseAttack);
+        Assert.AreEqual(4, ally.attack);
         Assert.AreEqual(1, GameModel.HandCount());    // Card drawn from deck on killing.
     }
 }
