@@ -57,6 +57,8 @@ public class AuraOfRetribution : SpecificCard
             return;
         if (attacker.ownerSide == target.ownerSide)
             return;
+        if (attacker.cardType != CardTypeEnum.Ally || target.cardType != CardTypeEnum.Ally)
+            return;
         if (attacker == parent.attachedTo && !GameModel.GraveyardContains(target))
             target.Damage(2, 0, parent.attachedTo, false, false);
         else if (target == parent.attachedTo && !GameModel.GraveyardContains(attacker))

@@ -59,6 +59,6 @@ public class ex115_Test : TestCase
         // Combat with a hero
         GameModel.Attack(ally, opponentHero);
         ally.Update(5);
-        Assert.AreEqual(opponentHero.maxHealth - ally.attack - 2, opponentHero.curHealth);
+        Assert.AreEqual(opponentHero.maxHealth - ally.attack, opponentHero.curHealth);
     }
 }
