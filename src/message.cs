@@ -414,10 +414,19 @@ public class Message : MonoBehaviour {
         string formData = "id=" + arr[4] + "\n";
         formData += "action=Read\n";
 
+        bool wasUnread = arr[5].StartsWith("0");
         messageList[index][5] = "1";
 
         NetworkingManager.NetworkingResult result = new NetworkingManager.NetworkingResult();
         yield return GameManager.Instance.DoPost("message.php", formData, false, result);
+
+        if (!wasUnread) {
+            yield break;
+        }
+        if (result.response == null || result.response.StartsWith("KO")) {
+            arr[5] = "0";
+            yield break;
+        }
 
         GameManager.unreadMessages--;
         if (GameManager.unreadMessages == 0) {
