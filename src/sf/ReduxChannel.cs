@@ -104,6 +104,8 @@ public class ReduxChannel : SpecificCard {
 					GameModel.GetEnemyHero().Damage(2, 0f, GameModel.GetHero());
 				}
 				MoveCastCardToGraveyard ();
+				millsDone = 0;
+				cardsMoved = 0;
 			}
 		} else {
 			MoveCastCardToGraveyard();
