@@ -74,34 +74,23 @@ public class GlimmerOfHope : SpecificCard
 
 	public override bool CleanUpWhenNoSecondsLeft()
 	{
-		if(picked == 0)
+		if(picked < 2)
 		{
 			QuasaRelCard delCard1 = GetTargets()[0];
-			QuasaRelCard delCard2 = GetTargets()[1];
+			QuasaRelCard delCard2 = picked == 0 ? GetTargets()[1] : null;
 
 			GameModel.RemoveHand(delCard1);
 			GameModel.AddGraveyard(delCard1);
 			GameModel.OnDiscardFromHand(parent.ownerSide, delCard1);
-			GameModel.RefreshStatus();
 
-			GameModel.RemoveHand(delCard2);
-			GameModel.AddGraveyard(delCard2);
-			GameModel.OnDiscardFromHand(parent.ownerSide, delCard2);
-			GameModel.OnCardCast(GameModel.gameData.attacker);
+			if(delCard2 != null)
+			{
+				GameModel.RefreshStatus();
 
-			partOneDone = false;
-			picked = 0;
-			targCards = null;
-			MoveCastCardToGraveyard();
-			return true; //done with targeting
-		}
-		else if(picked == 1)
-		{
-			QuasaRelCard delCard = GetTargets()[0];
-
-			GameModel.RemoveHand(delCard);
-			GameModel.AddGraveyard(delCard);
-			GameModel.OnDiscardFromHand(parent.ownerSide, delCard);
+				GameModel.RemoveHand(delCard2);
+				GameModel.AddGraveyard(delCard2);
+				GameModel.OnDiscardFromHand(parent.ownerSide, delCard2);
+			}
 			GameModel.OnCardCast(GameModel.gameData.attacker);
 
 			partOneDone = false;
