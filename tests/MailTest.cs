@@ -53,14 +53,7 @@ public class Mail_Test : ServerTestCase
 	{
 		OpenInbox();
 		Assert.True(Press("Compose"));
-		string[] fields = { to, subject, content };
-		for (int i = 0; i < fields.Length; i++)
-		{
-			GUI.pendingTextField = i + 1;
-			GUI.pendingText = fields[i];
-			Assert.True(RunUntil(() => GUI.pendingText == null));
-		}
-		GUI.pendingTextField = 0;
+		Type(to, subject, content);
 		HeaderMenu.Instance.okPanelText.text = string.Empty;
 		Assert.True(Press("SEND"));
 		Assert.True(RunUntil(() => HeaderMenu.Instance.okPanelText.text != string.Empty));

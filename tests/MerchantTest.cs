@@ -169,14 +169,7 @@ public class Merchant_Test : ServerTestCase
 	// The order form's quantity, price and hours are typed and submitted; the answer shown.
 	private void Order(string answer)
 	{
-		string[] fields = { "1", "5", "1" };
-		for (int i = 0; i < fields.Length; i++)
-		{
-			GUI.pendingTextField = i + 1;
-			GUI.pendingText = fields[i];
-			Assert.True(RunUntil(() => GUI.pendingText == null));
-		}
-		GUI.pendingTextField = 0;
+		Type("1", "5", "1");
 		header.okPanelText.text = string.Empty;
 		Press("Submit");
 		Assert.True(RunUntil(() => header.okPanelText.text != string.Empty));

@@ -45,6 +45,18 @@ public abstract class ServerTestCase : TestCase
 		return done();
 	}
 
+	// Types the texts into the text fields drawn, the first into the first, and so on.
+	protected static void Type(params string[] fields)
+	{
+		for (int i = 0; i < fields.Length; i++)
+		{
+			GUI.pendingTextField = i + 1;
+			GUI.pendingText = fields[i];
+			Assert.True(RunUntil(() => GUI.pendingText == null));
+		}
+		GUI.pendingTextField = 0;
+	}
+
 	// A new account with a hero, logged in; its email.
 	protected static string NewPlayer(int portrait)
 	{
