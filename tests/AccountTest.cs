@@ -44,6 +44,41 @@ public class Account_Test : ServerTestCase
 	}
 
 	[Test]
+	public void TestRememberedLoginKeepsNoPasswordAndPlayLogsIn()
+	{
+		string email = NewPlayer(2);
+		HeaderMenu header = HeaderMenu.Instance;
+		PlayerLoop.PlaceInScene(typeof(LoginScreen), "LoginScreen");
+		PlayerLoop.Frame(0.1f);
+		header.loginLoginRememberMe.isOn = true;
+		header.loginLoginEmail.text = email;
+		header.loginLoginPassword.text = "secret";
+		header.OnButtonLoginSubmit();
+		Assert.True(RunUntil(() => header.loginLoginMessage.text == "OK. Loading..."));
+		Assert.False(GamePrefs.GetString("password").Contains("secret"));
+
+		header.loginLoginMessage.text = string.Empty;
+		header.OnButtonLoginPlay();
+		Assert.True(RunUntil(() => header.loginLoginMessage.text != string.Empty));
+		Assert.AreEqual("OK. Loading...", header.loginLoginMessage.text);
+	}
+
+	// An email with a plus reaches the server as it is typed, for the web API key and the chat.
+	[Test]
+	public void TestEmailWithPlusGetsAPIKeyAndChat()
+	{
+		HeaderMenu header = HeaderMenu.Instance;
+		header.gameObject.AddComponent<ChatManager>();
+		PlayerLoop.Frame(0.1f);
+		NewPlayer(6, "tom+");
+		GameManager.Instance.playerAPIKey = string.Empty;
+		header.OnButtonAPIKey();
+		Assert.True(RunUntil(() => GameManager.Instance.playerAPIKey != string.Empty || header.okPanel.activeSelf));
+		Assert.False(header.okPanel.activeSelf);
+		Assert.True(RunUntil(() => ChatManager.Instance.chatClient.State == ExitGames.Client.Photon.Chat.ChatState.ConnectedToFrontEnd));
+	}
+
+	[Test]
 	public void TestServerRefusesTakenEmailAndEmptyName()
 	{
 		string email = NewPlayer(5);

@@ -57,10 +57,10 @@ public abstract class ServerTestCase : TestCase
 		GUI.pendingTextField = 0;
 	}
 
-	// A new account with a hero, logged in; its email.
-	protected static string NewPlayer(int portrait)
+	// A new account with a hero, logged in; its email, which begins with the prefix.
+	protected static string NewPlayer(int portrait, string prefix = "player")
 	{
-		string email = "player" + (++accounts) + "@example.org";
+		string email = prefix + (++accounts) + "@example.org";
 		LoginReceiver receiver = new GameObject("Receiver").AddComponent<LoginReceiver>();
 		GameManager.CreateAccount(email, "secret", receiver.gameObject);
 		Assert.True(RunUntil(() => receiver.answer != null));

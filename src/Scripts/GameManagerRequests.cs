@@ -190,7 +190,12 @@ public partial class GameManager
 	// The caller gets OnLogin("OK") or OnLogin(error).
 	public static void Login(string email, string password, GameObject caller)
 	{
-		string md = Md5(password);
+		LoginWithDigest(email, Md5(password), caller);
+	}
+
+	// The remembered login: the login screen keeps the password's digest, not the password.
+	public static void LoginWithDigest(string email, string md, GameObject caller)
+	{
 		CoroutineManager.Start(_Login("a=login\nemail=" + email + "\npw=" + md + "\n", email, md, caller));
 	}
 

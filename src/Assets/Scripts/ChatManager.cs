@@ -82,8 +82,8 @@ public class ChatManager : MonoBehaviour, IChatClientListener
 
 		AuthenticationValues customAuth = new AuthenticationValues();
 		customAuth.AuthType = CustomAuthenticationType.Custom;
-		customAuth.AuthParameters = "login=" + GameManager.Instance.login +
-					"&md=" + GameManager.Instance.password +
+		customAuth.AuthParameters = "login=" + WWW.EscapeURL(GameManager.Instance.login) +
+					"&md=" + WWW.EscapeURL(GameManager.Instance.password) +
 					"&v=" + BuildConfig.version +
 					"&isChat=true";
 		this.chatClient.Connect(this.ChatAppId, "1.0", this.UserName, customAuth);

@@ -1025,7 +1025,7 @@ public class HeaderMenu : MonoBehaviour
 		loginLoginPanel.transform.SetAsLastSibling();
 		loginLoginMessage.text = ScriptLocalization.LOGIN_MSG;
 		loginLoginEmail.text = GamePrefs.GetString("email");
-		loginLoginPassword.text = GamePrefs.GetString("password");
+		loginLoginPassword.text = string.Empty;
 	}
 
 	public void OnButtonLoginCreate()
@@ -1847,7 +1847,7 @@ public class HeaderMenu : MonoBehaviour
 	private IEnumerator GetNewAPIKey()
 	{
 		DisplayServerMessage(isOn: true);
-		string postUrl = BuildConfig.url + "/api.php?login=" + GameManager.Instance.login + "&md=" + GameManager.Instance.password;
+		string postUrl = BuildConfig.url + "/api.php?login=" + WWW.EscapeURL(GameManager.Instance.login) + "&md=" + WWW.EscapeURL(GameManager.Instance.password);
 		if (Application.isEditor)
 		{
 			Debug.Log("GetNewAPIKey: " + BuildConfig.url + "/api.php?login=" + GameManager.Instance.login);

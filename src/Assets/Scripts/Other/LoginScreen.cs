@@ -266,7 +266,7 @@ public class LoginScreen : MonoBehaviour
 			if (HeaderMenu.Instance.loginLoginRememberMe.isOn)
 			{
 				GamePrefs.SetString("email", email);
-				GamePrefs.SetString("password", password);
+				GamePrefs.SetString("password", GameManager.Instance.password);
 			}
 			else
 			{
@@ -335,7 +335,7 @@ public class LoginScreen : MonoBehaviour
 			}
 			else
 			{
-				GameManager.Login(email, password, this.gameObject);
+				GameManager.LoginWithDigest(email, password, this.gameObject);
 			}
 		}
 		else
