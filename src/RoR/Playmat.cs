@@ -54,11 +54,14 @@ public class Playmat : MonoBehaviour
     public static Vector3 HandLocation(int side, int i, int fakeHandCount = -1)
     {
         Vector3 loc = new Vector3();
+        int[] indices8 = new int[] { 3, 6, 4, 2, 1, 0, 5, 7 };
         int[] indices = new int[] { 3, 6, 4, 2, 1, 0, 5 };
         int[] indices6 = new int[] { 3, 4, 2, 1, 0, 5 };
         int[] indices5 = new int[] { 3, 4, 2, 1, 0 };
         int[] indices4 = new int[] { 3, 2, 0, 1 };
         int[] indices3 = new int[] { 2, 0, 1 };
+        int[] overXValues8 = new int[] { 60, 43, 26, 9, -9, -26, -43, -60 };
+        int[] overZValues8 = new int[] { 16, 9, 4, 1, 1, 4, 9, 16 };
         int[] overXValues = new int[] { 60, 40, 20, 0, -20, -40, -60 };
         int[] overZValues = new int[] { 16, 7, 2, 0, 2, 7, 16 };
         int[] overXValues6 = new int[] { 60, 36, 12, -12, -36, -60 };
@@ -90,7 +93,14 @@ public class Playmat : MonoBehaviour
             showsResult = true;
 
         int[] arr, arr2;
-        if (cardCount == 7)
+        if (cardCount == 8)
+        {
+            arr = overXValues8;
+            arr2 = overZValues8;
+            if (!showsResult)
+                i = indices8[i];
+        }
+        else if (cardCount == 7)
         {
             arr = overXValues;
             arr2 = overZValues;
