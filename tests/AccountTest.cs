@@ -32,15 +32,8 @@ public class Account_Test : ServerTestCase
 	public void TestWrongPasswordReachesLoginScreen()
 	{
 		string email = NewPlayer(1);
-		HeaderMenu header = HeaderMenu.Instance;
-		PlayerLoop.PlaceInScene(typeof(LoginScreen), "LoginScreen");
-		PlayerLoop.Frame(0.1f);
-		header.loginLoginEmail.text = email;
-		header.loginLoginPassword.text = "guess";
-		header.OnButtonLoginSubmit();
-		Assert.True(RunUntil(() => header.loginLoginMessage.text != string.Empty));
-		Assert.AreEqual("Wrong password.", header.loginLoginMessage.text);
-		Assert.True(header.okCancelPanel.activeSelf);
+		Assert.AreEqual("Wrong password.", SubmitLoginPanel(email, "guess"));
+		Assert.True(HeaderMenu.Instance.okCancelPanel.activeSelf);
 	}
 
 	[Test]
@@ -48,13 +41,8 @@ public class Account_Test : ServerTestCase
 	{
 		string email = NewPlayer(2);
 		HeaderMenu header = HeaderMenu.Instance;
-		PlayerLoop.PlaceInScene(typeof(LoginScreen), "LoginScreen");
-		PlayerLoop.Frame(0.1f);
 		header.loginLoginRememberMe.isOn = true;
-		header.loginLoginEmail.text = email;
-		header.loginLoginPassword.text = "secret";
-		header.OnButtonLoginSubmit();
-		Assert.True(RunUntil(() => header.loginLoginMessage.text == "OK. Loading..."));
+		Assert.AreEqual("OK. Loading...", SubmitLoginPanel(email, "secret"));
 		Assert.False(GamePrefs.GetString("password").Contains("secret"));
 
 		header.loginLoginMessage.text = string.Empty;
@@ -76,6 +64,19 @@ public class Account_Test : ServerTestCase
 		Assert.True(RunUntil(() => GameManager.Instance.playerAPIKey != string.Empty || header.okPanel.activeSelf));
 		Assert.False(header.okPanel.activeSelf);
 		Assert.True(RunUntil(() => ChatManager.Instance.chatClient.State == ExitGames.Client.Photon.Chat.ChatState.ConnectedToFrontEnd));
+	}
+
+	// The login screen's panel, filled and submitted; the message the screen answers with.
+	private static string SubmitLoginPanel(string email, string password)
+	{
+		HeaderMenu header = HeaderMenu.Instance;
+		PlayerLoop.PlaceInScene(typeof(LoginScreen), "LoginScreen");
+		PlayerLoop.Frame(0.1f);
+		header.loginLoginEmail.text = email;
+		header.loginLoginPassword.text = password;
+		header.OnButtonLoginSubmit();
+		Assert.True(RunUntil(() => header.loginLoginMessage.text != string.Empty));
+		return header.loginLoginMessage.text;
 	}
 
 	[Test]
